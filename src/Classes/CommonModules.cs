@@ -1,4 +1,3 @@
-using ProcessingObjects;
 
 using System;
 using System.Collections;

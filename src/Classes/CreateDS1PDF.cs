@@ -3,7 +3,6 @@ using System.IO;
 using System.Configuration;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using TorteVik.CUBA_References;
 
 namespace TorteVik.Classes
 {

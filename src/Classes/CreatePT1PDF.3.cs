@@ -6,7 +6,6 @@ using iTextSharp;
 using iTextSharp.text.pdf;
 using iTextSharp.text.html.simpleparser;
 using iTextSharp.text;
-using TorteVik.ServiceReference1;
 
 namespace TorteVik.Classes
 {
@@ -234,14 +233,14 @@ namespace TorteVik.Classes
                     {
                         // ToUpper uses the current culture, so the result for non-ASCII letters
                         // depends on the machine's culture settings.
-                        cell311.AddElement(new Phrase(commonFunctions.ApplicantAddressToString(pt1Object.applicant[i]).ToUpper(), normalFontBOLDSmall));
+                        cell311.AddElement(new Phrase(cm.ApplicantAddressToString(pt1Object.applicant[i]).ToUpper(), normalFontBOLDSmall));
                     };
                 }
                 else
                 {
                     for (int i = 0; i < pt1Object.applicant.Length; i++)
                     {
-                        cell311.AddElement(new Phrase(commonFunctions.ApplicantAddressToString(pt1Object.applicant[i]), normalFontBOLDSmall));
+                        cell311.AddElement(new Phrase(cm.ApplicantAddressToString(pt1Object.applicant[i]), normalFontBOLDSmall));
                     };
                 }
                 table31.AddCell(cell311);
@@ -302,11 +301,11 @@ namespace TorteVik.Classes
                     PriorityObject tempPriorityObject = new PriorityObject();
                     // The result of EarliestPriority replaces the instance created on the previous
                     // line.
-                    tempPriorityObject = commonFunctions.EarliestPriority(pt1Object.p2Register.priority);
+                    tempPriorityObject = cm.EarliestPriority(pt1Object.p2Register.priority);
 
                     // The runs of spaces are the only thing keeping the three labels apart.
                     // Changing the font or size will shift them.
-                    cell51.AddElement(new Paragraph(" COUNTRY:  " + tempPriorityObject.priorityCountry + "                                     NUMBER: " + tempPriorityObject.priorityNo + "                                        DATE: " + commonFunctions.CustomizeDate(tempPriorityObject.priorityDate), normalFontBOLDSmall));
+                    cell51.AddElement(new Paragraph(" COUNTRY:  " + tempPriorityObject.priorityCountry + "                                     NUMBER: " + tempPriorityObject.priorityNo + "                                        DATE: " + cm.CustomizeDate(tempPriorityObject.priorityDate), normalFontBOLDSmall));
                 }
                 else
                 {
@@ -456,7 +455,7 @@ namespace TorteVik.Classes
 
                 // Fetched here but only rendered after items 1 to 14, so the extra documents
                 // always follow the fixed rows on the form.
-                AccompaningDocListObject[] patentDocList = commonFunctions.GetPatentAccompaningListP1P(pt1Object);
+                AccompaningDocListObject[] patentDocList = cm.GetPatentAccompaningListP1P(pt1Object);
 
                 //S8a
                 //--------
@@ -476,7 +475,7 @@ namespace TorteVik.Classes
                 {
                     // specificationPages is compared as a string, so a value like "00" or " 0"
                     // counts as a real page count.
-                    if (commonFunctions.DocumentExists(pt1Object.recAttachments, "P6S") && pt1Object.specificationPages != "" && pt1Object.specificationPages != "0")
+                    if (cm.DocumentExists(pt1Object.recAttachments, "P6S") && pt1Object.specificationPages != "" && pt1Object.specificationPages != "0")
                     {
                         cella1.AddElement(new Paragraph(" X", normalFontBOLDSmall));
                         description1 = " A single copy of a provisional specification of " + pt1Object.specificationPages + " pages.";
@@ -529,7 +528,7 @@ namespace TorteVik.Classes
                 // lodged, and the count is shown only when it is neither "" nor "0".
                 if (pt1Object.p6SpecificationLodged)
                 {
-                    if (commonFunctions.DocumentExists(pt1Object.recAttachments, "P6S") && pt1Object.drawingPages != "" && pt1Object.drawingPages != "0")
+                    if (cm.DocumentExists(pt1Object.recAttachments, "P6S") && pt1Object.drawingPages != "" && pt1Object.drawingPages != "0")
                     {
                         cellb1.AddElement(new Paragraph(" X", normalFontBOLDSmall));
                         description2 = " Drawings of " + pt1Object.drawingPages + " sheet(s).";
@@ -629,7 +628,7 @@ namespace TorteVik.Classes
                 PdfPCell celle1 = new PdfPCell();
                 celle1.VerticalAlignment = Element.ALIGN_LEFT;
                 // Ticked when either an AIV or an ASS attachment is present.
-                if (commonFunctions.DocumentExists(pt1Object.recAttachments, "AIV") || (commonFunctions.DocumentExists(pt1Object.recAttachments, "ASS")))
+                if (cm.DocumentExists(pt1Object.recAttachments, "AIV") || (cm.DocumentExists(pt1Object.recAttachments, "ASS")))
                 {
                     celle1.AddElement(new Paragraph(" X", normalFontBOLDSmall));
                 }
@@ -663,7 +662,7 @@ namespace TorteVik.Classes
                 PdfPCell cellf1 = new PdfPCell();
                 cellf1.VerticalAlignment = Element.ALIGN_LEFT;
                 // Ticked only when a PRD attachment is present.
-                if (commonFunctions.DocumentExists(pt1Object.recAttachments, "PRD"))
+                if (cm.DocumentExists(pt1Object.recAttachments, "PRD"))
                 {
                     cellf1.AddElement(new Paragraph(" X", normalFontBOLDSmall));
                 }
@@ -697,7 +696,7 @@ namespace TorteVik.Classes
                 PdfPCell cellg1 = new PdfPCell();
                 cellg1.VerticalAlignment = Element.ALIGN_LEFT;
                 // Ticked only when a TLP attachment is present.
-                if (commonFunctions.DocumentExists(pt1Object.recAttachments, "TLP"))
+                if (cm.DocumentExists(pt1Object.recAttachments, "TLP"))
                 {
                     cellg1.AddElement(new Paragraph(" X", normalFontBOLDSmall));
                 }
@@ -731,7 +730,7 @@ namespace TorteVik.Classes
                 PdfPCell cellh1 = new PdfPCell();
                 cellh1.VerticalAlignment = Element.ALIGN_LEFT;
                 // Ticked only when an APR attachment is present.
-                if (commonFunctions.DocumentExists(pt1Object.recAttachments, "APR"))
+                if (cm.DocumentExists(pt1Object.recAttachments, "APR"))
                 {
                     cellh1.AddElement(new Paragraph(" X", normalFontBOLDSmall));
                 }
@@ -870,7 +869,7 @@ namespace TorteVik.Classes
                 // 14.
                 if (pt1Object.p4RequestToRegistrarLodged)
                 {
-                    if (commonFunctions.P4RequestExists(pt1Object.p4RequestToRegistrar, "ANT") || commonFunctions.P4RequestExists(pt1Object.p4RequestToRegistrar, "EOT"))
+                    if (cm.P4RequestExists(pt1Object.p4RequestToRegistrar, "ANT") || cm.P4RequestExists(pt1Object.p4RequestToRegistrar, "EOT"))
                     {
                         celll1.AddElement(new Paragraph(" X", normalFontBOLDSmall));
                     }
@@ -911,7 +910,7 @@ namespace TorteVik.Classes
                 // Ticked only when requests are lodged and one of them is CLS.
                 if (pt1Object.p4RequestToRegistrarLodged)
                 {
-                    if (commonFunctions.P4RequestExists(pt1Object.p4RequestToRegistrar, "CLS"))
+                    if (cm.P4RequestExists(pt1Object.p4RequestToRegistrar, "CLS"))
                     {
                         cellm1.AddElement(new Paragraph(" X", normalFontBOLDSmall));
                     }
@@ -948,7 +947,7 @@ namespace TorteVik.Classes
                 // added only when neither of them is present.
                 if (pt1Object.p4RequestToRegistrarLodged)
                 {
-                    if (!commonFunctions.P4RequestExists(pt1Object.p4RequestToRegistrar, "ANT") && !commonFunctions.P4RequestExists(pt1Object.p4RequestToRegistrar, "EOT"))
+                    if (!cm.P4RequestExists(pt1Object.p4RequestToRegistrar, "ANT") && !cm.P4RequestExists(pt1Object.p4RequestToRegistrar, "EOT"))
                     {
                         //first request 
                         iterate = 14;
@@ -1049,7 +1048,7 @@ namespace TorteVik.Classes
 
                 PdfPCell cell111 = new PdfPCell();
                 cell111.VerticalAlignment = Element.ALIGN_LEFT;
-                cell111.AddElement(new Phrase(commonFunctions.AddressToString(pt1Object.addressForService), normalFontBOLDSmall));
+                cell111.AddElement(new Phrase(cm.AddressToString(pt1Object.addressForService), normalFontBOLDSmall));
 
                 table11.AddCell(cell111);
                 document.Add(table11);
@@ -1318,7 +1317,7 @@ namespace TorteVik.Classes
                 PdfPCell cellb219 = new PdfPCell();
                 // FormatPTOIPC decides how the international classification appears; the stored
                 // value is not printed directly.
-                cellb219.AddElement(new Paragraph(commonFunctions.FormatPTOIPC(pt1Object.p2Register.internationalClassificationNumber), normalFont));
+                cellb219.AddElement(new Paragraph(cm.FormatPTOIPC(pt1Object.p2Register.internationalClassificationNumber), normalFont));
                 cellb219.VerticalAlignment = Element.ALIGN_CENTER;
 
                 PdfPCell cellb2110 = new PdfPCell();
@@ -1385,14 +1384,14 @@ namespace TorteVik.Classes
                 {
                     for (int i = 0; i < pt1Object.applicant.Length; i++)
                     {
-                        cellb222.AddElement(new Phrase(commonFunctions.ApplicantAddressToString(pt1Object.applicant[i]), normalFontBOLDSmall));
+                        cellb222.AddElement(new Phrase(cm.ApplicantAddressToString(pt1Object.applicant[i]), normalFontBOLDSmall));
                     };
                 }
                 else
                 {
                     for (int i = 0; i < pt1Object.applicant.Length; i++)
                     {
-                        cellb222.AddElement(new Phrase(commonFunctions.ApplicantAddressToString(pt1Object.applicant[i]), normalFontBOLDSmall));
+                        cellb222.AddElement(new Phrase(cm.ApplicantAddressToString(pt1Object.applicant[i]), normalFontBOLDSmall));
                     };
                 }
                 tableb28.AddCell(cellb222);
@@ -1440,7 +1439,7 @@ namespace TorteVik.Classes
                     {
                         for (int i = 0; i < pt1Object.p2Register.applicantSubstituted.Length; i++)
                         {
-                            cellb29b1.AddElement(new Phrase(commonFunctions.ApplicantAddressToString(pt1Object.p2Register.applicantSubstituted[i]), normalFontBOLDSmall));
+                            cellb29b1.AddElement(new Phrase(cm.ApplicantAddressToString(pt1Object.p2Register.applicantSubstituted[i]), normalFontBOLDSmall));
                         };
                     }
                     else
@@ -1459,7 +1458,7 @@ namespace TorteVik.Classes
                     {
                         for (int i = 0; i < pt1Object.p2Register.applicantSubstituted.Length; i++)
                         {
-                            cellb29b2.AddElement(new Phrase(commonFunctions.DateRegAppToString(pt1Object.p2Register.applicantSubstituted[i]), normalFontBOLDSmall));
+                            cellb29b2.AddElement(new Phrase(cm.DateRegAppToString(pt1Object.p2Register.applicantSubstituted[i]), normalFontBOLDSmall));
                         };
                     }
                     else
@@ -1522,7 +1521,7 @@ namespace TorteVik.Classes
                     {
                         for (int i = 0; i < pt1Object.p2Register.assignees.Length; i++)
                         {
-                            cellb29d1.AddElement(new Phrase(commonFunctions.ApplicantAddressToString(pt1Object.p2Register.assignees[i]), normalFontBOLDSmall));
+                            cellb29d1.AddElement(new Phrase(cm.ApplicantAddressToString(pt1Object.p2Register.assignees[i]), normalFontBOLDSmall));
                         };
                     }
                     else
@@ -1542,7 +1541,7 @@ namespace TorteVik.Classes
                     {
                         for (int i = 0; i < pt1Object.p2Register.assignees.Length; i++)
                         {
-                            cellb29d2.AddElement(new Phrase(commonFunctions.DateRegAppToString(pt1Object.p2Register.assignees[i]), normalFontBOLDSmall));
+                            cellb29d2.AddElement(new Phrase(cm.DateRegAppToString(pt1Object.p2Register.assignees[i]), normalFontBOLDSmall));
                         };
                     }
                     else
@@ -1599,14 +1598,14 @@ namespace TorteVik.Classes
                 {
                     for (int i = 0; i < pt1Object.p2Register.inventors.Length; i++)
                     {
-                        cellb222a.AddElement(new Phrase(commonFunctions.InventorToString(pt1Object.p2Register.inventors[i]), normalFontBOLDSmall));
+                        cellb222a.AddElement(new Phrase(cm.InventorToString(pt1Object.p2Register.inventors[i]), normalFontBOLDSmall));
                     };
                 }
                 else
                 {
                     for (int i = 0; i < pt1Object.p2Register.inventors.Length; i++)
                     {
-                        cellb222a.AddElement(new Phrase(commonFunctions.InventorToString(pt1Object.p2Register.inventors[i]), normalFontBOLDSmall));
+                        cellb222a.AddElement(new Phrase(cm.InventorToString(pt1Object.p2Register.inventors[i]), normalFontBOLDSmall));
                     };
                 }
                 tableb210.AddCell(cellb222a);
@@ -1684,7 +1683,7 @@ namespace TorteVik.Classes
                         PdfPCell cellb2213 = new PdfPCell();
                         // Dates go through CustomizeDate here and in the P1 earliest-priority
                         // line, so both places show the same format.
-                        cellb2213.AddElement(new Paragraph(commonFunctions.CustomizeDate(pt1Object.p2Register.priority[i].priorityDate), normalFont));
+                        cellb2213.AddElement(new Paragraph(cm.CustomizeDate(pt1Object.p2Register.priority[i].priorityDate), normalFont));
                         cellb2213.VerticalAlignment = Element.ALIGN_RIGHT;
 
                         tableb212.AddCell(cellb227);
@@ -1835,14 +1834,14 @@ namespace TorteVik.Classes
                 {
                     for (int i = 0; i < pt1Object.applicant.Length; i++)
                     {
-                        cellb2221.AddElement(new Phrase(commonFunctions.ApplicantNoNameToString(pt1Object.applicant[i]), normalFontBOLDSmall));
+                        cellb2221.AddElement(new Phrase(cm.ApplicantNoNameToString(pt1Object.applicant[i]), normalFontBOLDSmall));
                     };
                 }
                 else
                 {
                     for (int i = 0; i < pt1Object.applicant.Length; i++)
                     {
-                        cellb2221.AddElement(new Phrase(commonFunctions.ApplicantNoNameToString(pt1Object.applicant[i]), normalFontBOLDSmall));
+                        cellb2221.AddElement(new Phrase(cm.ApplicantNoNameToString(pt1Object.applicant[i]), normalFontBOLDSmall));
                     };
                 }
                 tableb218.AddCell(cellb2221);
@@ -1878,7 +1877,7 @@ namespace TorteVik.Classes
 
                 PdfPCell cellb2224 = new PdfPCell();
                 cellb2224.VerticalAlignment = Element.ALIGN_CENTER;
-                cellb2224.AddElement(new Paragraph(commonFunctions.AddressToString(pt1Object.addressForService), normalFont));
+                cellb2224.AddElement(new Paragraph(cm.AddressToString(pt1Object.addressForService), normalFont));
                 // The agent reference from P1 is repeated under the address for service.
                 cellb2224.AddElement(new Paragraph("Reference No. " + pt1Object.uniqueReference, normalFont));
                 tableb220.AddCell(cellb2224);
@@ -1936,7 +1935,7 @@ namespace TorteVik.Classes
                     // stays blank.
                     if (ValidDisplayDate(pt1Object.p2Register.dateOfAnyChange))
                     {
-                        cellb2229.AddElement(new Paragraph(commonFunctions.CustomizeDate(pt1Object.p2Register.dateOfAnyChange), normalFont));
+                        cellb2229.AddElement(new Paragraph(cm.CustomizeDate(pt1Object.p2Register.dateOfAnyChange), normalFont));
                     }
                     else
                     {
@@ -2001,7 +2000,7 @@ namespace TorteVik.Classes
                 {
                     if (ValidDisplayDate(pt1Object.p2Register.dateOfAnyChange))
                     {
-                        cellb2a5.AddElement(new Paragraph(commonFunctions.CustomizeDate(pt1Object.p2Register.dateOfAnyChange), normalFont));
+                        cellb2a5.AddElement(new Paragraph(cm.CustomizeDate(pt1Object.p2Register.dateOfAnyChange), normalFont));
                     }
                     else
                     {
@@ -2162,7 +2161,7 @@ namespace TorteVik.Classes
                                 // applicant array must be non-null because its Length is read.
                                 for (int i = 0; i < pt1Object.applicant.Length; i++)
                                 {
-                                    cellp1Section31Arr02.AddElement(new Phrase(commonFunctions.ApplicantNameToString(pt1Object.applicant[i]), normalFont));
+                                    cellp1Section31Arr02.AddElement(new Phrase(cm.ApplicantNameToString(pt1Object.applicant[i]), normalFont));
                                 }
 
                                 tablep1Section31Arr0.AddCell(cellp1Section31Arr01);
@@ -2299,7 +2298,7 @@ namespace TorteVik.Classes
                                 cellp1Section6Arr1Cell1.AddElement(new Phrase(" 74", normalFont));
                                 PdfPCell cellp1Section6Arr1Cell2 = new PdfPCell();
                                 cellp1Section6Arr1Cell2.VerticalAlignment = Element.ALIGN_LEFT;
-                                cellp1Section6Arr1Cell2.AddElement(new Phrase(commonFunctions.AddressToString(pt1Object.addressForService), normalFont));
+                                cellp1Section6Arr1Cell2.AddElement(new Phrase(cm.AddressToString(pt1Object.addressForService), normalFont));
                                 PdfPCell cellp1Section6Arr1Cell3 = new PdfPCell();
                                 cellp1Section6Arr1Cell3.VerticalAlignment = Element.ALIGN_LEFT;
                                 cellp1Section6Arr1Cell3.AddElement(new Paragraph(" ", normalFont));
@@ -2312,7 +2311,7 @@ namespace TorteVik.Classes
                                 // day number followed by the output of CustomizeToFullDate. Every
                                 // P4 page in one run shows the same date, unless the run crosses
                                 // midnight.
-                                Paragraph paracellp1Section6Arr1Cell41 = new Paragraph(DateTime.Now.Day.ToString() + " " + commonFunctions.CustomizeToFullDate(DateTime.Now.ToString()), normalFont);
+                                Paragraph paracellp1Section6Arr1Cell41 = new Paragraph(DateTime.Now.Day.ToString() + " " + cm.CustomizeToFullDate(DateTime.Now.ToString()), normalFont);
                                 paracellp1Section6Arr1Cell41.Alignment = Element.ALIGN_CENTER;
                                 cellp1Section6Arr1Cell4.AddElement(paracellp1Section6Arr1Cell41);
                                 cellp1Section6Arr1Cell4.AddElement(new Paragraph(" ", normalFont));

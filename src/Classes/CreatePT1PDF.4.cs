@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using TorteVik.CUBAService;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using System.Web;

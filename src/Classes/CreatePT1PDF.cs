@@ -7,7 +7,7 @@ using System.IO;
 
 namespace TorteVik.Classes
 {
-    public partial class CreatePT1PDF
+    public partial class CreatePT1PDF : CommonModules
     {
         /// <summary>
         /// This method builds the whole pack into one PDF, in this order: form P1 (the application

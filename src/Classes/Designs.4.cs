@@ -633,7 +633,7 @@ namespace TorteVik.Classes
                                                                                 // away. A failure inside Base64ToImage surfaces here
                                                                                 // and is caught by the outer handler, so the whole
                                                                                 // batch returns null.
-                                                                                drawingObj.imageData = clMethod.Base64ToImage(childNode5.InnerText);
+                                                                                drawingObj.imageData = cm.Base64ToImage(childNode5.InnerText);
                                                                                 break;
                                                                             case "drawingviewdescription":
                                                                                 drawingObj.drawingViewDescription = childNode5.InnerText;
@@ -728,7 +728,7 @@ namespace TorteVik.Classes
                                                                     drawingObj.extenstion = childNode4.InnerText;
                                                                     break;
                                                                 case "drawingfield":
-                                                                    drawingObj.imageData = clMethod.Base64ToImage(childNode4.InnerText);
+                                                                    drawingObj.imageData = cm.Base64ToImage(childNode4.InnerText);
                                                                     break;
                                                                 case "drawingviewdescription":
                                                                     drawingObj.drawingViewDescription = childNode4.InnerText;
@@ -763,7 +763,7 @@ namespace TorteVik.Classes
                                                                     drawingObj.extenstion = childNode4.InnerText;
                                                                     break;
                                                                 case "abstractfield":
-                                                                    drawingObj.imageData = clMethod.Base64ToImage(childNode4.InnerText);
+                                                                    drawingObj.imageData = cm.Base64ToImage(childNode4.InnerText);
                                                                     break;
                                                             }
                                                         }
@@ -872,7 +872,7 @@ namespace TorteVik.Classes
                 // The local log is written first, so a failure to reach the web service below
                 // still leaves a record. The log path is the configured folder joined to the
                 // configured file name.
-                clMethod.AddErrorLog(clMethod.GetConfig(LocalFolders.errorLogPath.ToString()) + clMethod.GetConfig(XMLFileNames.errorLogFile.ToString()), clMethod.GetCurrentMethod(), "Internal Error", "Error catched in the specific method." + ex.Message);
+                cm.AddErrorLog(cm.GetConfig(LocalFolders.errorLogPath.ToString()) + cm.GetConfig(XMLFileNames.errorLogFile.ToString()), cm.GetCurrentMethod(), "Internal Error", "Error catched in the specific method." + ex.Message);
                 dataViewData = null;
 
                 // Any failure while reporting is swallowed. This keeps a network or service error
@@ -888,7 +888,7 @@ namespace TorteVik.Classes
                     // The report carries the exception type, message and stack trace, along with
                     // the client version and the calling method's name. This lets the server side
                     // tell failures apart.
-                    webclient.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + ex.GetType().ToString() + " - " + ex.Message + " - " + ex.StackTrace, "CUBA Desktop Client - " + String.Format("Version {0}", clMethod.AssemblyVersion), GetCurrentMethod(), GlobalVariables.servKey);
+                    webclient.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + ex.GetType().ToString() + " - " + ex.Message + " - " + ex.StackTrace, "CUBA Desktop Client - " + String.Format("Version {0}", cm.AssemblyVersion), GetCurrentMethod(), GlobalVariables.servKey);
                 }
                 catch (Exception)
                 {

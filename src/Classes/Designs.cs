@@ -5,6 +5,7 @@ using System.Data;
 using System.Collections;
 using System.IO;
 using System.Xml;
+using System.Diagnostics;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.Drawing;
@@ -935,6 +936,17 @@ namespace TorteVik.Classes
             // The result is either the full view or null after an error. It is never a view with
             // only some of the designs.
             return dv;
+        }
+
+        /// <summary>
+        /// NoInlining keeps this method in its own stack frame, so frame 1 is always the caller
+        /// that asked for its name.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public string GetCurrentMethod()
+        {
+            StackFrame frame = new StackTrace().GetFrame(1);
+            return frame.GetMethod().ToString();
         }
 
     }

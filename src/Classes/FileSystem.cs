@@ -7,7 +7,6 @@
  *      
  */
 
-using TorteVik.Properties;
 using TorteVik.CUBAApplicationWS;
 using System;
 using System.Collections;

@@ -1,4 +1,3 @@
-using TorteVik.CUBATransactionItems;
 using TorteVik.CUBAApplicationWS;
 using System;
 using System.Collections;

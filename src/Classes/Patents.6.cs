@@ -650,7 +650,7 @@ namespace TorteVik.Classes
                                                                         // The lookup value must therefore use a dot as its
                                                                         // decimal separator, or the parse throws and the
                                                                         // whole file is logged as failed.
-                                                                        requestCost += double.Parse(Commons.GetRequestCostNodeValue("P4", transaction.transactionCode, 1), CultureInfo.InvariantCulture);
+                                                                        requestCost += double.Parse(cm.GetRequestCostNodeValue("P4", transaction.transactionCode, 1), CultureInfo.InvariantCulture);
                                                                         break;
                                                                     case "description":
                                                                         transaction.transDescription = reqDetail.InnerText;
@@ -814,7 +814,7 @@ namespace TorteVik.Classes
                                                             // Base64 is decoded.
                                                             if (drawing.InnerText.Trim() != "")
                                                             {
-                                                                newDrawingObject.imageData = Commons.Base64ToImage(drawing.InnerText);
+                                                                newDrawingObject.imageData = cm.Base64ToImage(drawing.InnerText);
                                                                 // The dimensions are taken from the decoded image,
                                                                 // not from the file, so they always match the stored
                                                                 // image.
@@ -858,7 +858,7 @@ namespace TorteVik.Classes
                                                             // a null image and no dimensions.
                                                             if (abstractImage.InnerText.Trim() != "")
                                                             {
-                                                                newDrawingObject.imageData = Commons.Base64ToImage(abstractImage.InnerText);
+                                                                newDrawingObject.imageData = cm.Base64ToImage(abstractImage.InnerText);
                                                                 newDrawingObject.imageHeight = newDrawingObject.imageData.Height;
                                                                 newDrawingObject.imageWidth = newDrawingObject.imageData.Width;
                                                             }
@@ -998,7 +998,7 @@ namespace TorteVik.Classes
 
                         // The joined string is passed through CleanUpValues before it is stored in
                         // the view.
-                        ipcNumber = Commons.CleanUpValues(ipcNumber);
+                        ipcNumber = cm.CleanUpValues(ipcNumber);
 
                         // The values follow the column order added at the top: UniqueNo, Title,
                         // Class, Status.
@@ -1009,7 +1009,7 @@ namespace TorteVik.Classes
                 {
                     // The error is first written to the local log file, whose folder and file name
                     // come from configuration.
-                    Commons.AddErrorLog(Commons.GetConfig(LocalFolders.errorLogPath.ToString()) + Commons.GetConfig(XMLFileNames.errorLogFile.ToString()), Commons.GetCurrentMethod(), "Internal Error", "Error catched in the specific method." + ex.Message);
+                    cm.AddErrorLog(cm.GetConfig(LocalFolders.errorLogPath.ToString()) + cm.GetConfig(XMLFileNames.errorLogFile.ToString()), cm.GetCurrentMethod(), "Internal Error", "Error catched in the specific method." + ex.Message);
                     // After a failure the view is discarded. The records parsed so far stay in the
                     // batch object, and the last one stays in newPCT.
                     dv = null;
@@ -1025,7 +1025,7 @@ namespace TorteVik.Classes
                         // The remote log entry carries the exception type, message and stack
                         // trace, plus the client version, the method name and the user's
                         // credentials.
-                        errorLogClient.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + ex.GetType() + " - " + ex.Message + " - " + ex.StackTrace, "CUBA Desktop Client - " + string.Format("Version {0}", Commons.AssemblyVersion), GetCurrentMethod(), GlobalVariables.servKey);
+                        errorLogClient.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + ex.GetType() + " - " + ex.Message + " - " + ex.StackTrace, "CUBA Desktop Client - " + string.Format("Version {0}", cm.AssemblyVersion), GetCurrentMethod(), GlobalVariables.servKey);
                     }
                     catch (Exception)
                     {

@@ -12,7 +12,6 @@ namespace TorteVik.Classes
 {
     partial class Patents
     {
-        private CommonModules cm = new CommonModules();
 
         #region []Public Methods[]
 

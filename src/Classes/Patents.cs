@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Xml;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Globalization;
@@ -793,6 +794,17 @@ namespace TorteVik.Classes
                 }
             }
             return p1Complete;
+        }
+
+        /// <summary>
+        /// NoInlining keeps this method in its own stack frame, so frame 1 is always the caller
+        /// that asked for its name.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public string GetCurrentMethod()
+        {
+            StackFrame frame = new StackTrace().GetFrame(1);
+            return frame.GetMethod().ToString();
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Configuration.Install;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Net;

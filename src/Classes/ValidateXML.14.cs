@@ -15,9 +15,8 @@ using TorteVik.EJournalApplicationWS;
 
 namespace TorteVik.Classes
 {
-    public class ValidateXML
+    public partial class ValidateXML
     {
-        private CommonModules cm;
         private void CreateP8PXMLFile(string p_batchFolderName, string p_batchNumber, P8PObject p_to, BatchObject p_bo, int p_listIndex)
         {
             try

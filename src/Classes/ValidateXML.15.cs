@@ -1,4 +1,3 @@
-using TorteVik.CUBA_DesktopWS;
 using iTextSharp.text.pdf;
 using System;
 using System.Collections;
@@ -332,7 +331,7 @@ namespace TorteVik.Classes
                     // The protocol is set after the client is built but before the call, which is
                     // when the connection is made.
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                    string ab;
+                    TorteVik.CUBAApplicationWS.operationResponse ab;
                     ab = ao.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + e.GetType().ToString() + " - " + e.Message + " - " + e.StackTrace, "CUBA Desktop Client - " + string.Format("Version {0}", cm.AssemblyVersion), GetCurrentMethod(), GlobalVariables.servKey);
                 }
                 catch (Exception ex)
@@ -982,7 +981,7 @@ namespace TorteVik.Classes
                     //allow TLS 1.2
                     TorteVik.CUBAApplicationWS.ApplicationServicesSoapClient aa = new TorteVik.CUBAApplicationWS.ApplicationServicesSoapClient();
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                    string s;
+                    TorteVik.CUBAApplicationWS.operationResponse s;
                     s = aa.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + e.GetType().ToString() + " - " + e.Message + " - " + e.StackTrace, "CUBA Desktop Client - " + string.Format("Version {0}", cm.AssemblyVersion), GetCurrentMethod(), GlobalVariables.servKey);
                 }
                 catch (Exception ex)

@@ -830,8 +830,6 @@ namespace TorteVik.Classes
 
         #region variables
 
-        private bool invalid;
-        private CommonModules cm;
 
         #endregion
     }

@@ -836,7 +836,7 @@ namespace TorteVik.Classes
                     // The remote report carries the exception type and stack trace, which the
                     // local log entry does not. It also includes the client assembly version, so
                     // the report can be matched to a build.
-                    clientWebServ.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + ex.GetType() + " - " + ex.Message + " - " + ex.StackTrace, "CUBA Desktop Client - " + String.Format("Version {0}", Globals.AssemblyVersion), GetCurrentMethod(), GlobalVariables.servKey);
+                    clientWebServ.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + ex.GetType() + " - " + ex.Message + " - " + ex.StackTrace, "CUBA Desktop Client - " + String.Format("Version {0}", cm.AssemblyVersion), GetCurrentMethod(), GlobalVariables.servKey);
                 }
                 catch (Exception) {}
             }

@@ -9,14 +9,12 @@ using System.Net;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-using TorteVik.Properties;
 using TorteVik.Classes;
 
 namespace TorteVik.Classes
 {
     public partial class ValidateXML
     {
-        private CommonModules cm;
 
         /// <summary>
         /// Reads one TM1 new-marks batch file into a TM1NewMarksObjectArray that holds the batch

@@ -903,8 +903,8 @@ namespace TorteVik.Classes
                     // The remote log receives the exception type, message and stack trace together
                     // with the client version. Any failure here is swallowed so that the caller
                     // still gets the original error message.
-                    srv.AddErrorLog(TorteVik.GlobalVariables.userAccount,
-                      TorteVik.GlobalVariables.userAccountPWD,
+                    srv.AddErrorLog(TorteVik.Classes.GlobalVariables.userAccount,
+                      TorteVik.Classes.GlobalVariables.userAccountPWD,
                       "",
                       "Error catched in the specific method." + e.GetType() + " - " + e.Message + " - " + e.StackTrace,
                       "CUBA Desktop Client - " + string.Format("Version {0}", cm.AssemblyVersion),

@@ -315,7 +315,7 @@ namespace TorteVik.Classes
 
                 try
                 {
-                    TorteVik.WELLATORApplicationWS.ApplicationServicesSoapClient wscs = new TorteVik.WELLATORApplicationWS.ApplicationServicesSoapClient();
+                    TorteVik.CUBAApplicationWS.ApplicationServicesSoapClient wscs = new TorteVik.CUBAApplicationWS.ApplicationServicesSoapClient();
                     System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
 
                     wscs.AddErrorLog(
@@ -567,7 +567,7 @@ namespace TorteVik.Classes
                     "Error catched in the specific method." + er.Message);
                 try
                 {
-                    TorteVik.WELLATORApplicationWS.ApplicationServicesSoapClient wscs = new TorteVik.WELLATORApplicationWS.ApplicationServicesSoapClient();
+                    TorteVik.CUBAApplicationWS.ApplicationServicesSoapClient wscs = new TorteVik.CUBAApplicationWS.ApplicationServicesSoapClient();
                     System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
 
                     wscs.AddErrorLog(
@@ -879,7 +879,7 @@ namespace TorteVik.Classes
 
                 try
                 {
-                    TorteVik.WELLATORApplicationWS.ApplicationServicesSoapClient wscs = new TorteVik.WELLATORApplicationWS.ApplicationServicesSoapClient();
+                    TorteVik.CUBAApplicationWS.ApplicationServicesSoapClient wscs = new TorteVik.CUBAApplicationWS.ApplicationServicesSoapClient();
                     System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
 
                     wscs.AddErrorLog(

@@ -12,7 +12,6 @@ using System.Xml;
 using TorteVik.CUBAApplicationWS;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using IndexerReview;
 
 namespace TorteVik.Classes
 {
@@ -118,7 +117,7 @@ namespace TorteVik.Classes
                                             // arguments, not from the node text. It is overwritten
                                             // for each record further down.
                                             batchObjectTemp.estimatedBatchCost =
-                                                cValidator.GetBatchCostNodeValue("P1C", "", 1).ToString();
+                                                cm.GetBatchCostNodeValue("P1C", "", 1).ToString();
                                             break;
                                         case "paymentmethod":
                                             batchObjectTemp.paymentMethod = oTempNode2.InnerText;
@@ -155,7 +154,7 @@ namespace TorteVik.Classes
                                             // transaction fees are counted. The cost is parsed
                                             // with the invariant culture so the decimal point does
                                             // not depend on the machine's regional settings.
-                                            recordCostCahlc =  double.Parse(cValidator.GetBatchCostNodeValue("P1C", "", 1).ToString(), CultureInfo.InvariantCulture);
+                                            recordCostCahlc =  double.Parse(cm.GetBatchCostNodeValue("P1C", "", 1).ToString(), CultureInfo.InvariantCulture);
                                             p1CompleteObject.uniqueReference = oItemNode.InnerText;
                                             break;
                                         case "title":
@@ -809,7 +808,7 @@ namespace TorteVik.Classes
                                                                     // here. Bad data fails in Base64ToImage, outside
                                                                     // this method.
                                                                     drawingObject.imageData =
-                                                                        cValidator.Base64ToImage(oAppNode2.InnerText);
+                                                                        cm.Base64ToImage(oAppNode2.InnerText);
                                                                     break;
                                                             }
                                                         }
@@ -845,7 +844,7 @@ namespace TorteVik.Classes
                                                                     break;
                                                                 case "abstractfield":
                                                                     drawingObject.imageData =
-                                                                        cValidator.Base64ToImage(oAppNode2.InnerText);
+                                                                        cm.Base64ToImage(oAppNode2.InnerText);
                                                                     break;
                                                             }
                                                         }
@@ -954,7 +953,7 @@ namespace TorteVik.Classes
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                     // The server log includes the exception type and stack trace, which are not
                     // written to the local log.
-                    oSrv.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + ex.GetType()?.ToString() + " - " + ex.Message + " - " + ex.StackTrace, "CUBA Desktop Client - " + string.Format("Version {0}", cValidator.AssemblyVersion), this.GetCurrentMethod(), GlobalVariables.servKey);
+                    oSrv.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + ex.GetType()?.ToString() + " - " + ex.Message + " - " + ex.StackTrace, "CUBA Desktop Client - " + string.Format("Version {0}", cm.AssemblyVersion), this.GetCurrentMethod(), GlobalVariables.servKey);
                 }
                 catch (Exception)
                 {

@@ -23,7 +23,6 @@ namespace TorteVik.Classes
     {
         #region Global
 
-        private CommonModules cm;
 
         #endregion
 

@@ -7,15 +7,12 @@ using TorteVik;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using TorteVik.CUBAApplicationWS;
-using TorteVik.CUBATestDepositWS;
 using System.Net;
 
 namespace TorteVik.Classes
 {
-    public class ValidateXML
+    public partial class ValidateXML
     {
-        private bool invalid;
-        CommonModules cm;
 
         #region "Split Deisgns Batch"
 

@@ -1,4 +1,3 @@
-using TorteVik.Objects;
 using TorteVik.CUBAApplicationWS;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
@@ -132,7 +131,7 @@ namespace TorteVik.Classes
                                             // The text of the estimatedbatchcost element is not
                                             // read. The value comes from GetBatchCostNodeValue for
                                             // form "RF1" with a count of 1.
-                                            newBatchDetails.estimatedBatchCost = GlobalCommonFunctions.GetBatchCostNodeValue("RF1", "", 1).ToString();
+                                            newBatchDetails.estimatedBatchCost = cm.GetBatchCostNodeValue("RF1", "", 1).ToString();
                                             break;
                                         case "paymentmethod":
                                             newBatchDetails.paymentMethod = subNodeBD.InnerText;
@@ -173,7 +172,7 @@ namespace TorteVik.Classes
                                             // expected. A string that does not parse throws, and
                                             // the catch block below ends the whole run.
                                             // Application files already written stay on disk.
-                                            rf1TotalPayment = Double.Parse(GlobalCommonFunctions.GetBatchCostNodeValue("RF1", "", 1).ToString(), CultureInfo.InvariantCulture);
+                                            rf1TotalPayment = Double.Parse(cm.GetBatchCostNodeValue("RF1", "", 1).ToString(), CultureInfo.InvariantCulture);
                                             t.uniqueReference = sNode.InnerText;
                                             break;
                                         case "maintitlename":
@@ -1017,7 +1016,7 @@ namespace TorteVik.Classes
                     System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                     // The service log includes the exception type, message and stack trace, plus
                     // the assembly version, so the error can be matched to a client build.
-                    serv.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + ex.GetType().ToString() + " - " + ex.Message + " - " + ex.StackTrace, "CUBA Desktop Client - " + String.Format("Version {0}", GlobalCommonFunctions.AssemblyVersion), GetCurrentMethod(), GlobalVariables.servKey);
+                    serv.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + ex.GetType().ToString() + " - " + ex.Message + " - " + ex.StackTrace, "CUBA Desktop Client - " + String.Format("Version {0}", cm.AssemblyVersion), GetCurrentMethod(), GlobalVariables.servKey);
                 }
                 catch (Exception exx) { };
             }

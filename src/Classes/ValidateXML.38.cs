@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Schema;
 using TorteVik.CUBAApplicationWS;
-using TorteVik.Lodging;
 
 #endregion
 
@@ -989,7 +988,7 @@ namespace TorteVik.Classes
                     svc.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD,
                         "", "Error catched in the specific method." + ex.GetType() + " - " + ex.Message + " - " + ex.StackTrace,
                         "CUBA Desktop Client - " +
-                        string.Format("Version {0}", AssemblyVersion),
+                        string.Format("Version {0}", cm.AssemblyVersion),
                         GetCurrentMethod(), GlobalVariables.servKey);
                 }
                 catch (Exception)

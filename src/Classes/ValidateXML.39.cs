@@ -14,8 +14,6 @@ namespace TorteVik.Classes
     public partial class ValidateXML
     {
         FileSystem fs = new FileSystem();
-        bool invalid = false;
-        CommonModules cm = new CommonModules();
         
         /// <summary>
         /// Runs the batch-level checks on a publication batch file and collects every failure into

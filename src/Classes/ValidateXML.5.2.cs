@@ -749,7 +749,7 @@ namespace TorteVik.Classes
                                                                     // The drawing is decoded from Base64 text into an
                                                                     // image here. A decode failure throws and ends the
                                                                     // parse for the whole file.
-                                                                    drawingObjP8.imageData = CUBAUtility.Base64ToImage(node2.InnerText);
+                                                                    drawingObjP8.imageData = cm.Base64ToImage(node2.InnerText);
                                                                     break;
                                                             }
                                                         }
@@ -782,7 +782,7 @@ namespace TorteVik.Classes
                                                                     drawingObjP8.extenstion = node2.InnerText;
                                                                     break;
                                                                 case "abstractfield":
-                                                                    drawingObjP8.imageData = CUBAUtility.Base64ToImage(node2.InnerText);
+                                                                    drawingObjP8.imageData = cm.Base64ToImage(node2.InnerText);
                                                                     break;
                                                             }
                                                         }
@@ -871,7 +871,7 @@ namespace TorteVik.Classes
                     System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
                     // The report carries the exception type, message and stack trace, the client
                     // version and the method name, and is sent with the stored user credentials.
-                    aSS.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + ex.GetType().ToString() + " - " + ex.Message + " - " + ex.StackTrace, "CUBA Desktop Client - Version " + CUBAUtility.AssemblyVersion, GetCurrentMethod(), GlobalVariables.servKey);
+                    aSS.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + ex.GetType().ToString() + " - " + ex.Message + " - " + ex.StackTrace, "CUBA Desktop Client - Version " + cm.AssemblyVersion, GetCurrentMethod(), GlobalVariables.servKey);
                 }
                 catch (Exception)
                 {

@@ -5,11 +5,9 @@ using System.Net;
 
 namespace TorteVik.Classes
 {
-    public class ValidateXML
+    public partial class ValidateXML
     {
 
-        private bool invalid;
-        CommonModules cm = new CommonModules();
         /// <summary>
         /// Validates the batch file at infile and returns an object whose errorMessage holds every
         /// message found, each ending in ".\n\r". The batch fields are checked first, then the
@@ -22,7 +20,7 @@ namespace TorteVik.Classes
 
             try
             {
-                WELLATORApplicationWS.ApplicationServicesSoapClient server = new WELLATORApplicationWS.ApplicationServicesSoapClient();
+                CUBAApplicationWS.ApplicationServicesSoapClient server = new CUBAApplicationWS.ApplicationServicesSoapClient();
                 // ServicePointManager is process-wide, so this forces TLS 1.2 on every later
                 // outgoing HTTPS connection in the application, not only on this client. It is set
                 // before the first service call below, which is the one that opens the connection.
@@ -44,11 +42,11 @@ namespace TorteVik.Classes
                 }
 
                 //Check whether the batch was submitted already via the service from client
-                WELLATORApplicationWS.operationResponse opResp;
+                CUBAApplicationWS.operationResponse opResp;
 
                 // The server call is made even when the batch number is empty. The file name is
                 // sent without its directory. "10" is passed as given.
-                opResp = server.CheckBatchExistence(P25ObjectArray.batchObj.batchNumber, System.IO.Path.GetFileName(infile), userPKID, "10", TorteVik.GlobalVariables.servKey);
+                opResp = server.CheckBatchExistence(P25ObjectArray.batchObj.batchNumber, System.IO.Path.GetFileName(infile), userPKID, "10", TorteVik.Classes.GlobalVariables.servKey);
                 // If the service reports an error, no message is added and validation continues as
                 // if the batch were new.
                 if (opResp.noError == true)

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Xml;
 using System.IO;
-using CubaApplicationWrapper;
 using System.ServiceModel;
 using System.Globalization;
 
@@ -914,7 +913,7 @@ namespace TorteVik.Classes
                                                                     // The base64 text is turned into image data at this
                                                                     // point, so a malformed value fails or yields null
                                                                     // here, during parsing, rather than at submission.
-                                                                    drawing.imageData = commonMethods.Base64ToImage(y.InnerText);
+                                                                    drawing.imageData = cm.Base64ToImage(y.InnerText);
                                                                     break;
                                                             }
                                                         }
@@ -950,7 +949,7 @@ namespace TorteVik.Classes
                                                                     break;
 
                                                                 case ("abstractfield"):
-                                                                    drawing.imageData = commonMethods.Base64ToImage(y.InnerText);
+                                                                    drawing.imageData = cm.Base64ToImage(y.InnerText);
                                                                     break;
                                                             }
                                                         }
@@ -1046,7 +1045,7 @@ namespace TorteVik.Classes
                     // The remote report carries the exception type, message and stack trace, along
                     // with the client version and the current method name.
                     apClient.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + ex.GetType()?.ToString() + " - " + ex.Message + " - " + ex.StackTrace, "CUBA Desktop Client - " + string.Format("Version {0}",
-                        commonMethods.AssemblyVersion), GetCurrentMethod(), GlobalVariables.servKey);
+                        cm.AssemblyVersion), GetCurrentMethod(), GlobalVariables.servKey);
                 }
                 catch (Exception)
                 {

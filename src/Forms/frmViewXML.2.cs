@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using TorteVik.Classes;
-using TorteVik.WELLATORApplicationWS;
+using TorteVik.CUBAApplicationWS;
 using System.Xml;
 using System.IO;
 using System.Collections;
@@ -702,7 +702,7 @@ namespace TorteVik.Forms
                 cm.AddErrorLog((cm.GetConfig(LocalFolders.errorLogPath.ToString())) + cm.GetConfig(XMLFileNames.errorLogFile.ToString()), xmlFileName, xmlFileType, "Error validation XML file : " + xmlFileName + ".  " + ex.InnerException);
                 try
                 {
-                    WELLATORApplicationWS.ApplicationServicesSoapClient client = new WELLATORApplicationWS.ApplicationServicesSoapClient();
+                    CUBAApplicationWS.ApplicationServicesSoapClient client = new CUBAApplicationWS.ApplicationServicesSoapClient();
                     // SecurityProtocol is a process-wide static setting. Setting it before the
                     // call makes this request, and every later one in the process, use TLS 1.2.
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
@@ -810,7 +810,7 @@ namespace TorteVik.Forms
                 cm.AddErrorLog((cm.GetConfig(LocalFolders.errorLogPath.ToString())) + cm.GetConfig(XMLFileNames.errorLogFile.ToString()), xmlFileName, xmlFileType, "Error validation XML file : " + xmlFileName + ".  " + ex.InnerException);
                 try
                 {
-                    WELLATORApplicationWS.ApplicationServicesSoapClient client = new WELLATORApplicationWS.ApplicationServicesSoapClient();
+                    CUBAApplicationWS.ApplicationServicesSoapClient client = new CUBAApplicationWS.ApplicationServicesSoapClient();
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                     client.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + xmlFileName + ".  " + ex.InnerException, "WELLATOR Desktop Client - " + String.Format("Version {0}", cm.AssemblyVersion), GetCurrentMethod(), GlobalVariables.servKey);
                 }
@@ -895,12 +895,12 @@ namespace TorteVik.Forms
 
                 if (xmlFileStatus == "Submitted"|| xmlFileStatus == "In Progress")
                 {
-                    WELLATORApplicationWS.ApplicationServicesSoapClient client = new WELLATORApplicationWS.ApplicationServicesSoapClient();
+                    CUBAApplicationWS.ApplicationServicesSoapClient client = new CUBAApplicationWS.ApplicationServicesSoapClient();
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                     // The batch and unique number sent here come from the right-clicked row.
                     // int.Parse throws on a non-numeric user id, which lands in the catch below
                     // before the cursor is reset.
-                    WELLATORApplicationWS.operationResponse response = client.GetSingleApplicationStatus(single_xmlBatchNo, int.Parse(GlobalVariables.userPKID), single_UniqueRef, GlobalVariables.servKey);
+                    CUBAApplicationWS.operationResponse response = client.GetSingleApplicationStatus(single_xmlBatchNo, int.Parse(GlobalVariables.userPKID), single_UniqueRef, GlobalVariables.servKey);
 
                     if (response.noError)
                     {
@@ -1107,11 +1107,11 @@ namespace TorteVik.Forms
                 // from the log below.
                 if (xmlFileStatus == "Submitted" || xmlFileStatus == "In Progress")
                 {
-                    WELLATORApplicationWS.ApplicationServicesSoapClient client = new WELLATORApplicationWS.ApplicationServicesSoapClient();
+                    CUBAApplicationWS.ApplicationServicesSoapClient client = new CUBAApplicationWS.ApplicationServicesSoapClient();
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                     // Sends each row's own batch number (column 4) and unique number (column 0) to
                     // the service.
-                    WELLATORApplicationWS.operationResponse response = client.GetSingleApplicationStatus(dataGridViewXML[4,i].Value.ToString() , int.Parse(GlobalVariables.userPKID) , dataGridViewXML[0, i].Value.ToString() , GlobalVariables.servKey);
+                    CUBAApplicationWS.operationResponse response = client.GetSingleApplicationStatus(dataGridViewXML[4,i].Value.ToString() , int.Parse(GlobalVariables.userPKID) , dataGridViewXML[0, i].Value.ToString() , GlobalVariables.servKey);
 
                     if (response.noError)
                     {
