@@ -50,9 +50,10 @@ namespace TorteVik.Tests
             string batch = Write("ds1.xml",
                 "<D1NEWDESIGN_BATCH><BatchDetails><BatchNumber>DS-7</BatchNumber><UserAccount>agent</UserAccount></BatchDetails>" +
                 "<D1NewDesign><UniqueReference>DS-7-1</UniqueReference>" +
-                "<Applicants><Applicant><Name>Acme Ltd</Name><Address>1 Main Road</Address><CountryCode>ZA</CountryCode><Town>Pretoria</Town></Applicant></Applicants>" +
-                "<DesignType>A</DesignType><Articles>Chair</Articles>" +
-                "<AddressForService><Name>Agents Inc</Name><Address>2 Side Street</Address><CountryCode>ZA</CountryCode></AddressForService>" +
+                "<APPLICANTS><APPLICANT><Name>Acme Ltd</Name><Address>1 Main Road</Address><CountryCode>ZA</CountryCode><Town>Pretoria</Town></APPLICANT></APPLICANTS>" +
+                "<DesignType>A</DesignType><Articles>Chair</Articles><RepresentationPages>1</RepresentationPages><NumberOfSheets>1</NumberOfSheets>" +
+                "<ADDRESSFORSERVICE><Name>Agents Inc</Name><Address>2 Side Street</Address><CountryCode>ZA</CountryCode></ADDRESSFORSERVICE>" +
+                "<D6DefinitiveLodged>true</D6DefinitiveLodged><D6DefinitiveStatement><DefinitiveStatement>The shape of the chair.</DefinitiveStatement><DRAWINGS/></D6DefinitiveStatement><D2Register/><D4RequestToRegistrar><REQUESTS/></D4RequestToRegistrar><D8Publication/>" +
                 "</D1NewDesign></D1NEWDESIGN_BATCH>");
             Directory.CreateDirectory(ConfigurationManager.AppSettings["DSDocuments"]);
             Directory.CreateDirectory(ConfigurationManager.AppSettings["DSImages"]);
