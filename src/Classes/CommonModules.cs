@@ -89,18 +89,18 @@ namespace TorteVik.Classes
                     try
                     {
                         //check for document root element and location in object array
-                        valueResponse = GetRootXMLElement(item.DirectoryPath + @"\" + item.FileName);
+                        valueResponse = GetRootXMLElement(Path.Combine(item.DirectoryPath, item.FileName));
 
                         if (valueResponse.noError)
                         {
                             xmlRootElement = valueResponse.stringValue;
-                            valueResponse = GetBatchNumber(item.DirectoryPath + @"\" + item.FileName, xmlRootElement);
+                            valueResponse = GetBatchNumber(Path.Combine(item.DirectoryPath, item.FileName), xmlRootElement);
 
                             if (valueResponse.noError)
                             {
                                 submissionNumber = valueResponse.stringValue;
                                 //Add Log File
-                                AddNewXMLLog(GetConfig(LocalFolders.uploadLogFolder.ToString()) + GetConfig(XMLFileNames.newEJOXMLLogFile.ToString()), sourceFolderName + @"\" + Path.GetFileName(item.FileName), xmlRootElement, submissionNumber, "Not Submitted");
+                                AddNewXMLLog(GetConfig(LocalFolders.uploadLogFolder.ToString()) + GetConfig(XMLFileNames.newEJOXMLLogFile.ToString()), Path.Combine(sourceFolderName, Path.GetFileName(item.FileName)), xmlRootElement, submissionNumber, "Not Submitted");
                                 //move file to unsumbitted directory
                                 fs.MoveFile(item.DirectoryPath, item.FileName, destFolderName);
 
@@ -108,7 +108,7 @@ namespace TorteVik.Classes
                             else
                             {
                                 //Add Log File
-                                AddNewXMLLog(GetConfig(LocalFolders.uploadLogFolder.ToString()) + GetConfig(XMLFileNames.newEJOXMLLogFile.ToString()), sourceFolderName + @"\" + Path.GetFileName(item.FileName), xmlRootElement, submissionNumber, "XML Error");
+                                AddNewXMLLog(GetConfig(LocalFolders.uploadLogFolder.ToString()) + GetConfig(XMLFileNames.newEJOXMLLogFile.ToString()), Path.Combine(sourceFolderName, Path.GetFileName(item.FileName)), xmlRootElement, submissionNumber, "XML Error");
 
                                 //move file to error directory
                                 fs.MoveFile(item.DirectoryPath, item.FileName, GetConfig(LocalFolders.errorEJODirectory.ToString()));
@@ -117,7 +117,7 @@ namespace TorteVik.Classes
                         else
                         {
                             //Add Log File
-                            AddNewXMLLog(GetConfig(LocalFolders.uploadLogFolder.ToString()) + GetConfig(XMLFileNames.newEJOXMLLogFile.ToString()), sourceFolderName + @"\" + Path.GetFileName(item.FileName), xmlRootElement, submissionNumber, "XML Error");
+                            AddNewXMLLog(GetConfig(LocalFolders.uploadLogFolder.ToString()) + GetConfig(XMLFileNames.newEJOXMLLogFile.ToString()), Path.Combine(sourceFolderName, Path.GetFileName(item.FileName)), xmlRootElement, submissionNumber, "XML Error");
 
                             //move file to error directory
                             fs.MoveFile(item.DirectoryPath, item.FileName, GetConfig(LocalFolders.errorEJODirectory.ToString()));
@@ -270,18 +270,18 @@ namespace TorteVik.Classes
                     try
                     {
                         //check for document root element and location in object array
-                        valueResponse = GetRootXMLElement(item.DirectoryPath + @"\" + item.FileName);
+                        valueResponse = GetRootXMLElement(Path.Combine(item.DirectoryPath, item.FileName));
 
                         if (valueResponse.noError)
                         {
                             xmlRootElement = valueResponse.stringValue;
-                            valueResponse = GetBatchNumber(item.DirectoryPath + @"\" + item.FileName, xmlRootElement);
+                            valueResponse = GetBatchNumber(Path.Combine(item.DirectoryPath, item.FileName), xmlRootElement);
 
                             if (valueResponse.noError)
                             {
                                 submissionNumber = valueResponse.stringValue;
                                 //Add Log File
-                                AddNewXMLLog(GetConfig(LocalFolders.uploadLogFolder.ToString()) + GetConfig(XMLFileNames.newXMLLogFile.ToString()), sourceFolderName + @"\" + Path.GetFileName(item.FileName), xmlRootElement, submissionNumber, "Not Submitted");
+                                AddNewXMLLog(GetConfig(LocalFolders.uploadLogFolder.ToString()) + GetConfig(XMLFileNames.newXMLLogFile.ToString()), Path.Combine(sourceFolderName, Path.GetFileName(item.FileName)), xmlRootElement, submissionNumber, "Not Submitted");
                                 //move file to unsumbitted directory
                                 fs.MoveFile(item.DirectoryPath, item.FileName, destFolderName);
 
@@ -289,7 +289,7 @@ namespace TorteVik.Classes
                             else
                             {
                                 //Add Log File
-                                AddNewXMLLog(GetConfig(LocalFolders.uploadLogFolder.ToString()) + GetConfig(XMLFileNames.newXMLLogFile.ToString()), sourceFolderName + @"\" + Path.GetFileName(item.FileName), xmlRootElement, submissionNumber, "XML Error");
+                                AddNewXMLLog(GetConfig(LocalFolders.uploadLogFolder.ToString()) + GetConfig(XMLFileNames.newXMLLogFile.ToString()), Path.Combine(sourceFolderName, Path.GetFileName(item.FileName)), xmlRootElement, submissionNumber, "XML Error");
 
                                 //move file to error directory
                                 fs.MoveFile(item.DirectoryPath, item.FileName, GetConfig(LocalFolders.errorDirectory.ToString()));
@@ -298,7 +298,7 @@ namespace TorteVik.Classes
                         else
                         {
                             //Add Log File
-                            AddNewXMLLog(GetConfig(LocalFolders.uploadLogFolder.ToString()) + GetConfig(XMLFileNames.newXMLLogFile.ToString()), sourceFolderName + @"\" + Path.GetFileName(item.FileName), xmlRootElement, submissionNumber, "XML Error");
+                            AddNewXMLLog(GetConfig(LocalFolders.uploadLogFolder.ToString()) + GetConfig(XMLFileNames.newXMLLogFile.ToString()), Path.Combine(sourceFolderName, Path.GetFileName(item.FileName)), xmlRootElement, submissionNumber, "XML Error");
                             //move file to error directory
                             fs.MoveFile(item.DirectoryPath, item.FileName, GetConfig(LocalFolders.errorDirectory.ToString()));
                         }

@@ -139,21 +139,21 @@ namespace TorteVik.Classes
                 // may be left behind.
                 DirectoryStructure(DestinationDirectory);
 
-                // Unlike RemoveFile, this overload inserts the backslash itself, so Path and
-                // DestinationDirectory must not end in one or the path gets a doubled separator.
-                if (File.Exists(Path + "\\" + FileName))
+                // Unlike RemoveFile, this overload inserts the separator itself (Path.Combine, so
+                // the platform's own, and none is doubled when a folder already ends in one).
+                if (File.Exists(System.IO.Path.Combine(Path, FileName)))
                 {
                     // File.Move on .NET Framework 4.5 throws if the target exists, so an existing
                     // destination file is deleted first; the move then overwrites in effect, and a
                     // failure between the two steps leaves neither copy at the destination.
-                    if (File.Exists(DestinationDirectory + "\\" + FileName))
+                    if (File.Exists(System.IO.Path.Combine(DestinationDirectory, FileName)))
                     {
-                        File.Delete(DestinationDirectory + "\\" + FileName);
-                        File.Move(Path + "\\" + FileName, DestinationDirectory + "\\" + FileName);
+                        File.Delete(System.IO.Path.Combine(DestinationDirectory, FileName));
+                        File.Move(System.IO.Path.Combine(Path, FileName), System.IO.Path.Combine(DestinationDirectory, FileName));
                     }
                     else
                     {
-                        File.Move(Path + "\\" + FileName, DestinationDirectory + "\\" + FileName);
+                        File.Move(System.IO.Path.Combine(Path, FileName), System.IO.Path.Combine(DestinationDirectory, FileName));
                     }
                 }
 

@@ -1,0 +1,31 @@
+namespace TorteVik.Forms
+{
+    partial class frmUploadEJOXML
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // frmUploadEJOXML
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(480, 130);
+            this.Name = "frmUploadEJOXML";
+            this.Text = "Upload E-Journal XML Files";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}
