@@ -55,8 +55,10 @@ namespace TorteVik.Tests
         /// <summary>The live (not deleted) entry of the upload log for a file name.</summary>
         XmlElement LogEntry(string logKey, string cleanFileName)
         {
+            string log = cm.GetConfig("uploadLogFolder") + cm.GetConfig(logKey);
+            if (!File.Exists(log)) return null;
             var doc = new XmlDocument();
-            doc.Load(cm.GetConfig("uploadLogFolder") + cm.GetConfig(logKey));
+            doc.Load(log);
             return doc.SelectNodes("/NewXMLFiles/XMLFile").Cast<XmlElement>()
                 .FirstOrDefault(x => x.GetAttribute("CleanFileName") == cleanFileName && x.GetAttribute("Deleted") == "false");
         }
