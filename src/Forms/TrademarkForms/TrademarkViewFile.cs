@@ -1,0 +1,99 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using TorteVik.Classes;
+
+namespace TorteVik.Forms.TrademarkForms
+{
+    /// <summary>
+    /// What the three trade mark views share: finding the file of the application they show, and
+    /// filling their lists and drawing from the object its reader returns.
+    /// </summary>
+    internal static class TrademarkViewFile
+    {
+        /// <summary>
+        /// The file holding the application and the image name to save its drawing under, as the
+        /// batch view's Print builds them: a validated or submitted batch is split into one file per
+        /// application in the group folder (status folder + type + batch number), and the one whose
+        /// grid row carries uniqueNo is taken, with its file name (no extension) as image name. A
+        /// batch not yet split (Not Submitted) is the one batch file, named originalFileName.
+        /// </summary>
+        public static string[] Find(string statusFolder, string fileType, string batchNo, string originalFileName, string uniqueNo, Func<string, DataView> read)
+        {
+            string groupFolder = statusFolder + fileType + batchNo;
+            CommonModules cm = new CommonModules();
+
+            foreach (FileObject file in new FileSystem().GetFiles(groupFolder, cm.GetConfig(FileExtensions.xmlFiles.ToString())))
+            {
+                // As in the batch view, the folder and FileName are joined as they are: FileName
+                // brings its own leading separator.
+                DataView dv = read(groupFolder + file.FileName);
+                if (dv != null && dv.Table.Rows.Count > 0 && dv.Table.Rows[0][0].ToString() == uniqueNo)
+                {
+                    return new string[] { groupFolder + file.FileName, Path.GetFileNameWithoutExtension(file.FileName) };
+                }
+            }
+
+            return new string[] { statusFolder + originalFileName, uniqueNo };
+        }
+
+        public static string YesNo(bool value)
+        {
+            return value ? "Yes" : "No";
+        }
+
+        public static string Associations(AssociationsObject[] associations)
+        {
+            string text = "";
+            if (associations != null)
+            {
+                foreach (AssociationsObject association in associations)
+                {
+                    text += (text == "" ? "" : "; ") + association.association;
+                }
+            }
+            return text;
+        }
+
+        public static void ShowApplicants(ListView list, ApplicantObject[] applicants)
+        {
+            if (applicants == null) return;
+            foreach (ApplicantObject applicant in applicants)
+            {
+                list.Items.Add(new ListViewItem(new string[] { applicant.name, applicant.address, applicant.town, applicant.countryCode, applicant.email }));
+            }
+        }
+
+        public static void ShowPriorities(ListView list, PriorityObject[] priorities)
+        {
+            if (priorities == null) return;
+            foreach (PriorityObject priority in priorities)
+            {
+                list.Items.Add(new ListViewItem(new string[] { priority.priorityNo, priority.priorityCountry, priority.priorityDate, priority.priorityType, priority.restrictions }));
+            }
+        }
+
+        public static void ShowAttachments(ListView list, RecordAttachmentsObject[] attachments)
+        {
+            if (attachments == null) return;
+            foreach (RecordAttachmentsObject attachment in attachments)
+            {
+                list.Items.Add(new ListViewItem(new string[] { attachment.fileDescription, attachment.fileType, attachment.fileExtension }));
+            }
+        }
+
+        /// <summary>
+        /// Loads the drawing the reader saved (imageURL). It is read into memory, so the file stays
+        /// free for the next read to overwrite.
+        /// </summary>
+        public static void ShowDrawing(PictureBox picture, DrawingObject drawing)
+        {
+            if (drawing != null && drawing.imageURL != "" && File.Exists(drawing.imageURL))
+            {
+                picture.Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(drawing.imageURL)));
+            }
+        }
+    }
+}
