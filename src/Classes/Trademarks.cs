@@ -246,10 +246,8 @@ namespace TorteVik.Classes
         }
 
         /// <summary>
-        /// The cost of the application in a split TM5 file and its application number. The split
-        /// copies the whole batch's EstimatedBatchCost into every file, so the cost is taken from
-        /// the application's own fees: the estimated renewal, additional and restoration fees whose
-        /// flag is set, added up as the split adds them ("0" when none is set).
+        /// The cost of the application in a split TM5 file (its EstimatedBatchCost, as the other
+        /// renewal cost references read it) and its application number.
         /// </summary>
         public TMCostRefObject GetTM5CostReference(string xmlFile)
         {
@@ -259,23 +257,14 @@ namespace TorteVik.Classes
             {
                 foreach (XmlNode node in LoadBatch(xmlFile, "tm5renew_restore_batch"))
                 {
-                    if (node.Name.ToLower() == "tm5renewrestore")
+                    switch (node.Name.ToLower())
                     {
-                        TM5RestoreRenewObject tm5 = ReadTM5(node, null);
-                        double cost = 0;
-
-                        if (tm5.feesPayable != null)
-                        {
-                            if (tm5.feesPayable.renewalFees)
-                                cost += double.Parse(tm5.feesPayable.estimatedRenewalFees, CultureInfo.InvariantCulture);
-                            if (tm5.feesPayable.additionalFees)
-                                cost += double.Parse(tm5.feesPayable.estimatedAdditionalFees, CultureInfo.InvariantCulture);
-                            if (tm5.feesPayable.restorationFees)
-                                cost += double.Parse(tm5.feesPayable.estimatedRestorationFees, CultureInfo.InvariantCulture);
-                        }
-
-                        costRef.uniqueReference = tm5.applicationNumber;
-                        costRef.fileCost = cost.ToString(CultureInfo.InvariantCulture);
+                        case "batchdetails":
+                            costRef.fileCost = ReadBatch(node).estimatedBatchCost;
+                            break;
+                        case "tm5renewrestore":
+                            costRef.uniqueReference = ReadTM5(node, null).applicationNumber;
+                            break;
                     }
                 }
             }

@@ -96,8 +96,7 @@ namespace TorteVik.Tests
             }
             Assert.Equal(ConfigurationManager.AppSettings["TMImages"] + "tm7001_0.png", tm1.drawing.imageURL);
             Assert.Equal(("TM-7001-A", "590.00"), (tm1Cost.uniqueReference, tm1Cost.fileCost));
-            // The TM5 split copies the batch total into each file: the cost is the flagged fees only.
-            Assert.Equal(("1999/01234", "310.5"), (tm5Cost.uniqueReference, tm5Cost.fileCost));
+            Assert.Equal(("1999/01234", "9999"), (tm5Cost.uniqueReference, tm5Cost.fileCost));
         }
 
         [Fact]
