@@ -1,0 +1,473 @@
+namespace TorteVik.Forms.DesignForms
+{
+    partial class frmD1ApplicationView
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.lblUniqueReference = new System.Windows.Forms.Label();
+            this.txtUniqueReference = new System.Windows.Forms.TextBox();
+            this.lblApplicationNo = new System.Windows.Forms.Label();
+            this.txtApplicationNo = new System.Windows.Forms.TextBox();
+            this.lblDesignType = new System.Windows.Forms.Label();
+            this.txtDesignType = new System.Windows.Forms.TextBox();
+            this.lblArticles = new System.Windows.Forms.Label();
+            this.txtArticles = new System.Windows.Forms.TextBox();
+            this.lblClass = new System.Windows.Forms.Label();
+            this.txtClass = new System.Windows.Forms.TextBox();
+            this.lblReleaseDate = new System.Windows.Forms.Label();
+            this.txtReleaseDate = new System.Windows.Forms.TextBox();
+            this.lblRepresentationPages = new System.Windows.Forms.Label();
+            this.txtRepresentationPages = new System.Windows.Forms.TextBox();
+            this.lblNumberOfSheets = new System.Windows.Forms.Label();
+            this.txtNumberOfSheets = new System.Windows.Forms.TextBox();
+            this.lblAddressForService = new System.Windows.Forms.Label();
+            this.txtAddressForService = new System.Windows.Forms.TextBox();
+            this.lblStatus = new System.Windows.Forms.Label();
+            this.txtStatus = new System.Windows.Forms.TextBox();
+            this.picDrawing = new System.Windows.Forms.PictureBox();
+            this.lblApplicants = new System.Windows.Forms.Label();
+            this.clmApplicantName = new System.Windows.Forms.ColumnHeader();
+            this.clmApplicantAddress = new System.Windows.Forms.ColumnHeader();
+            this.clmApplicantCountry = new System.Windows.Forms.ColumnHeader();
+            this.clmApplicantTown = new System.Windows.Forms.ColumnHeader();
+            this.clmApplicantEMail = new System.Windows.Forms.ColumnHeader();
+            this.lvApplicants = new System.Windows.Forms.ListView();
+            this.lblPriorities = new System.Windows.Forms.Label();
+            this.clmPriorityNo = new System.Windows.Forms.ColumnHeader();
+            this.clmPriorityCountry = new System.Windows.Forms.ColumnHeader();
+            this.clmPriorityDate = new System.Windows.Forms.ColumnHeader();
+            this.clmPriorityType = new System.Windows.Forms.ColumnHeader();
+            this.lvPriorities = new System.Windows.Forms.ListView();
+            this.lblAttachments = new System.Windows.Forms.Label();
+            this.clmAttachmentDescription = new System.Windows.Forms.ColumnHeader();
+            this.clmAttachmentFileType = new System.Windows.Forms.ColumnHeader();
+            this.clmAttachmentExtension = new System.Windows.Forms.ColumnHeader();
+            this.lvAttachments = new System.Windows.Forms.ListView();
+            this.btnClose = new System.Windows.Forms.Button();
+            ((System.ComponentModel.ISupportInitialize)(this.picDrawing)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // lblUniqueReference
+            // 
+            this.lblUniqueReference.AutoSize = true;
+            this.lblUniqueReference.Location = new System.Drawing.Point(12, 15);
+            this.lblUniqueReference.Name = "lblUniqueReference";
+            this.lblUniqueReference.Size = new System.Drawing.Size(102, 13);
+            this.lblUniqueReference.TabIndex = 0;
+            this.lblUniqueReference.Text = "Unique Reference:";
+            // 
+            // txtUniqueReference
+            // 
+            this.txtUniqueReference.Location = new System.Drawing.Point(150, 12);
+            this.txtUniqueReference.Name = "txtUniqueReference";
+            this.txtUniqueReference.ReadOnly = true;
+            this.txtUniqueReference.Size = new System.Drawing.Size(330, 20);
+            this.txtUniqueReference.TabIndex = 1;
+            // 
+            // lblApplicationNo
+            // 
+            this.lblApplicationNo.AutoSize = true;
+            this.lblApplicationNo.Location = new System.Drawing.Point(12, 41);
+            this.lblApplicationNo.Name = "lblApplicationNo";
+            this.lblApplicationNo.Size = new System.Drawing.Size(90, 13);
+            this.lblApplicationNo.TabIndex = 2;
+            this.lblApplicationNo.Text = "Application No:";
+            // 
+            // txtApplicationNo
+            // 
+            this.txtApplicationNo.Location = new System.Drawing.Point(150, 38);
+            this.txtApplicationNo.Name = "txtApplicationNo";
+            this.txtApplicationNo.ReadOnly = true;
+            this.txtApplicationNo.Size = new System.Drawing.Size(330, 20);
+            this.txtApplicationNo.TabIndex = 3;
+            // 
+            // lblDesignType
+            // 
+            this.lblDesignType.AutoSize = true;
+            this.lblDesignType.Location = new System.Drawing.Point(12, 67);
+            this.lblDesignType.Name = "lblDesignType";
+            this.lblDesignType.Size = new System.Drawing.Size(72, 13);
+            this.lblDesignType.TabIndex = 4;
+            this.lblDesignType.Text = "Design Type:";
+            // 
+            // txtDesignType
+            // 
+            this.txtDesignType.Location = new System.Drawing.Point(150, 64);
+            this.txtDesignType.Name = "txtDesignType";
+            this.txtDesignType.ReadOnly = true;
+            this.txtDesignType.Size = new System.Drawing.Size(330, 20);
+            this.txtDesignType.TabIndex = 5;
+            // 
+            // lblArticles
+            // 
+            this.lblArticles.AutoSize = true;
+            this.lblArticles.Location = new System.Drawing.Point(12, 93);
+            this.lblArticles.Name = "lblArticles";
+            this.lblArticles.Size = new System.Drawing.Size(54, 13);
+            this.lblArticles.TabIndex = 6;
+            this.lblArticles.Text = "Articles:";
+            // 
+            // txtArticles
+            // 
+            this.txtArticles.Location = new System.Drawing.Point(150, 90);
+            this.txtArticles.Name = "txtArticles";
+            this.txtArticles.ReadOnly = true;
+            this.txtArticles.Size = new System.Drawing.Size(330, 20);
+            this.txtArticles.TabIndex = 7;
+            // 
+            // lblClass
+            // 
+            this.lblClass.AutoSize = true;
+            this.lblClass.Location = new System.Drawing.Point(12, 119);
+            this.lblClass.Name = "lblClass";
+            this.lblClass.Size = new System.Drawing.Size(90, 13);
+            this.lblClass.TabIndex = 8;
+            this.lblClass.Text = "Classification:";
+            // 
+            // txtClass
+            // 
+            this.txtClass.Location = new System.Drawing.Point(150, 116);
+            this.txtClass.Name = "txtClass";
+            this.txtClass.ReadOnly = true;
+            this.txtClass.Size = new System.Drawing.Size(330, 20);
+            this.txtClass.TabIndex = 9;
+            // 
+            // lblReleaseDate
+            // 
+            this.lblReleaseDate.AutoSize = true;
+            this.lblReleaseDate.Location = new System.Drawing.Point(12, 145);
+            this.lblReleaseDate.Name = "lblReleaseDate";
+            this.lblReleaseDate.Size = new System.Drawing.Size(78, 13);
+            this.lblReleaseDate.TabIndex = 10;
+            this.lblReleaseDate.Text = "Release Date:";
+            // 
+            // txtReleaseDate
+            // 
+            this.txtReleaseDate.Location = new System.Drawing.Point(150, 142);
+            this.txtReleaseDate.Name = "txtReleaseDate";
+            this.txtReleaseDate.ReadOnly = true;
+            this.txtReleaseDate.Size = new System.Drawing.Size(330, 20);
+            this.txtReleaseDate.TabIndex = 11;
+            // 
+            // lblRepresentationPages
+            // 
+            this.lblRepresentationPages.AutoSize = true;
+            this.lblRepresentationPages.Location = new System.Drawing.Point(12, 171);
+            this.lblRepresentationPages.Name = "lblRepresentationPages";
+            this.lblRepresentationPages.Size = new System.Drawing.Size(126, 13);
+            this.lblRepresentationPages.TabIndex = 12;
+            this.lblRepresentationPages.Text = "Representation Pages:";
+            // 
+            // txtRepresentationPages
+            // 
+            this.txtRepresentationPages.Location = new System.Drawing.Point(150, 168);
+            this.txtRepresentationPages.Name = "txtRepresentationPages";
+            this.txtRepresentationPages.ReadOnly = true;
+            this.txtRepresentationPages.Size = new System.Drawing.Size(330, 20);
+            this.txtRepresentationPages.TabIndex = 13;
+            // 
+            // lblNumberOfSheets
+            // 
+            this.lblNumberOfSheets.AutoSize = true;
+            this.lblNumberOfSheets.Location = new System.Drawing.Point(12, 197);
+            this.lblNumberOfSheets.Name = "lblNumberOfSheets";
+            this.lblNumberOfSheets.Size = new System.Drawing.Size(102, 13);
+            this.lblNumberOfSheets.TabIndex = 14;
+            this.lblNumberOfSheets.Text = "Number of Sheets:";
+            // 
+            // txtNumberOfSheets
+            // 
+            this.txtNumberOfSheets.Location = new System.Drawing.Point(150, 194);
+            this.txtNumberOfSheets.Name = "txtNumberOfSheets";
+            this.txtNumberOfSheets.ReadOnly = true;
+            this.txtNumberOfSheets.Size = new System.Drawing.Size(330, 20);
+            this.txtNumberOfSheets.TabIndex = 15;
+            // 
+            // lblAddressForService
+            // 
+            this.lblAddressForService.AutoSize = true;
+            this.lblAddressForService.Location = new System.Drawing.Point(12, 223);
+            this.lblAddressForService.Name = "lblAddressForService";
+            this.lblAddressForService.Size = new System.Drawing.Size(120, 13);
+            this.lblAddressForService.TabIndex = 16;
+            this.lblAddressForService.Text = "Address for Service:";
+            // 
+            // txtAddressForService
+            // 
+            this.txtAddressForService.Location = new System.Drawing.Point(150, 220);
+            this.txtAddressForService.Name = "txtAddressForService";
+            this.txtAddressForService.ReadOnly = true;
+            this.txtAddressForService.Size = new System.Drawing.Size(330, 20);
+            this.txtAddressForService.TabIndex = 17;
+            // 
+            // lblStatus
+            // 
+            this.lblStatus.AutoSize = true;
+            this.lblStatus.Location = new System.Drawing.Point(12, 249);
+            this.lblStatus.Name = "lblStatus";
+            this.lblStatus.Size = new System.Drawing.Size(42, 13);
+            this.lblStatus.TabIndex = 18;
+            this.lblStatus.Text = "Status:";
+            // 
+            // txtStatus
+            // 
+            this.txtStatus.Location = new System.Drawing.Point(150, 246);
+            this.txtStatus.Name = "txtStatus";
+            this.txtStatus.ReadOnly = true;
+            this.txtStatus.Size = new System.Drawing.Size(330, 20);
+            this.txtStatus.TabIndex = 19;
+            // 
+            // picDrawing
+            // 
+            this.picDrawing.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.picDrawing.Location = new System.Drawing.Point(496, 12);
+            this.picDrawing.Name = "picDrawing";
+            this.picDrawing.Size = new System.Drawing.Size(252, 254);
+            this.picDrawing.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.picDrawing.TabIndex = 20;
+            this.picDrawing.TabStop = false;
+            // 
+            // lblApplicants
+            // 
+            this.lblApplicants.AutoSize = true;
+            this.lblApplicants.Location = new System.Drawing.Point(12, 278);
+            this.lblApplicants.Name = "lblApplicants";
+            this.lblApplicants.Size = new System.Drawing.Size(66, 13);
+            this.lblApplicants.TabIndex = 21;
+            this.lblApplicants.Text = "Applicants:";
+            // 
+            // lvApplicants
+            // 
+            this.lvApplicants.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.clmApplicantName,
+            this.clmApplicantAddress,
+            this.clmApplicantCountry,
+            this.clmApplicantTown,
+            this.clmApplicantEMail});
+            this.lvApplicants.FullRowSelect = true;
+            this.lvApplicants.GridLines = true;
+            this.lvApplicants.Location = new System.Drawing.Point(12, 296);
+            this.lvApplicants.Name = "lvApplicants";
+            this.lvApplicants.Size = new System.Drawing.Size(736, 90);
+            this.lvApplicants.TabIndex = 22;
+            this.lvApplicants.UseCompatibleStateImageBehavior = false;
+            this.lvApplicants.View = System.Windows.Forms.View.Details;
+            // 
+            // clmApplicantName
+            // 
+            this.clmApplicantName.Text = "Name";
+            this.clmApplicantName.Width = 180;
+            // 
+            // clmApplicantAddress
+            // 
+            this.clmApplicantAddress.Text = "Address";
+            this.clmApplicantAddress.Width = 250;
+            // 
+            // clmApplicantCountry
+            // 
+            this.clmApplicantCountry.Text = "Country";
+            this.clmApplicantCountry.Width = 70;
+            // 
+            // clmApplicantTown
+            // 
+            this.clmApplicantTown.Text = "Town";
+            this.clmApplicantTown.Width = 110;
+            // 
+            // clmApplicantEMail
+            // 
+            this.clmApplicantEMail.Text = "E-mail";
+            this.clmApplicantEMail.Width = 120;
+            // 
+            // lblPriorities
+            // 
+            this.lblPriorities.AutoSize = true;
+            this.lblPriorities.Location = new System.Drawing.Point(12, 394);
+            this.lblPriorities.Name = "lblPriorities";
+            this.lblPriorities.Size = new System.Drawing.Size(66, 13);
+            this.lblPriorities.TabIndex = 23;
+            this.lblPriorities.Text = "Priorities:";
+            // 
+            // lvPriorities
+            // 
+            this.lvPriorities.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.clmPriorityNo,
+            this.clmPriorityCountry,
+            this.clmPriorityDate,
+            this.clmPriorityType});
+            this.lvPriorities.FullRowSelect = true;
+            this.lvPriorities.GridLines = true;
+            this.lvPriorities.Location = new System.Drawing.Point(12, 412);
+            this.lvPriorities.Name = "lvPriorities";
+            this.lvPriorities.Size = new System.Drawing.Size(736, 90);
+            this.lvPriorities.TabIndex = 24;
+            this.lvPriorities.UseCompatibleStateImageBehavior = false;
+            this.lvPriorities.View = System.Windows.Forms.View.Details;
+            // 
+            // clmPriorityNo
+            // 
+            this.clmPriorityNo.Text = "Priority No";
+            this.clmPriorityNo.Width = 230;
+            // 
+            // clmPriorityCountry
+            // 
+            this.clmPriorityCountry.Text = "Country";
+            this.clmPriorityCountry.Width = 150;
+            // 
+            // clmPriorityDate
+            // 
+            this.clmPriorityDate.Text = "Date";
+            this.clmPriorityDate.Width = 150;
+            // 
+            // clmPriorityType
+            // 
+            this.clmPriorityType.Text = "Type";
+            this.clmPriorityType.Width = 200;
+            // 
+            // lblAttachments
+            // 
+            this.lblAttachments.AutoSize = true;
+            this.lblAttachments.Location = new System.Drawing.Point(12, 510);
+            this.lblAttachments.Name = "lblAttachments";
+            this.lblAttachments.Size = new System.Drawing.Size(72, 13);
+            this.lblAttachments.TabIndex = 25;
+            this.lblAttachments.Text = "Attachments:";
+            // 
+            // lvAttachments
+            // 
+            this.lvAttachments.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.clmAttachmentDescription,
+            this.clmAttachmentFileType,
+            this.clmAttachmentExtension});
+            this.lvAttachments.FullRowSelect = true;
+            this.lvAttachments.GridLines = true;
+            this.lvAttachments.Location = new System.Drawing.Point(12, 528);
+            this.lvAttachments.Name = "lvAttachments";
+            this.lvAttachments.Size = new System.Drawing.Size(736, 90);
+            this.lvAttachments.TabIndex = 26;
+            this.lvAttachments.UseCompatibleStateImageBehavior = false;
+            this.lvAttachments.View = System.Windows.Forms.View.Details;
+            // 
+            // clmAttachmentDescription
+            // 
+            this.clmAttachmentDescription.Text = "Description";
+            this.clmAttachmentDescription.Width = 430;
+            // 
+            // clmAttachmentFileType
+            // 
+            this.clmAttachmentFileType.Text = "File Type";
+            this.clmAttachmentFileType.Width = 200;
+            // 
+            // clmAttachmentExtension
+            // 
+            this.clmAttachmentExtension.Text = "Extension";
+            this.clmAttachmentExtension.Width = 100;
+            // 
+            // btnClose
+            // 
+            this.btnClose.Location = new System.Drawing.Point(648, 626);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new System.Drawing.Size(100, 30);
+            this.btnClose.TabIndex = 27;
+            this.btnClose.Text = "&Close";
+            this.btnClose.UseVisualStyleBackColor = true;
+            this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
+            // 
+            // frmD1ApplicationView
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.CancelButton = this.btnClose;
+            this.ClientSize = new System.Drawing.Size(760, 668);
+            this.Controls.Add(this.lblUniqueReference);
+            this.Controls.Add(this.txtUniqueReference);
+            this.Controls.Add(this.lblApplicationNo);
+            this.Controls.Add(this.txtApplicationNo);
+            this.Controls.Add(this.lblDesignType);
+            this.Controls.Add(this.txtDesignType);
+            this.Controls.Add(this.lblArticles);
+            this.Controls.Add(this.txtArticles);
+            this.Controls.Add(this.lblClass);
+            this.Controls.Add(this.txtClass);
+            this.Controls.Add(this.lblReleaseDate);
+            this.Controls.Add(this.txtReleaseDate);
+            this.Controls.Add(this.lblRepresentationPages);
+            this.Controls.Add(this.txtRepresentationPages);
+            this.Controls.Add(this.lblNumberOfSheets);
+            this.Controls.Add(this.txtNumberOfSheets);
+            this.Controls.Add(this.lblAddressForService);
+            this.Controls.Add(this.txtAddressForService);
+            this.Controls.Add(this.lblStatus);
+            this.Controls.Add(this.txtStatus);
+            this.Controls.Add(this.picDrawing);
+            this.Controls.Add(this.lblApplicants);
+            this.Controls.Add(this.lvApplicants);
+            this.Controls.Add(this.lblPriorities);
+            this.Controls.Add(this.lvPriorities);
+            this.Controls.Add(this.lblAttachments);
+            this.Controls.Add(this.lvAttachments);
+            this.Controls.Add(this.btnClose);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "frmD1ApplicationView";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "View DS1";
+            this.Load += new System.EventHandler(this.frmD1ApplicationView_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.picDrawing)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        private System.Windows.Forms.Label lblUniqueReference;
+        private System.Windows.Forms.TextBox txtUniqueReference;
+        private System.Windows.Forms.Label lblApplicationNo;
+        private System.Windows.Forms.TextBox txtApplicationNo;
+        private System.Windows.Forms.Label lblDesignType;
+        private System.Windows.Forms.TextBox txtDesignType;
+        private System.Windows.Forms.Label lblArticles;
+        private System.Windows.Forms.TextBox txtArticles;
+        private System.Windows.Forms.Label lblClass;
+        private System.Windows.Forms.TextBox txtClass;
+        private System.Windows.Forms.Label lblReleaseDate;
+        private System.Windows.Forms.TextBox txtReleaseDate;
+        private System.Windows.Forms.Label lblRepresentationPages;
+        private System.Windows.Forms.TextBox txtRepresentationPages;
+        private System.Windows.Forms.Label lblNumberOfSheets;
+        private System.Windows.Forms.TextBox txtNumberOfSheets;
+        private System.Windows.Forms.Label lblAddressForService;
+        private System.Windows.Forms.TextBox txtAddressForService;
+        private System.Windows.Forms.Label lblStatus;
+        private System.Windows.Forms.TextBox txtStatus;
+        private System.Windows.Forms.PictureBox picDrawing;
+        private System.Windows.Forms.Label lblApplicants;
+        private System.Windows.Forms.ColumnHeader clmApplicantName;
+        private System.Windows.Forms.ColumnHeader clmApplicantAddress;
+        private System.Windows.Forms.ColumnHeader clmApplicantCountry;
+        private System.Windows.Forms.ColumnHeader clmApplicantTown;
+        private System.Windows.Forms.ColumnHeader clmApplicantEMail;
+        private System.Windows.Forms.ListView lvApplicants;
+        private System.Windows.Forms.Label lblPriorities;
+        private System.Windows.Forms.ColumnHeader clmPriorityNo;
+        private System.Windows.Forms.ColumnHeader clmPriorityCountry;
+        private System.Windows.Forms.ColumnHeader clmPriorityDate;
+        private System.Windows.Forms.ColumnHeader clmPriorityType;
+        private System.Windows.Forms.ListView lvPriorities;
+        private System.Windows.Forms.Label lblAttachments;
+        private System.Windows.Forms.ColumnHeader clmAttachmentDescription;
+        private System.Windows.Forms.ColumnHeader clmAttachmentFileType;
+        private System.Windows.Forms.ColumnHeader clmAttachmentExtension;
+        private System.Windows.Forms.ListView lvAttachments;
+        private System.Windows.Forms.Button btnClose;
+    }
+}
