@@ -1,15 +1,18 @@
 using System;
+using System.ComponentModel;
 using System.Configuration;
 using System.Drawing;
+using System.Reflection;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
+using TorteVik.Forms;
 using TorteVik.Forms.DesignForms;
 using Xunit;
 
 namespace TorteVik.Tests
 {
-    /// <summary>The batch view: one application of a validated batch in its detail view.</summary>
+    /// <summary>The batch view (frmViewXML): a validated batch's applications, each in its detail view or printed.</summary>
     public class BatchViewTests
     {
         public BatchViewTests()
@@ -63,6 +66,67 @@ namespace TorteVik.Tests
                 Assert.NotNull(((PictureBox)view.Controls["picDrawing"]).Image);
                 Assert.True(File.Exists(ConfigurationManager.AppSettings["DSImages"] + "ds7001_2.png"));
             }
+        }
+
+        static void Handler(object form, string name, params object[] args)
+        {
+            form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+        }
+
+        [Fact]
+        public void BatchViewListsTheApplicationsOfAValidatedBatchAndOpensTheViewOfOne()
+        {
+            ValidatedDs1Batch("7002", "Chair", "Table");
+
+            using (var modals = new Modals())
+            using (var form = new frmViewXML("ds1batch.xml", "DS1", "Validated", "7002"))
+            {
+                form.Show();
+                var grid = (DataGridView)form.Controls["dataGridViewXML"];
+
+                // One row per split file, in the folder's order.
+                Assert.Equal(2, grid.Rows.Count);
+                int table = grid[0, 0].Value.Equals("DS-7002-2") ? 0 : 1;
+                Assert.Equal("DS-7002-1", grid[0, 1 - table].Value);
+                Assert.Equal("Table", grid[1, table].Value);
+                Assert.Equal("Waiting for user", grid[3, table].Value);
+
+                Handler(form, "dataGridViewXML_CellDoubleClick", null, new DataGridViewCellEventArgs(0, table));
+                Assert.Equal(new[] { "frmD1ApplicationView" }, modals.Shown);
+            }
+        }
+
+        [Fact]
+        public void PrintWritesThePdfOfTheRightClickedApplication()
+        {
+            ValidatedDs1Batch("7003", "Chair", "Table");
+            string pdf = ConfigurationManager.AppSettings["DSDocuments"] + "7003_2.pdf";
+            File.Delete(pdf);
+
+            using (var modals = new Modals())
+            using (var form = new frmViewXML("ds1batch.xml", "DS1", "Validated", "7003"))
+            {
+                form.Show();
+                var grid = (DataGridView)form.Controls["dataGridViewXML"];
+                int table = grid[0, 0].Value.Equals("DS-7003-2") ? 0 : 1;
+                Handler(form, "dataGridViewXML_CellMouseClick", null,
+                    new DataGridViewCellMouseEventArgs(0, table, 1, 1, new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0)));
+                try
+                {
+                    Handler(form, "printToolStripMenuItem_Click", null, EventArgs.Empty);
+                }
+                catch (TargetInvocationException e) when (e.InnerException is Win32Exception && e.InnerException.StackTrace.Contains("Process.Start"))
+                {
+                    // The handler ends by opening the PDF with Process.Start and does not catch its
+                    // failure. Mono 6.8 here never hands a document to xdg-open ("Access denied"),
+                    // so only that last step is let through; the PDF is already written.
+                }
+
+                Assert.Empty(modals.Shown);
+            }
+            var reader = new iTextSharp.text.pdf.PdfReader(pdf);
+            Assert.True(reader.NumberOfPages > 1);
+            Assert.Contains("(Table)", System.Text.Encoding.ASCII.GetString(reader.GetPageContent(1)));
         }
     }
 }
