@@ -99,6 +99,24 @@ namespace TorteVik.Forms
                 MessageBox.Show("Error - " + ex.Message, "Certificate Error.", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
+        /// <summary>
+        /// The PFX file's own friendlyName attribute of this certificate, which Windows reads into
+        /// X509Certificate2.FriendlyName and Mono leaves empty; "" when the file gives it none.
+        /// </summary>
+        private static string PfxFriendlyName(string certPath, string certPassword, X509Certificate2 c)
+        {
+            var store = new Org.BouncyCastle.Pkcs.Pkcs12StoreBuilder().Build();
+            using (var stream = System.IO.File.OpenRead(certPath))
+                store.Load(stream, certPassword.ToCharArray());
+            foreach (string alias in store.Aliases)
+            {
+                var entry = store.GetCertificate(alias);
+                var name = entry?[Org.BouncyCastle.Asn1.Pkcs.PkcsObjectIdentifiers.Pkcs9AtFriendlyName];
+                if (name != null && entry.Certificate.SerialNumber.Equals(new Org.BouncyCastle.Math.BigInteger(c.SerialNumber, 16)))
+                    return name.ToString();
+            }
+            return "";
+        }
         private void LoadTextBoxes(CertificateObject _co)
         {
             txtSerial.Text = _co.serialNumber;
@@ -121,7 +139,8 @@ namespace TorteVik.Forms
                     string[] s = null;
                     foreach (X509Certificate2 c in coll)
                     {
-                        if (c.FriendlyName != "" &&
+                        string friendlyName = c.FriendlyName != "" ? c.FriendlyName : PfxFriendlyName(certPath, certPassword, c);
+                        if (friendlyName != "" &&
                             (c.Issuer == "E=c4@trustcentre.co.za, CN=SAPO CA Class 4, C=ZA, S=Western Cape, L=Somerset West, OU=SAPO Trust Centre, O=South African Post Office Limited" ||
                              c.Issuer == "E=c4ca@trustcentre.co.za, CN=SAPO Class 4 CA, C=ZA, S=Western Cape, L=Somerset West, OU=SAPO Trust Centre, O=South African Post Office Limited"))
                         {
@@ -130,7 +149,7 @@ namespace TorteVik.Forms
                             co.certPath = certPath;
                             co.certVersion = c.Version;
                             co.expiryDate = c.NotAfter.ToUniversalTime().ToString();
-                            co.friendlyName = c.FriendlyName;
+                            co.friendlyName = friendlyName;
                             co.issuedDate = c.NotBefore.ToUniversalTime().ToString();
                             co.serialNumber = c.SerialNumber;
                             s = c.Subject.Split(',');
