@@ -1,0 +1,41 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Windows.Forms;
+using TorteVik.Classes;
+
+namespace TorteVik.Forms
+{
+    public partial class frmP4TypeCodes : Form
+    {
+        private CommonModules cm = new CommonModules();
+
+        public frmP4TypeCodes()
+        {
+            InitializeComponent();
+        }
+
+        private void frmP4TypeCodes_Load(object sender, EventArgs e)
+        {
+            try
+            {
+                DataSet dsCodes = new DataSet();
+                dsCodes.ReadXml(Path.GetDirectoryName(Application.ExecutablePath) + cm.GetConfig(XMLFileNames.cubaRequestCodes.ToString()));
+                if (dsCodes.Tables.Count > 0)
+                {
+                    dgvP4TypeCodes.DataSource = dsCodes.Tables[0];
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error loading the P4 transaction codes. " + ex.Message, "Error Loading P4 Transaction Codes.", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                cm.AddErrorLog(cm.GetConfig(LocalFolders.errorLogPath.ToString()) + cm.GetConfig(XMLFileNames.errorLogFile.ToString()), cm.GetCurrentMethod(), "Internal Error", "Error catched in the specific method." + ex.Message);
+            }
+        }
+
+        private void btnClose_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+    }
+}
