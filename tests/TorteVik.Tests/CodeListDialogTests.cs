@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using TorteVik.Classes;
@@ -74,6 +75,91 @@ namespace TorteVik.Tests
                     Assert.Equal("Schema error two", rows[1].Cells["colDescription"].Value);
                 }
                 Assert.Empty(modals.Shown);
+            }
+        }
+    }
+
+    /// <summary>The main window's dialogs that list and send through the office's services (the stand-in).</summary>
+    public class ServiceDialogTests : IClassFixture<OfficeStandIn>
+    {
+        readonly OfficeStandIn office;
+
+        public ServiceDialogTests(OfficeStandIn office)
+        {
+            this.office = office;
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            GlobalVariables.userPKID = "1";
+            GlobalVariables.userAccount = "agent1";
+            GlobalVariables.userAccountPWD = new CommonModules().GetMD5Hash("Secret#1");
+        }
+
+        static DataGridView Grid(Form form) => form.Controls.OfType<DataGridView>().Single();
+
+        static void Click(Form form, string handler) =>
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+
+        [Fact]
+        public void StatusCodesDialogShowsTheOfficesCodes()
+        {
+            XElement[] codes = XDocument.Load(Path.Combine(office.State, "statuscodes.xml")).Root.Elements().ToArray();
+            using (var modals = new Modals())
+            using (var form = new frmStatusCodes())
+            {
+                form.Show();
+                Assert.Equal(codes.Length, Grid(form).Rows.Count);
+                Assert.Equal(codes.Last().Attribute("description").Value, Grid(form).Rows[codes.Length - 1].Cells["statusDescription"].Value);
+                Assert.Empty(modals.Shown);
+            }
+        }
+
+        [Fact]
+        public void AMessageSentShowsInTheSentListAndAnEmptyOneIsNotSent()
+        {
+            using (var modals = new Modals())
+            using (var form = new frmSendMessage())
+            {
+                form.Show();
+                int before = Grid(form).Rows.Count;
+                Click(form, "btnSend_Click");
+                Assert.Equal(new[] { "Message Required.: Please enter the message to send." }, modals.Shown);
+
+                form.Controls["txtApplicationNumber"].Text = "2016/01234";
+                form.Controls["txtMessage"].Text = "Please confirm the renewal date.";
+                Click(form, "btnSend_Click");
+
+                Assert.Equal("Message Sent.: Your message has been sent.", modals.Shown.Last());
+                Assert.Equal(before + 1, Grid(form).Rows.Count);
+                DataGridViewRow sent = Grid(form).Rows[before];
+                Assert.Equal("Please confirm the renewal date.", sent.Cells["messageDescription"].Value);
+                Assert.Equal("2016/01234", sent.Cells["applicationNumber"].Value);
+                Assert.Equal("", form.Controls["txtMessage"].Text);
+            }
+        }
+
+        [Fact]
+        public void SelectedIncomingMessagesAreDeletedAtTheOffice()
+        {
+            using (var modals = new Modals(DialogResult.Yes))
+            {
+                using (var form = new frmMessages())
+                {
+                    form.Show();
+                    DataGridView grid = Grid(form);
+                    Assert.Equal(1, grid.Rows.Count);
+                    grid.ClearSelection();
+                    Click(form, "btnDelete_Click");
+                    Assert.Equal(new[] { "No Message Selected.: Please select the messages to delete." }, modals.Shown);
+
+                    grid.Rows[0].Selected = true;
+                    Click(form, "btnDelete_Click");
+                    Assert.Equal(0, grid.Rows.Count);
+                }
+                using (var form = new frmMessages())
+                {
+                    form.Show();
+                    Assert.Equal(0, Grid(form).Rows.Count);
+                }
+                Assert.DoesNotContain(modals.Shown, shown => shown.StartsWith("Error"));
             }
         }
     }
