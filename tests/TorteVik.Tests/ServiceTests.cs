@@ -48,6 +48,8 @@ namespace TorteVik.Tests
         {
             process.Kill();
             process.WaitForExit();
+            // Else Mono's clients keep the killed stand-in's connections and hang on the next one's.
+            System.Net.ServicePointManager.FindServicePoint(new Uri("http://127.0.0.1:8731/")).CloseConnectionGroup("");
             Directory.Delete(State, true);
         }
     }
