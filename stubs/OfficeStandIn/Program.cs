@@ -41,7 +41,8 @@ namespace OfficeStandIn
             {
                 MaxBufferSize = 20971520,
                 MaxBufferPoolSize = 20971520,
-                MaxReceivedMessageSize = 20971520
+                MaxReceivedMessageSize = 20971520,
+                HostNameComparisonMode = HostNameComparisonMode.Exact // listen on 127.0.0.1 only
             };
             binding.ReaderQuotas.MaxDepth = 64;
             binding.ReaderQuotas.MaxStringContentLength = 20971520;

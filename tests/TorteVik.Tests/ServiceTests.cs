@@ -34,7 +34,11 @@ namespace TorteVik.Tests
                 RedirectStandardError = true
             });
             for (string line = process.StandardOutput.ReadLine(); line != "ready"; line = process.StandardOutput.ReadLine())
-                if (line == null) throw new InvalidOperationException("The office stand-in did not start: " + process.StandardError.ReadToEnd());
+            {
+                if (line != null) continue;
+                Directory.Delete(State, true);
+                throw new InvalidOperationException("The office stand-in did not start (is another one on port 8731?): " + process.StandardError.ReadToEnd());
+            }
         }
 
         static void Copy(string from, string to)
