@@ -34,7 +34,11 @@ namespace TorteVik.Tests
                 RedirectStandardError = true
             });
             for (string line = process.StandardOutput.ReadLine(); line != "ready"; line = process.StandardOutput.ReadLine())
-                if (line == null) throw new InvalidOperationException("The office stand-in did not start: " + process.StandardError.ReadToEnd());
+            {
+                if (line != null) continue;
+                Directory.Delete(State, true);
+                throw new InvalidOperationException("The office stand-in did not start (is another one on port 8731?): " + process.StandardError.ReadToEnd());
+            }
         }
 
         static void Copy(string from, string to)
@@ -48,6 +52,8 @@ namespace TorteVik.Tests
         {
             process.Kill();
             process.WaitForExit();
+            // Else Mono's clients keep the killed stand-in's connections and hang on the next one's.
+            System.Net.ServicePointManager.FindServicePoint(new Uri("http://127.0.0.1:8731/")).CloseConnectionGroup("");
             Directory.Delete(State, true);
         }
     }
