@@ -1213,8 +1213,10 @@ namespace TorteVik.Classes
 
             try
             {
-                WebResponse cWebResponse = cWebRequest.GetResponse();
-                returnString = "OK";
+                using (WebResponse cWebResponse = cWebRequest.GetResponse())
+                {
+                    returnString = "OK";
+                }
             }
             catch (Exception)
             {
