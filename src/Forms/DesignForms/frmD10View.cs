@@ -12,7 +12,6 @@ namespace TorteVik.Forms.DesignForms
     public partial class frmD10View : Form
     {
         private CommonModules cm = new CommonModules();
-        private FileSystem fs = new FileSystem();
         private Designs ds = new Designs();
 
         private string xmlUniqueNo = string.Empty;
@@ -35,7 +34,7 @@ namespace TorteVik.Forms.DesignForms
         {
             try
             {
-                string l_xmlFile = GetApplicationFile();
+                string l_xmlFile = ApplicationViewFile.Find(cm.GetFolderPathFromStatus(xmlFileStatus), xmlFileType, xmlBatchNo, xmlOriginalFileName, xmlUniqueNo, ds.D10Read)[0];
                 D10RestoreRenewObject l_app = ds.D10ReadObject(l_xmlFile, Path.GetFileNameWithoutExtension(l_xmlFile));
 
                 txtApplicationNo.Text = l_app.applicationNumber;
@@ -76,35 +75,6 @@ namespace TorteVik.Forms.DesignForms
             {
                 MessageBox.Show("Error - " + ex.Message, "Error Viewing D10.", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-        }
-
-        /// <summary>
-        /// A batch not yet submitted is one file in its status folder. Once validated, each entry has its
-        /// own file (batch number + "_" + index) in the status folder + type + batch number folder; the
-        /// one whose first column, as frmViewXML's grid read it, is the unique number is the one shown.
-        /// </summary>
-        private string GetApplicationFile()
-        {
-            string l_folder = cm.GetFolderPathFromStatus(xmlFileStatus);
-
-            if (xmlFileStatus == "Not Submitted")
-            {
-                return l_folder + xmlOriginalFileName;
-            }
-
-            l_folder = l_folder + xmlFileType + xmlBatchNo;
-
-            foreach (FileObject l_file in fs.GetFiles(l_folder, cm.GetConfig(FileExtensions.xmlFiles.ToString())))
-            {
-                DataView l_dv = ds.D10Read(l_folder + l_file.FileName);
-
-                if (l_dv != null && l_dv.Count > 0 && l_dv.Table.Rows[0][0].ToString() == xmlUniqueNo)
-                {
-                    return l_folder + l_file.FileName;
-                }
-            }
-
-            return string.Empty;
         }
 
         private void btnClose_Click(object sender, EventArgs e)

@@ -16,7 +16,7 @@ namespace TorteVik.Forms.TrademarkForms
         {
             InitializeComponent();
 
-            string[] file = TrademarkViewFile.Find(cm.GetFolderPathFromStatus(p_fileStatus), p_fileType, p_batchNo, p_originalFileName, p_uniqueNo, tm.TM1Read);
+            string[] file = ApplicationViewFile.Find(cm.GetFolderPathFromStatus(p_fileStatus), p_fileType, p_batchNo, p_originalFileName, p_uniqueNo, tm.TM1Read);
             TM1NewMarksObject tm1 = tm.TM1ReadObject(file[0], file[1]);
 
             txtUniqueReference.Text = tm1.uniqueReference;
@@ -24,20 +24,20 @@ namespace TorteVik.Forms.TrademarkForms
             txtClass.Text = tm1.internationalClassificationNumber;
             txtDenomination.Text = tm1.denomination;
             txtGoodsAndServices.Text = tm1.goodsAndServices;
-            txtDisplayDevice.Text = TrademarkViewFile.YesNo(tm1.displayDevice);
+            txtDisplayDevice.Text = ApplicationViewFile.YesNo(tm1.displayDevice);
             txtNature.Text = tm1.nature;
             txtEndorsement.Text = tm1.endorsement;
             txtGPANumber.Text = tm1.gpaNumber;
-            txtPreserveCase.Text = TrademarkViewFile.YesNo(tm1.preserveCase);
-            txtRequestSeries.Text = TrademarkViewFile.YesNo(tm1.requestSeries);
+            txtPreserveCase.Text = ApplicationViewFile.YesNo(tm1.preserveCase);
+            txtRequestSeries.Text = ApplicationViewFile.YesNo(tm1.requestSeries);
             txtSeriesKey.Text = tm1.seriesKey;
-            txtAssociations.Text = TrademarkViewFile.Associations(tm1.association);
+            txtAssociations.Text = ApplicationViewFile.Associations(tm1.association);
             txtAddressForService.Text = cm.AddressToString(tm1.addressForService);
             txtStatus.Text = tm1.recordStatus;
-            TrademarkViewFile.ShowApplicants(lvwApplicants, tm1.applicant);
-            TrademarkViewFile.ShowPriorities(lvwPriorities, tm1.priority);
-            TrademarkViewFile.ShowAttachments(lvwAttachments, tm1.recAttachments);
-            TrademarkViewFile.ShowDrawing(picDrawing, tm1.drawing);
+            ApplicationViewFile.ShowApplicants(lvwApplicants, tm1.applicant);
+            ApplicationViewFile.ShowPriorities(lvwPriorities, tm1.priority);
+            ApplicationViewFile.ShowAttachments(lvwAttachments, tm1.recAttachments);
+            ApplicationViewFile.ShowDrawing(picDrawing, tm1.drawing);
 
             this.Text = "TM1 - " + p_uniqueNo + " [" + p_batchNo + "]";
         }

@@ -16,14 +16,14 @@ namespace TorteVik.Forms.TrademarkForms
         {
             InitializeComponent();
 
-            string[] file = TrademarkViewFile.Find(cm.GetFolderPathFromStatus(p_fileStatus), p_fileType, p_batchNo, p_originalFileName, p_uniqueNo, tm.TM5Read);
+            string[] file = ApplicationViewFile.Find(cm.GetFolderPathFromStatus(p_fileStatus), p_fileType, p_batchNo, p_originalFileName, p_uniqueNo, tm.TM5Read);
             TM5RestoreRenewObject tm5 = tm.TM5ReadObject(file[0], file[1]);
 
             txtApplicationNumber.Text = tm5.applicationNumber;
-            txtUseOfficeData.Text = TrademarkViewFile.YesNo(tm5.useOfficeData);
+            txtUseOfficeData.Text = ApplicationViewFile.YesNo(tm5.useOfficeData);
             txtClass.Text = tm5.internationalClassificationNumber;
             txtDenomination.Text = tm5.denomination;
-            txtDisplayDevice.Text = TrademarkViewFile.YesNo(tm5.displayDevice);
+            txtDisplayDevice.Text = ApplicationViewFile.YesNo(tm5.displayDevice);
             txtGPANumber.Text = tm5.gpaNumber;
             txtExpiryDate.Text = tm5.expiryDate;
             // A fee shows its estimated amount when it is paid, and stays blank otherwise.
@@ -36,9 +36,9 @@ namespace TorteVik.Forms.TrademarkForms
             txtComments.Text = tm5.comments;
             txtAddressForService.Text = cm.AddressToString(tm5.addressForService);
             txtStatus.Text = tm5.recordStatus;
-            TrademarkViewFile.ShowApplicants(lvwApplicants, tm5.applicant);
-            TrademarkViewFile.ShowAttachments(lvwAttachments, tm5.recAttachments);
-            TrademarkViewFile.ShowDrawing(picDrawing, tm5.drawing);
+            ApplicationViewFile.ShowApplicants(lvwApplicants, tm5.applicant);
+            ApplicationViewFile.ShowAttachments(lvwAttachments, tm5.recAttachments);
+            ApplicationViewFile.ShowDrawing(picDrawing, tm5.drawing);
 
             this.Text = "TM5 - " + p_uniqueNo + " [" + p_batchNo + "]";
         }

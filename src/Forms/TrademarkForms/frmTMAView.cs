@@ -17,25 +17,25 @@ namespace TorteVik.Forms.TrademarkForms
         {
             InitializeComponent();
 
-            string[] file = TrademarkViewFile.Find(cm.GetFolderPathFromStatusEJO(p_fileStatus), p_fileType, p_batchNo, p_originalFileName, p_uniqueNo, tm.TMARead);
+            string[] file = ApplicationViewFile.Find(cm.GetFolderPathFromStatusEJO(p_fileStatus), p_fileType, p_batchNo, p_originalFileName, p_uniqueNo, tm.TMARead);
             TMAObject tma = tm.TMAReadObject(file[0], file[1]);
 
             txtApplicationNumber.Text = tma.applicationNumber;
-            txtUseOfficeData.Text = TrademarkViewFile.YesNo(tma.useOfficeData);
+            txtUseOfficeData.Text = ApplicationViewFile.YesNo(tma.useOfficeData);
             txtClass.Text = tma.internationalClassificationNumber;
             txtDenomination.Text = tma.denomination;
             txtGoodsAndServices.Text = tma.goodsAndServices;
             txtDescription.Text = tma.description;
-            txtDisplayDevice.Text = TrademarkViewFile.YesNo(tma.displayDevice);
-            txtPreserveCase.Text = TrademarkViewFile.YesNo(tma.preserveCase);
+            txtDisplayDevice.Text = ApplicationViewFile.YesNo(tma.displayDevice);
+            txtPreserveCase.Text = ApplicationViewFile.YesNo(tma.preserveCase);
             txtEndorsement.Text = tma.endorsement;
             txtFilingDate.Text = tma.filingDate;
-            txtAssociations.Text = TrademarkViewFile.Associations(tma.association);
+            txtAssociations.Text = ApplicationViewFile.Associations(tma.association);
             txtAddressForService.Text = cm.AddressToString(tma.addressForService);
             txtStatus.Text = tma.recordStatus;
-            TrademarkViewFile.ShowApplicants(lvwApplicants, tma.applicant);
-            TrademarkViewFile.ShowPriorities(lvwPriorities, tma.priority);
-            TrademarkViewFile.ShowDrawing(picDrawing, tma.drawing);
+            ApplicationViewFile.ShowApplicants(lvwApplicants, tma.applicant);
+            ApplicationViewFile.ShowPriorities(lvwPriorities, tma.priority);
+            ApplicationViewFile.ShowDrawing(picDrawing, tma.drawing);
 
             this.Text = "TMA - " + p_uniqueNo + " [" + p_batchNo + "]";
         }

@@ -5,13 +5,13 @@ using System.IO;
 using System.Windows.Forms;
 using TorteVik.Classes;
 
-namespace TorteVik.Forms.TrademarkForms
+namespace TorteVik.Forms
 {
     /// <summary>
-    /// What the three trade mark views share: finding the file of the application they show, and
-    /// filling their lists and drawing from the object its reader returns.
+    /// What the application views share: finding the file of the application they show, and (the
+    /// trade mark views) filling their lists and drawing from the object its reader returns.
     /// </summary>
-    internal static class TrademarkViewFile
+    internal static class ApplicationViewFile
     {
         /// <summary>
         /// The file holding the application and the image name to save its drawing under, as the
