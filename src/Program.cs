@@ -11,6 +11,10 @@ namespace TorteVik
         [STAThread]
         static void Main()
         {
+            // Under Mono a service call made on a thread that holds WinForms' synchronization
+            // context now and then waits on that (blocked) thread and hangs until it times out.
+            // Nothing in the program posts to that context.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new Forms.MDIParentMain());
