@@ -1,0 +1,234 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security.Cryptography.Xml;
+using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Linq;
+using TorteVik.Classes;
+using TorteVik.Forms;
+using Xunit;
+
+namespace TorteVik.Tests
+{
+    /// <summary>
+    /// The e-filing jobs of the main window, each through its own handlers against the office
+    /// stand-in: upload, validation, signing and submission, status refresh.
+    /// </summary>
+    public class EFilingJobTests : IClassFixture<OfficeStandIn>
+    {
+        const string Ns = "http://www.calvivan.co.za/ip/trademarks";
+        readonly OfficeStandIn office;
+        readonly CommonModules cm = new CommonModules();
+        readonly string run = Guid.NewGuid().ToString("N").Substring(0, 6);
+
+        public EFilingJobTests(OfficeStandIn office)
+        {
+            this.office = office;
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            GlobalVariables.validCertificate = false;
+            GlobalVariables.sessionAutoSubmit = false;
+        }
+
+        static object Call(Form form, string handler, object e = null) =>
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new[] { null, e ?? EventArgs.Empty });
+
+        static T Field<T>(Form form, string name) =>
+            (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+        /// <summary>
+        /// Answers each dialog once with what the user does in it (then closes it, if the user's
+        /// last step did not); message boxes get OK. The user's steps run from the dialog's own
+        /// message loop, so that the message boxes they open are answered too.
+        /// </summary>
+        static Func<Form, DialogResult?> Answer(Dictionary<Type, Action<Form>> users)
+        {
+            var answered = new HashSet<Form>();
+            return f =>
+            {
+                if (!users.TryGetValue(f.GetType(), out Action<Form> user)) return DialogResult.OK;
+                if (answered.Add(f)) f.BeginInvoke((Action)(() => { user(f); f.Close(); }));
+                return null;
+            };
+        }
+
+        /// <summary>The main window as the program starts it: shown, with agent1 logged in at its login.</summary>
+        static MDIParentMain Start()
+        {
+            var main = new MDIParentMain();
+            var login = new Dictionary<Type, Action<Form>>
+            {
+                [typeof(frmLogin)] = f =>
+                {
+                    Field<TextBox>(f, "txtUsername").Text = "agent1";
+                    Field<TextBox>(f, "txtPassword").Text = "Secret#1";
+                    Call(f, "btnLogin_Click");
+                }
+            };
+            using (new Modals(Answer(login)))
+                main.Show();
+            Assert.True(GlobalVariables.loggedIN);
+            return main;
+        }
+
+        static string Tm1Batch(string batchNo, params string[] references) =>
+            "<TM1NEWMARKS_BATCH xmlns='" + Ns + "'><BatchDetails><BatchNumber>" + batchNo + "</BatchNumber><UniqueCode>U1</UniqueCode><UserAccount>agent1</UserAccount>" +
+            "<RecordCount>" + references.Length + "</RecordCount><PaymentMethod>AA</PaymentMethod><CreationDate>2026-01-02</CreationDate></BatchDetails>" +
+            string.Concat(references.Select(r =>
+                "<TM1Application><UniqueReference>" + r + "</UniqueReference><InternationalClassificationNumber>25</InternationalClassificationNumber>" +
+                "<GoodsAndServices>Clothing</GoodsAndServices><Denomination>ZEBRA " + r + "</Denomination><DisplayDevice>0</DisplayDevice><Nature>O</Nature>" +
+                "<APPLICANTS><APPLICANT><Name>Acme Ltd</Name><Address>1 Main Road</Address><CountryCode>ZA</CountryCode></APPLICANT></APPLICANTS>" +
+                "<ADDRESSFORSERVICE><Name>Agents Inc</Name><Address>2 Side Street</Address><CountryCode>ZA</CountryCode><Email>agent@example.com</Email></ADDRESSFORSERVICE>" +
+                "</TM1Application>")) +
+            "</TM1NEWMARKS_BATCH>";
+
+        /// <summary>Uploads the files through the toolbar's Upload dialog, choosing their folder.</summary>
+        string Upload(MDIParentMain main, params KeyValuePair<string, string>[] files)
+        {
+            string folder = Path.GetFullPath(Path.Combine("TestOutput", "efiling" + run + files.Length));
+            Directory.CreateDirectory(folder);
+            foreach (var file in files) File.WriteAllText(Path.Combine(folder, file.Key), file.Value);
+            var upload = new Dictionary<Type, Action<Form>>
+            {
+                [typeof(frmUploadXML)] = f =>
+                {
+                    Field<TextBox>(f, "txtSource").Text = folder;
+                    Call(f, "btnUpload_Click");
+                }
+            };
+            using (var modals = new Modals(Answer(upload)))
+            {
+                Call(main, "newToolStripButton_Click");
+                Assert.Contains("XML Upload Completed.: XML file upload has been completed.", modals.Shown);
+            }
+            return folder;
+        }
+
+        static KeyValuePair<string, string> File_(string name, string content) => new KeyValuePair<string, string>(name, content);
+
+        /// <summary>Ticks the grid row of the file, as the user does in the check box column.</summary>
+        static void Tick(MDIParentMain main, string fileName)
+        {
+            DataGridView grid = Field<DataGridView>(main, "dataGridViewMain");
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == fileName);
+            row.Cells[5].Value = true;
+        }
+
+        XmlElement LogEntry(string cleanFileName)
+        {
+            var doc = new XmlDocument();
+            doc.Load(cm.GetConfig("uploadLogFolder") + cm.GetConfig("newXMLLogFile"));
+            return doc.SelectNodes("/NewXMLFiles/XMLFile").Cast<XmlElement>()
+                .Last(x => x.GetAttribute("CleanFileName") == cleanFileName && x.GetAttribute("Deleted") == "false");
+        }
+
+        /// <summary>A PFX made with openssl: its certificate issued by a CA of the given subject.</summary>
+        static string Pfx(string caSubject, string name)
+        {
+            string dir = Path.GetFullPath(Path.Combine("TestOutput", "pfx-" + name));
+            Directory.CreateDirectory(dir);
+            foreach (string args in new[]
+            {
+                "req -x509 -newkey rsa:2048 -nodes -keyout ca.key -out ca.crt -days 3650 -subj \"" + caSubject + "\"",
+                "req -newkey rsa:2048 -nodes -keyout u.key -out u.csr -subj \"/C=ZA/ST=Gauteng/L=Pretoria/O=Agents Inc/OU=Legal/CN=Agent One/emailAddress=agent@example.com\"",
+                "x509 -req -in u.csr -CA ca.crt -CAkey ca.key -CAcreateserial -out u.crt -days 365",
+                "pkcs12 -export -legacy -in u.crt -inkey u.key -name \"Agent One\" -passout pass:pw -out u.pfx"
+            })
+            {
+                using (Process p = Process.Start(new ProcessStartInfo("openssl", args) { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardError = true }))
+                {
+                    string error = p.StandardError.ReadToEnd();
+                    p.WaitForExit();
+                    Assert.True(p.ExitCode == 0, error);
+                }
+            }
+            return Path.Combine(dir, "u.pfx");
+        }
+
+        const string Sapo = "/O=South African Post Office Limited/OU=SAPO Trust Centre/L=Somerset West/ST=Western Cape/C=ZA/CN=SAPO CA Class 4/emailAddress=c4@trustcentre.co.za";
+
+        /// <summary>The user's answers to the agreement (accept) and the certificate dialog (path, password, verify, continue).</summary>
+        static Dictionary<Type, Action<Form>> AcceptAndSign(string pfx) => new Dictionary<Type, Action<Form>>
+        {
+            [typeof(frmAgreement)] = f => Call(f, "btnAccept_Click"),
+            [typeof(frmPFXValidate)] = f =>
+            {
+                Field<TextBox>(f, "txtPath").Text = pfx;
+                Field<TextBox>(f, "txtPassword").Text = "pw";
+                Call(f, "btnVerify_Click");
+                if (Field<Button>(f, "btnContinue").Enabled) Call(f, "btnContinue_Click");
+                else Call(f, "btnCancel_Click");
+            }
+        };
+
+        /// <summary>The stand-in's batch of that batch number, and the files it holds.</summary>
+        XElement OfficeBatch(string batchNo) =>
+            Directory.GetFiles(Path.Combine(office.State, "batches"), "batch.xml", SearchOption.AllDirectories)
+                .Select(XElement.Load).SingleOrDefault(b => (string)b.Attribute("batchNumber") == batchNo);
+
+        [Fact]
+        public void Tm1BatchIsUploadedValidatedSignedSubmittedAndItsStatusRefreshed()
+        {
+            string batch = "TM" + run, name = "tm1" + run + ".xml";
+            string pfx = Pfx(Sapo, "sapo");
+            MDIParentMain main = Start();
+            try
+            {
+                Upload(main, File_(name, Tm1Batch(batch, batch + "-A", batch + "-B")));
+                Assert.Equal("Not Submitted", LogEntry(name).GetAttribute("Status"));
+
+                Tick(main, name);
+                using (var modals = new Modals())
+                {
+                    Call(main, "btnValidate_Click");
+                    Assert.Contains("Validation Completed Successfully.: XML Files has successfully been validated against the schema", modals.Shown);
+                }
+                string validated = Path.Combine(cm.GetConfig("verifiedXMLPath"), "TM1" + batch);
+                Assert.Equal(new[] { batch + "_0.xml", batch + "_1.xml" }, Directory.GetFiles(validated).Select(Path.GetFileName).OrderBy(n => n));
+                Assert.Equal("Validated", LogEntry(name).GetAttribute("Status"));
+                Assert.Equal("2", LogEntry(name).GetAttribute("BatchCount"));
+
+                Call(main, "toolStripButton1_Click");  // the Validated view
+                Tick(main, name);
+                using (var modals = new Modals(Answer(AcceptAndSign(pfx))))
+                {
+                    Call(main, "btnSubmit_Click");
+                    Assert.Contains("XML Submission Completed.: XML file submission has been successfully completed.", modals.Shown);
+                }
+                Assert.Equal("Submitted", LogEntry(name).GetAttribute("Status"));
+                Assert.False(Directory.Exists(validated));
+                Assert.Equal(2, Directory.GetFiles(Path.Combine(cm.GetConfig("submittedDirectory"), "TM1" + batch)).Length);
+
+                XElement sent = OfficeBatch(batch);
+                Assert.Equal("2", (string)sent.Attribute("status"));
+                string[] received = Directory.GetFiles(Path.Combine(office.State, "batches", (string)sent.Attribute("pkid"), "files"));
+                Assert.Equal(2, received.Length);
+                foreach (string file in received)
+                {
+                    var doc = new XmlDocument { PreserveWhitespace = true };
+                    doc.Load(file);
+                    var signed = new SignedXml(doc);
+                    signed.LoadXml((XmlElement)doc.GetElementsByTagName("Signature", SignedXml.XmlDsigNamespaceUrl)[0]);
+                    Assert.True(signed.CheckSignature(), file);
+                }
+
+                // The office bills the batch; Refresh of the Submitted view takes its code.
+                string batchFile = Path.Combine(office.State, "batches", (string)sent.Attribute("pkid"), "batch.xml");
+                sent.SetAttributeValue("status", "5");
+                sent.Save(batchFile);
+                Call(main, "submittedToolStripButton_Click");
+                using (new Modals())
+                    Call(main, "btnRefresh_Click");
+                Assert.Equal("Billed", LogEntry(name).GetAttribute("Status"));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+    }
+}
