@@ -79,21 +79,21 @@ namespace TorteVik.Forms
                                     if (uploadFile.noError)
                                     {
                                         // Filing batches are kept in a folder named file type plus
-                                        // batch number, e.g. type T and batch 42 give "...T42\".
+                                        // batch number, e.g. type T and batch 42 give "...T42/".
                                         // The submitted folder is created first so the moves below
                                         // have a target.
-                                        CreateNewBatchFolder(cm.GetConfig(LocalFolders.submittedDirectory.ToString()) + xmlFileType + xmlBatchNo + "\\"); //create new batch folder
+                                        CreateNewBatchFolder(cm.GetConfig(LocalFolders.submittedDirectory.ToString()) + xmlFileType + xmlBatchNo + "/"); //create new batch folder
 
                                         var filesList = new ArrayList();
-                                        filesList = fs.GetFiles(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\", cm.GetConfig(FileExtensions.xmlFiles.ToString()));
+                                        filesList = fs.GetFiles(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "/", cm.GetConfig(FileExtensions.xmlFiles.ToString()));
                                         foreach (FileObject files in filesList)
                                         {
-                                            fs.MoveFile(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\", files.FileName, cm.GetConfig(LocalFolders.submittedDirectory.ToString()) + xmlFileType + xmlBatchNo + "\\");
+                                            fs.MoveFile(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "/", files.FileName, cm.GetConfig(LocalFolders.submittedDirectory.ToString()) + xmlFileType + xmlBatchNo + "/");
                                         }
 
                                         // The source batch folder is removed only after every XML
                                         // file in it has been moved out.
-                                        fs.RemoveFolder(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\");
+                                        fs.RemoveFolder(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "/");
 
                                         // The status is changed only after the files are in the
                                         // submitted folder, so the record and the folders agree.

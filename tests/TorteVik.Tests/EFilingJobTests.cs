@@ -86,6 +86,24 @@ namespace TorteVik.Tests
                 "</TM1Application>")) +
             "</TM1NEWMARKS_BATCH>";
 
+        static string Ds1Batch(string batchNo, string reference) =>
+            "<D1NEWDESIGN_BATCH xmlns='http://www.calvivan.co.za/ip/designs'><BatchDetails><BatchNumber>" + batchNo + "</BatchNumber><UniqueCode>U1</UniqueCode><UserAccount>agent1</UserAccount>" +
+            "<RecordCount>1</RecordCount><PaymentMethod>AA</PaymentMethod><CreationDate>2026-01-02</CreationDate></BatchDetails>" +
+            "<D1NewDesign><UniqueReference>" + reference + "</UniqueReference><DesignType>Part A</DesignType><InternationalClassificationNumber>06</InternationalClassificationNumber><Articles>Chair</Articles>" +
+            "<APPLICANTS><APPLICANT><Name>Acme Ltd</Name><Address>1 Main Road</Address><CountryCode>ZA</CountryCode></APPLICANT></APPLICANTS>" +
+            "<ADDRESSFORSERVICE><Name>Agents Inc</Name><Address>2 Side Street</Address><CountryCode>ZA</CountryCode><Email>agent@example.com</Email></ADDRESSFORSERVICE>" +
+            "</D1NewDesign></D1NEWDESIGN_BATCH>";
+
+        /// <summary>Right-clicks the file's row and clicks an item of the context menu it opens.</summary>
+        static void ContextMenu(MDIParentMain main, string fileName, string item)
+        {
+            DataGridView grid = Field<DataGridView>(main, "dataGridViewMain");
+            int row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == fileName).Index;
+            Call(main, "dataGridViewMain_CellMouseClick", new DataGridViewCellMouseEventArgs(1, row, 2, 2, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)));
+            Field<ToolStripMenuItem>(main, item).PerformClick();
+            Field<ContextMenuStrip>(main, "contextMenuStrip1").Close();
+        }
+
         /// <summary>Uploads the files through the toolbar's Upload dialog, choosing their folder.</summary>
         string Upload(MDIParentMain main, params KeyValuePair<string, string>[] files)
         {
@@ -224,6 +242,54 @@ namespace TorteVik.Tests
                 using (new Modals())
                     Call(main, "btnRefresh_Click");
                 Assert.Equal("Billed", LogEntry(name).GetAttribute("Status"));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void Ds1BatchIsValidatedSignedAndRefreshedOneAtATimeFromTheContextMenuAndItsApplicationShowsItsNumber()
+        {
+            string batch = "DS" + run, name = "ds1" + run + ".xml";
+            string pfx = Pfx(Sapo, "sapo");
+            MDIParentMain main = Start();
+            try
+            {
+                Upload(main, File_(name, Ds1Batch(batch, batch + "-A")));
+                using (var modals = new Modals())
+                {
+                    ContextMenu(main, name, "validateToolStripMenuItem");
+                    Assert.Contains("Validation Completed.: XML File " + name + " has successfully been validated against the schema", modals.Shown);
+                }
+                Assert.Equal("Validated", LogEntry(name).GetAttribute("Status"));
+                Assert.True(File.Exists(Path.Combine(cm.GetConfig("verifiedXMLPath"), "DS1" + batch, batch + "_0.xml")));
+
+                using (var modals = new Modals(Answer(AcceptAndSign(pfx))))
+                {
+                    ContextMenu(main, name, "signToolStripMenuItem");
+                    Assert.Contains("Submission Completed Successfully.: XML File " + name + " has been successfully submitted.", modals.Shown);
+                }
+                Assert.Equal("Submitted", LogEntry(name).GetAttribute("Status"));
+                Assert.True(File.Exists(Path.Combine(cm.GetConfig("submittedDirectory"), "DS1" + batch, batch + "_0.xml")));
+                XElement sent = OfficeBatch(batch);
+                Assert.Equal(batch + "-A", (string)sent.Element("file").Attribute("uniqueReference"));
+
+                sent.SetAttributeValue("status", "3");
+                sent.Save(Path.Combine(office.State, "batches", (string)sent.Attribute("pkid"), "batch.xml"));
+                using (new Modals())
+                    ContextMenu(main, name, "refreshToolStripMenuItem");
+                Assert.Equal("In Progress", LogEntry(name).GetAttribute("Status"));
+
+                // The batch's view asks the office for each application's number as it opens.
+                string[] shown = null;
+                var view = new Dictionary<Type, Action<Form>> { [typeof(frmViewXML)] = f => shown = Field<DataGridView>(f, "dataGridViewXML").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[3].Value).ToArray() };
+                Call(main, "toolStripButtonReceived_Click");
+                using (new Modals(Answer(view)))
+                    ContextMenu(main, name, "viewToolStripMenuItem");
+                Assert.Equal(new[] { (string)OfficeBatch(batch).Element("file").Attribute("applicationNumber") }, shown);
+                Assert.Matches(@"^\d{4}/\d{5}$", shown[0]);
             }
             finally
             {
