@@ -30,6 +30,9 @@ namespace TorteVik.Tests
         {
             this.office = office;
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            // As Program.Main: no WinForms synchronization context, in which Mono's service calls stall.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             GlobalVariables.validCertificate = false;
             GlobalVariables.sessionAutoSubmit = false;
         }
@@ -51,7 +54,7 @@ namespace TorteVik.Tests
             return f =>
             {
                 if (!users.TryGetValue(f.GetType(), out Action<Form> user)) return DialogResult.OK;
-                if (answered.Add(f)) f.BeginInvoke((Action)(() => { user(f); f.Close(); }));
+                if (f.Visible && answered.Add(f)) f.BeginInvoke((Action)(() => { user(f); f.Close(); }));
                 return null;
             };
         }
@@ -179,12 +182,12 @@ namespace TorteVik.Tests
                 Field<TextBox>(f, "txtPassword").Text = "pw";
                 Call(f, "btnVerify_Click");
                 if (Field<Button>(f, "btnContinue").Enabled) Call(f, "btnContinue_Click");
-                else Call(f, "btnCancel_Click");
+                if (!GlobalVariables.validCertificate) Call(f, "btnCancel_Click");
             }
         };
 
         /// <summary>The stand-in's batch of that batch number, and the files it holds.</summary>
-        XElement OfficeBatch(string batchNo) =>
+        XElement OfficeBatch(string batchNo) => !Directory.Exists(Path.Combine(office.State, "batches")) ? null :
             Directory.GetFiles(Path.Combine(office.State, "batches"), "batch.xml", SearchOption.AllDirectories)
                 .Select(XElement.Load).SingleOrDefault(b => (string)b.Attribute("batchNumber") == batchNo);
 
@@ -290,6 +293,88 @@ namespace TorteVik.Tests
                     ContextMenu(main, name, "viewToolStripMenuItem");
                 Assert.Equal(new[] { (string)OfficeBatch(batch).Element("file").Attribute("applicationNumber") }, shown);
                 Assert.Matches(@"^\d{4}/\d{5}$", shown[0]);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void BrokenBatchEndsInXmlErrorAndValidationRefusesBatchesFailingTheSchemaOrTheOfficesRules()
+        {
+            string cut = "cut" + run + ".xml", bad = "bad" + run + ".xml", again = "again" + run + ".xml";
+            // A batch number the office already has.
+            var ws = new CUBAApplicationWS.ApplicationServicesSoapClient();
+            CUBAApplicationWS.StartUploadIO start = ws.StartBatchUpload("old.xml", "1", cm.GetMD5Hash("Secret#1"), "1", "1.0.0", "OLD" + run, "TM1", "", "", 1, "CD", 1, GlobalVariables.servKey);
+            ws.UploadFile(new byte[] { 60, 97, 47, 62 }, start.BatchPKID, "old_0.xml", "590", "OLD-A", "", "1", "OLD" + run, "TM1", "", "", "", GlobalVariables.servKey);
+            ws.FinishBatchUpload(int.Parse(start.BatchPKID), GlobalVariables.servKey);
+            MDIParentMain main = Start();
+            try
+            {
+                Upload(main, File_(cut, Tm1Batch("CUT" + run, "C-1").Substring(0, 300)),
+                    File_(bad, Tm1Batch("BAD" + run, "B-1").Replace("<Nature>O</Nature>", "<Colour>red</Colour>")),
+                    File_(again, Tm1Batch("OLD" + run, "N-1")));
+                Assert.Equal("XML Error", LogEntry(cut).GetAttribute("Status"));
+                Assert.True(File.Exists(Path.Combine(cm.GetConfig("errorDirectory"), cut)));
+                Call(main, "errorXMLToolStripMenuItem_Click");
+                Assert.Contains(cut, Field<DataGridView>(main, "dataGridViewMain").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value));
+
+                Call(main, "toSubmitToolStripButton_Click");
+                Tick(main, bad);
+                Tick(main, again);
+                using (var modals = new Modals())
+                {
+                    Call(main, "btnValidate_Click");
+                    string shown = modals.Shown.Single();
+                    Assert.StartsWith("Error Validating XML files.: Error validating multiple xml files against the schema. ", shown);
+                    Assert.Contains("Colour", shown);
+                    Assert.Contains("Batch number already submitted.", shown);
+                }
+                foreach (string name in new[] { bad, again })
+                {
+                    Assert.Equal("Not Submitted", LogEntry(name).GetAttribute("Status"));
+                    Assert.True(File.Exists(Path.Combine(cm.GetConfig("unsubmittedDirectory"), name)));
+                }
+                Assert.False(Directory.Exists(Path.Combine(cm.GetConfig("verifiedXMLPath"), "TM1BAD" + run)));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void RefusedCertificateStopsTheSubmission()
+        {
+            string batch = "RC" + run, name = "rc" + run + ".xml";
+            string other = Pfx("/O=Some Other CA/C=ZA/CN=Other CA", "other"), revoked = Pfx(Sapo, "revoked");
+            XDocument certificates = XDocument.Load(Path.Combine(office.State, "certificates.xml"));
+            certificates.Root.Add(new XElement("revoked", new XAttribute("serial", new System.Security.Cryptography.X509Certificates.X509Certificate2(revoked, "pw").SerialNumber),
+                new XAttribute("date", "2026-01-01"), new XAttribute("reason", "Key compromise.")));
+            certificates.Save(Path.Combine(office.State, "certificates.xml"));
+            MDIParentMain main = Start();
+            try
+            {
+                Upload(main, File_(name, Tm1Batch(batch, batch + "-A")));
+                Tick(main, name);
+                using (new Modals())
+                    Call(main, "btnValidate_Click");
+                Call(main, "toolStripButton1_Click");
+
+                foreach (string pfx in new[] { other, revoked })
+                {
+                    Tick(main, name);
+                    using (var modals = new Modals(Answer(AcceptAndSign(pfx))))
+                    {
+                        Call(main, "btnSubmit_Click");
+                        Assert.Contains(pfx == other ? "Accredited Signing Certificate Not Found: Error - Certificate not found." : "Certificate Revoked.: Error - Certificate has been revoked on 2026-01-01. Key compromise.", modals.Shown);
+                        Assert.Contains("Invalid Selection: Invalid certificate.", modals.Shown);
+                    }
+                    Assert.Equal("Validated", LogEntry(name).GetAttribute("Status"));
+                    Assert.True(File.Exists(Path.Combine(cm.GetConfig("verifiedXMLPath"), "TM1" + batch, batch + "_0.xml")));
+                    Assert.Null(OfficeBatch(batch));
+                }
             }
             finally
             {
