@@ -1,15 +1,16 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Linq;
 using TorteVik.Classes;
+using TorteVik.CUBAApplicationWS;
 using TorteVik.Forms;
 using Xunit;
 
@@ -21,7 +22,9 @@ namespace TorteVik.Tests
     /// </summary>
     public class EFilingJobTests : IClassFixture<OfficeStandIn>
     {
-        const string Ns = "http://www.calvivan.co.za/ip/trademarks";
+        const string Sapo = "/O=South African Post Office Limited/OU=SAPO Trust Centre/L=Somerset West/ST=Western Cape/C=ZA/CN=SAPO CA Class 4/emailAddress=c4@trustcentre.co.za";
+        const string Parties = "<APPLICANTS><APPLICANT><Name>Acme Ltd</Name><Address>1 Main Road</Address><CountryCode>ZA</CountryCode></APPLICANT></APPLICANTS>" +
+            "<ADDRESSFORSERVICE><Name>Agents Inc</Name><Address>2 Side Street</Address><CountryCode>ZA</CountryCode><Email>agent@example.com</Email></ADDRESSFORSERVICE>";
         readonly OfficeStandIn office;
         readonly CommonModules cm = new CommonModules();
         readonly string run = Guid.NewGuid().ToString("N").Substring(0, 6);
@@ -37,8 +40,8 @@ namespace TorteVik.Tests
             GlobalVariables.sessionAutoSubmit = false;
         }
 
-        static object Call(Form form, string handler, object e = null) =>
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new[] { null, e ?? EventArgs.Empty });
+        static void Call(Form form, string handler, EventArgs e = null) =>
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, e ?? EventArgs.Empty });
 
         static T Field<T>(Form form, string name) =>
             (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
@@ -78,41 +81,26 @@ namespace TorteVik.Tests
             return main;
         }
 
+        static string Details(string batchNo, int count) =>
+            "<BatchDetails><BatchNumber>" + batchNo + "</BatchNumber><UniqueCode>U1</UniqueCode><UserAccount>agent1</UserAccount><RecordCount>" + count +
+            "</RecordCount><PaymentMethod>AA</PaymentMethod><CreationDate>2026-01-02</CreationDate></BatchDetails>";
+
         static string Tm1Batch(string batchNo, params string[] references) =>
-            "<TM1NEWMARKS_BATCH xmlns='" + Ns + "'><BatchDetails><BatchNumber>" + batchNo + "</BatchNumber><UniqueCode>U1</UniqueCode><UserAccount>agent1</UserAccount>" +
-            "<RecordCount>" + references.Length + "</RecordCount><PaymentMethod>AA</PaymentMethod><CreationDate>2026-01-02</CreationDate></BatchDetails>" +
-            string.Concat(references.Select(r =>
-                "<TM1Application><UniqueReference>" + r + "</UniqueReference><InternationalClassificationNumber>25</InternationalClassificationNumber>" +
-                "<GoodsAndServices>Clothing</GoodsAndServices><Denomination>ZEBRA " + r + "</Denomination><DisplayDevice>0</DisplayDevice><Nature>O</Nature>" +
-                "<APPLICANTS><APPLICANT><Name>Acme Ltd</Name><Address>1 Main Road</Address><CountryCode>ZA</CountryCode></APPLICANT></APPLICANTS>" +
-                "<ADDRESSFORSERVICE><Name>Agents Inc</Name><Address>2 Side Street</Address><CountryCode>ZA</CountryCode><Email>agent@example.com</Email></ADDRESSFORSERVICE>" +
-                "</TM1Application>")) +
+            "<TM1NEWMARKS_BATCH xmlns='http://www.calvivan.co.za/ip/trademarks'>" + Details(batchNo, references.Length) +
+            string.Concat(references.Select(r => "<TM1Application><UniqueReference>" + r + "</UniqueReference><InternationalClassificationNumber>25</InternationalClassificationNumber>" +
+                "<GoodsAndServices>Clothing</GoodsAndServices><Denomination>ZEBRA</Denomination><DisplayDevice>0</DisplayDevice><Nature>O</Nature>" + Parties + "</TM1Application>")) +
             "</TM1NEWMARKS_BATCH>";
 
         static string Ds1Batch(string batchNo, string reference) =>
-            "<D1NEWDESIGN_BATCH xmlns='http://www.calvivan.co.za/ip/designs'><BatchDetails><BatchNumber>" + batchNo + "</BatchNumber><UniqueCode>U1</UniqueCode><UserAccount>agent1</UserAccount>" +
-            "<RecordCount>1</RecordCount><PaymentMethod>AA</PaymentMethod><CreationDate>2026-01-02</CreationDate></BatchDetails>" +
-            "<D1NewDesign><UniqueReference>" + reference + "</UniqueReference><DesignType>Part A</DesignType><InternationalClassificationNumber>06</InternationalClassificationNumber><Articles>Chair</Articles>" +
-            "<APPLICANTS><APPLICANT><Name>Acme Ltd</Name><Address>1 Main Road</Address><CountryCode>ZA</CountryCode></APPLICANT></APPLICANTS>" +
-            "<ADDRESSFORSERVICE><Name>Agents Inc</Name><Address>2 Side Street</Address><CountryCode>ZA</CountryCode><Email>agent@example.com</Email></ADDRESSFORSERVICE>" +
-            "</D1NewDesign></D1NEWDESIGN_BATCH>";
-
-        /// <summary>Right-clicks the file's row and clicks an item of the context menu it opens.</summary>
-        static void ContextMenu(MDIParentMain main, string fileName, string item)
-        {
-            DataGridView grid = Field<DataGridView>(main, "dataGridViewMain");
-            int row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == fileName).Index;
-            Call(main, "dataGridViewMain_CellMouseClick", new DataGridViewCellMouseEventArgs(1, row, 2, 2, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)));
-            Field<ToolStripMenuItem>(main, item).PerformClick();
-            Field<ContextMenuStrip>(main, "contextMenuStrip1").Close();
-        }
+            "<D1NEWDESIGN_BATCH xmlns='http://www.calvivan.co.za/ip/designs'>" + Details(batchNo, 1) + "<D1NewDesign><UniqueReference>" + reference + "</UniqueReference>" +
+            "<DesignType>Part A</DesignType><InternationalClassificationNumber>06</InternationalClassificationNumber><Articles>Chair</Articles>" + Parties + "</D1NewDesign></D1NEWDESIGN_BATCH>";
 
         /// <summary>Uploads the files through the toolbar's Upload dialog, choosing their folder.</summary>
-        string Upload(MDIParentMain main, params KeyValuePair<string, string>[] files)
+        void Upload(MDIParentMain main, params (string name, string xml)[] files)
         {
             string folder = Path.GetFullPath(Path.Combine("TestOutput", "efiling" + run + files.Length));
             Directory.CreateDirectory(folder);
-            foreach (var file in files) File.WriteAllText(Path.Combine(folder, file.Key), file.Value);
+            foreach (var file in files) File.WriteAllText(Path.Combine(folder, file.name), file.xml);
             var upload = new Dictionary<Type, Action<Form>>
             {
                 [typeof(frmUploadXML)] = f =>
@@ -126,28 +114,31 @@ namespace TorteVik.Tests
                 Call(main, "newToolStripButton_Click");
                 Assert.Contains("XML Upload Completed.: XML file upload has been completed.", modals.Shown);
             }
-            return folder;
         }
 
-        static KeyValuePair<string, string> File_(string name, string content) => new KeyValuePair<string, string>(name, content);
+        static DataGridViewRow Row(MDIParentMain main, string fileName) =>
+            Field<DataGridView>(main, "dataGridViewMain").Rows.Cast<DataGridViewRow>().SingleOrDefault(r => (string)r.Cells[1].Value == fileName);
 
-        /// <summary>Ticks the grid row of the file, as the user does in the check box column.</summary>
-        static void Tick(MDIParentMain main, string fileName)
+        /// <summary>Ticks the file's row in the Select column.</summary>
+        static void Tick(MDIParentMain main, string fileName) => Row(main, fileName).Cells[5].Value = true;
+
+        /// <summary>Right-clicks the file's row and clicks an item of the context menu it opens.</summary>
+        static void ContextMenu(MDIParentMain main, string fileName, string item)
         {
-            DataGridView grid = Field<DataGridView>(main, "dataGridViewMain");
-            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == fileName);
-            row.Cells[5].Value = true;
+            Call(main, "dataGridViewMain_CellMouseClick", new DataGridViewCellMouseEventArgs(1, Row(main, fileName).Index, 2, 2, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)));
+            Field<ToolStripMenuItem>(main, item).PerformClick();
+            Field<ContextMenuStrip>(main, "contextMenuStrip1").Close();
         }
 
-        XmlElement LogEntry(string cleanFileName)
+        /// <summary>The file's entry in the upload log.</summary>
+        XmlElement Log(string cleanFileName)
         {
             var doc = new XmlDocument();
             doc.Load(cm.GetConfig("uploadLogFolder") + cm.GetConfig("newXMLLogFile"));
-            return doc.SelectNodes("/NewXMLFiles/XMLFile").Cast<XmlElement>()
-                .Last(x => x.GetAttribute("CleanFileName") == cleanFileName && x.GetAttribute("Deleted") == "false");
+            return doc.SelectNodes("/NewXMLFiles/XMLFile").Cast<XmlElement>().Last(x => x.GetAttribute("CleanFileName") == cleanFileName && x.GetAttribute("Deleted") == "false");
         }
 
-        /// <summary>A PFX made with openssl: its certificate issued by a CA of the given subject.</summary>
+        /// <summary>A PFX made with openssl, its certificate issued by a CA of the given subject.</summary>
         static string Pfx(string caSubject, string name)
         {
             string dir = Path.GetFullPath(Path.Combine("TestOutput", "pfx-" + name));
@@ -170,9 +161,7 @@ namespace TorteVik.Tests
             return Path.Combine(dir, "u.pfx");
         }
 
-        const string Sapo = "/O=South African Post Office Limited/OU=SAPO Trust Centre/L=Somerset West/ST=Western Cape/C=ZA/CN=SAPO CA Class 4/emailAddress=c4@trustcentre.co.za";
-
-        /// <summary>The user's answers to the agreement (accept) and the certificate dialog (path, password, verify, continue).</summary>
+        /// <summary>The user accepts the agreement and, in the certificate dialog, gives the PFX and its password, verifies and continues (or cancels).</summary>
         static Dictionary<Type, Action<Form>> AcceptAndSign(string pfx) => new Dictionary<Type, Action<Form>>
         {
             [typeof(frmAgreement)] = f => Call(f, "btnAccept_Click"),
@@ -186,21 +175,27 @@ namespace TorteVik.Tests
             }
         };
 
-        /// <summary>The stand-in's batch of that batch number, and the files it holds.</summary>
+        /// <summary>The stand-in's record of the batch of that number (batches/N/batch.xml), null if it has none.</summary>
         XElement OfficeBatch(string batchNo) => !Directory.Exists(Path.Combine(office.State, "batches")) ? null :
             Directory.GetFiles(Path.Combine(office.State, "batches"), "batch.xml", SearchOption.AllDirectories)
                 .Select(XElement.Load).SingleOrDefault(b => (string)b.Attribute("batchNumber") == batchNo);
 
+        /// <summary>The office moves the batch on to another status code.</summary>
+        void OfficeSetsStatus(string batchNo, string code)
+        {
+            XElement batch = OfficeBatch(batchNo);
+            batch.SetAttributeValue("status", code);
+            batch.Save(Path.Combine(office.State, "batches", (string)batch.Attribute("pkid"), "batch.xml"));
+        }
+
         [Fact]
         public void Tm1BatchIsUploadedValidatedSignedSubmittedAndItsStatusRefreshed()
         {
-            string batch = "TM" + run, name = "tm1" + run + ".xml";
-            string pfx = Pfx(Sapo, "sapo");
-            MDIParentMain main = Start();
-            try
+            string batch = "TM" + run, name = "tm1" + run + ".xml", pfx = Pfx(Sapo, "sapo");
+            using (MDIParentMain main = Start())
             {
-                Upload(main, File_(name, Tm1Batch(batch, batch + "-A", batch + "-B")));
-                Assert.Equal("Not Submitted", LogEntry(name).GetAttribute("Status"));
+                Upload(main, (name, Tm1Batch(batch, batch + "-A", batch + "-B")));
+                Assert.Equal("Not Submitted", Log(name).GetAttribute("Status"));
 
                 Tick(main, name);
                 using (var modals = new Modals())
@@ -210,8 +205,8 @@ namespace TorteVik.Tests
                 }
                 string validated = Path.Combine(cm.GetConfig("verifiedXMLPath"), "TM1" + batch);
                 Assert.Equal(new[] { batch + "_0.xml", batch + "_1.xml" }, Directory.GetFiles(validated).Select(Path.GetFileName).OrderBy(n => n));
-                Assert.Equal("Validated", LogEntry(name).GetAttribute("Status"));
-                Assert.Equal("2", LogEntry(name).GetAttribute("BatchCount"));
+                Assert.Equal("Validated", Log(name).GetAttribute("Status"));
+                Assert.Equal("2", Log(name).GetAttribute("BatchCount"));
 
                 Call(main, "toolStripButton1_Click");  // the Validated view
                 Tick(main, name);
@@ -220,7 +215,7 @@ namespace TorteVik.Tests
                     Call(main, "btnSubmit_Click");
                     Assert.Contains("XML Submission Completed.: XML file submission has been successfully completed.", modals.Shown);
                 }
-                Assert.Equal("Submitted", LogEntry(name).GetAttribute("Status"));
+                Assert.Equal("Submitted", Log(name).GetAttribute("Status"));
                 Assert.False(Directory.Exists(validated));
                 Assert.Equal(2, Directory.GetFiles(Path.Combine(cm.GetConfig("submittedDirectory"), "TM1" + batch)).Length);
 
@@ -237,36 +232,27 @@ namespace TorteVik.Tests
                     Assert.True(signed.CheckSignature(), file);
                 }
 
-                // The office bills the batch; Refresh of the Submitted view takes its code.
-                string batchFile = Path.Combine(office.State, "batches", (string)sent.Attribute("pkid"), "batch.xml");
-                sent.SetAttributeValue("status", "5");
-                sent.Save(batchFile);
+                OfficeSetsStatus(batch, "5");
                 Call(main, "submittedToolStripButton_Click");
                 using (new Modals())
                     Call(main, "btnRefresh_Click");
-                Assert.Equal("Billed", LogEntry(name).GetAttribute("Status"));
-            }
-            finally
-            {
-                main.Close();
+                Assert.Equal("Billed", Log(name).GetAttribute("Status"));
             }
         }
 
         [Fact]
-        public void Ds1BatchIsValidatedSignedAndRefreshedOneAtATimeFromTheContextMenuAndItsApplicationShowsItsNumber()
+        public void Ds1BatchIsValidatedSignedAndRefreshedFromTheContextMenuAndItsViewShowsTheApplicationNumber()
         {
-            string batch = "DS" + run, name = "ds1" + run + ".xml";
-            string pfx = Pfx(Sapo, "sapo");
-            MDIParentMain main = Start();
-            try
+            string batch = "DS" + run, name = "ds1" + run + ".xml", pfx = Pfx(Sapo, "sapo");
+            using (MDIParentMain main = Start())
             {
-                Upload(main, File_(name, Ds1Batch(batch, batch + "-A")));
+                Upload(main, (name, Ds1Batch(batch, batch + "-A")));
                 using (var modals = new Modals())
                 {
                     ContextMenu(main, name, "validateToolStripMenuItem");
                     Assert.Contains("Validation Completed.: XML File " + name + " has successfully been validated against the schema", modals.Shown);
                 }
-                Assert.Equal("Validated", LogEntry(name).GetAttribute("Status"));
+                Assert.Equal("Validated", Log(name).GetAttribute("Status"));
                 Assert.True(File.Exists(Path.Combine(cm.GetConfig("verifiedXMLPath"), "DS1" + batch, batch + "_0.xml")));
 
                 using (var modals = new Modals(Answer(AcceptAndSign(pfx))))
@@ -274,29 +260,23 @@ namespace TorteVik.Tests
                     ContextMenu(main, name, "signToolStripMenuItem");
                     Assert.Contains("Submission Completed Successfully.: XML File " + name + " has been successfully submitted.", modals.Shown);
                 }
-                Assert.Equal("Submitted", LogEntry(name).GetAttribute("Status"));
+                Assert.Equal("Submitted", Log(name).GetAttribute("Status"));
                 Assert.True(File.Exists(Path.Combine(cm.GetConfig("submittedDirectory"), "DS1" + batch, batch + "_0.xml")));
-                XElement sent = OfficeBatch(batch);
-                Assert.Equal(batch + "-A", (string)sent.Element("file").Attribute("uniqueReference"));
+                Assert.Equal(batch + "-A", (string)OfficeBatch(batch).Element("file").Attribute("uniqueReference"));
 
-                sent.SetAttributeValue("status", "3");
-                sent.Save(Path.Combine(office.State, "batches", (string)sent.Attribute("pkid"), "batch.xml"));
+                OfficeSetsStatus(batch, "3");
                 using (new Modals())
                     ContextMenu(main, name, "refreshToolStripMenuItem");
-                Assert.Equal("In Progress", LogEntry(name).GetAttribute("Status"));
+                Assert.Equal("In Progress", Log(name).GetAttribute("Status"));
 
                 // The batch's view asks the office for each application's number as it opens.
                 string[] shown = null;
                 var view = new Dictionary<Type, Action<Form>> { [typeof(frmViewXML)] = f => shown = Field<DataGridView>(f, "dataGridViewXML").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[3].Value).ToArray() };
-                Call(main, "toolStripButtonReceived_Click");
+                Call(main, "toolStripButtonReceived_Click");  // the In Progress view
                 using (new Modals(Answer(view)))
                     ContextMenu(main, name, "viewToolStripMenuItem");
                 Assert.Equal(new[] { (string)OfficeBatch(batch).Element("file").Attribute("applicationNumber") }, shown);
                 Assert.Matches(@"^\d{4}/\d{5}$", shown[0]);
-            }
-            finally
-            {
-                main.Close();
             }
         }
 
@@ -305,20 +285,19 @@ namespace TorteVik.Tests
         {
             string cut = "cut" + run + ".xml", bad = "bad" + run + ".xml", again = "again" + run + ".xml";
             // A batch number the office already has.
-            var ws = new CUBAApplicationWS.ApplicationServicesSoapClient();
-            CUBAApplicationWS.StartUploadIO start = ws.StartBatchUpload("old.xml", "1", cm.GetMD5Hash("Secret#1"), "1", "1.0.0", "OLD" + run, "TM1", "", "", 1, "CD", 1, GlobalVariables.servKey);
+            var ws = new ApplicationServicesSoapClient();
+            StartUploadIO start = ws.StartBatchUpload("old.xml", "1", cm.GetMD5Hash("Secret#1"), "1", "1.0.0", "OLD" + run, "TM1", "", "", 1, "CD", 1, GlobalVariables.servKey);
             ws.UploadFile(new byte[] { 60, 97, 47, 62 }, start.BatchPKID, "old_0.xml", "590", "OLD-A", "", "1", "OLD" + run, "TM1", "", "", "", GlobalVariables.servKey);
             ws.FinishBatchUpload(int.Parse(start.BatchPKID), GlobalVariables.servKey);
-            MDIParentMain main = Start();
-            try
+            using (MDIParentMain main = Start())
             {
-                Upload(main, File_(cut, Tm1Batch("CUT" + run, "C-1").Substring(0, 300)),
-                    File_(bad, Tm1Batch("BAD" + run, "B-1").Replace("<Nature>O</Nature>", "<Colour>red</Colour>")),
-                    File_(again, Tm1Batch("OLD" + run, "N-1")));
-                Assert.Equal("XML Error", LogEntry(cut).GetAttribute("Status"));
+                Upload(main, (cut, Tm1Batch("CUT" + run, "C-1").Substring(0, 300)),
+                    (bad, Tm1Batch("BAD" + run, "B-1").Replace("<Nature>O</Nature>", "<Colour>red</Colour>")),
+                    (again, Tm1Batch("OLD" + run, "N-1")));
+                Assert.Equal("XML Error", Log(cut).GetAttribute("Status"));
                 Assert.True(File.Exists(Path.Combine(cm.GetConfig("errorDirectory"), cut)));
                 Call(main, "errorXMLToolStripMenuItem_Click");
-                Assert.Contains(cut, Field<DataGridView>(main, "dataGridViewMain").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value));
+                Assert.NotNull(Row(main, cut));
 
                 Call(main, "toSubmitToolStripButton_Click");
                 Tick(main, bad);
@@ -333,14 +312,10 @@ namespace TorteVik.Tests
                 }
                 foreach (string name in new[] { bad, again })
                 {
-                    Assert.Equal("Not Submitted", LogEntry(name).GetAttribute("Status"));
+                    Assert.Equal("Not Submitted", Log(name).GetAttribute("Status"));
                     Assert.True(File.Exists(Path.Combine(cm.GetConfig("unsubmittedDirectory"), name)));
                 }
                 Assert.False(Directory.Exists(Path.Combine(cm.GetConfig("verifiedXMLPath"), "TM1BAD" + run)));
-            }
-            finally
-            {
-                main.Close();
             }
         }
 
@@ -349,14 +324,13 @@ namespace TorteVik.Tests
         {
             string batch = "RC" + run, name = "rc" + run + ".xml";
             string other = Pfx("/O=Some Other CA/C=ZA/CN=Other CA", "other"), revoked = Pfx(Sapo, "revoked");
-            XDocument certificates = XDocument.Load(Path.Combine(office.State, "certificates.xml"));
-            certificates.Root.Add(new XElement("revoked", new XAttribute("serial", new System.Security.Cryptography.X509Certificates.X509Certificate2(revoked, "pw").SerialNumber),
-                new XAttribute("date", "2026-01-01"), new XAttribute("reason", "Key compromise.")));
-            certificates.Save(Path.Combine(office.State, "certificates.xml"));
-            MDIParentMain main = Start();
-            try
+            string certificates = Path.Combine(office.State, "certificates.xml");
+            XDocument revocations = XDocument.Load(certificates);
+            revocations.Root.Add(new XElement("revoked", new XAttribute("serial", new X509Certificate2(revoked, "pw").SerialNumber), new XAttribute("date", "2026-01-01"), new XAttribute("reason", "Key compromise.")));
+            revocations.Save(certificates);
+            using (MDIParentMain main = Start())
             {
-                Upload(main, File_(name, Tm1Batch(batch, batch + "-A")));
+                Upload(main, (name, Tm1Batch(batch, batch + "-A")));
                 Tick(main, name);
                 using (new Modals())
                     Call(main, "btnValidate_Click");
@@ -371,14 +345,10 @@ namespace TorteVik.Tests
                         Assert.Contains(pfx == other ? "Accredited Signing Certificate Not Found: Error - Certificate not found." : "Certificate Revoked.: Error - Certificate has been revoked on 2026-01-01. Key compromise.", modals.Shown);
                         Assert.Contains("Invalid Selection: Invalid certificate.", modals.Shown);
                     }
-                    Assert.Equal("Validated", LogEntry(name).GetAttribute("Status"));
+                    Assert.Equal("Validated", Log(name).GetAttribute("Status"));
                     Assert.True(File.Exists(Path.Combine(cm.GetConfig("verifiedXMLPath"), "TM1" + batch, batch + "_0.xml")));
                     Assert.Null(OfficeBatch(batch));
                 }
-            }
-            finally
-            {
-                main.Close();
             }
         }
     }
