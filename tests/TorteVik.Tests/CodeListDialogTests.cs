@@ -137,6 +137,26 @@ namespace TorteVik.Tests
         }
 
         [Fact]
+        public void UsageStatisticsCountTheApplicationsSubmittedToTheOffice()
+        {
+            var ws = new CUBAApplicationWS.ApplicationServicesSoapClient();
+            string pwd = GlobalVariables.userAccountPWD;
+            CUBAApplicationWS.StartUploadIO start = ws.StartBatchUpload("DS1U-1.xml", "1", pwd, "1", "1.0.0", "U-1", "DS1", "2026-01-02", "2026-01-02 10:00:00", 2, "CD", 1, GlobalVariables.servKey);
+            foreach (string reference in new[] { "U-1-A", "U-1-B" })
+                ws.UploadFile(new byte[] { 60, 97, 47, 62 }, start.BatchPKID, reference + ".xml", "260", reference, "2026-01-02 10:00:01", "1", "U-1", "DS1", "0A", "agent", "a@b.c", GlobalVariables.servKey);
+            ws.FinishBatchUpload(int.Parse(start.BatchPKID), GlobalVariables.servKey);
+
+            using (var modals = new Modals())
+            using (var form = new frmUsageStats())
+            {
+                form.Show();
+                DataGridViewRow designs = Grid(form).Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["domainName"].Value == "Designs");
+                Assert.Equal("2", designs.Cells["recordCount"].Value);
+                Assert.Empty(modals.Shown);
+            }
+        }
+
+        [Fact]
         public void SelectedIncomingMessagesAreDeletedAtTheOffice()
         {
             using (var modals = new Modals(DialogResult.Yes))
