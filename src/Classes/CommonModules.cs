@@ -3529,6 +3529,7 @@ namespace TorteVik.Classes
                 p_tradeMarkAtSearch.applicationDate = trademarkSearchResults.applicationDate;
                 p_tradeMarkAtSearch.acceptanceDate = trademarkSearchResults.acceptanceDate;
                 p_tradeMarkAtSearch.displayDevice = trademarkSearchResults.displayDevice;
+                p_tradeMarkAtSearch.drawing = trademarkSearchResults.drawing;
 
                 p_tradeMarkAtSearch.noError = true;
 
