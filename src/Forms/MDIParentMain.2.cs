@@ -400,9 +400,9 @@ namespace TorteVik.Forms
             try
             {
                 var transCode = cm.GetTransCodeEJO(p_xmlFileType);
-                // EJournal files are read straight from the status folder, with no per-batch
-                // subfolder, unlike UploadFile.
-                var folderPath = cm.GetFolderPathFromStatusEJO(p_xmlFileStatus);
+                // The validation split the batch into its subfolder (type plus batch number) of the
+                // status folder, as UploadFile reads it.
+                var folderPath = cm.GetFolderPathFromStatusEJO(p_xmlFileStatus) + p_xmlFileType + p_xmlBatchNo;
                 var applicationWS = new ApplicationServicesEJOSoapClient();
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 var startUploadData = new StartUploadIOEJO();
