@@ -738,22 +738,22 @@ namespace TorteVik.Forms
 
                     //Create a new Folder in the XML Submitted directory
                     CreateNewBatchFolder(cm.GetConfig(LocalFolders.submittedDirectory.ToString()) + p_fileType + p_batchNo +
-                                         "\\");
+                                         "/");
 
                     //Upon successful submission of XM, the physical XML file will be moved into its corresponding folder in the XML Submitted folder
                     var arrFiles = new ArrayList();
                     arrFiles = fs.GetFiles(
-                        cm.GetFolderPathFromStatus(p_fileStatus) + p_fileType + p_batchNo + "\\",
+                        cm.GetFolderPathFromStatus(p_fileStatus) + p_fileType + p_batchNo + "/",
                         cm.GetConfig(FileExtensions.xmlFiles.ToString()));
                     foreach (FileObject xmlFile in arrFiles)
                     {
                         fs.MoveFile(
-                            cm.GetFolderPathFromStatus(p_fileStatus) + p_fileType + p_batchNo + "\\",
+                            cm.GetFolderPathFromStatus(p_fileStatus) + p_fileType + p_batchNo + "/",
                             xmlFile.FileName,
-                            cm.GetConfig(LocalFolders.submittedDirectory.ToString()) + p_fileType + p_batchNo + "\\");
+                            cm.GetConfig(LocalFolders.submittedDirectory.ToString()) + p_fileType + p_batchNo + "/");
                     }
 
-                    fs.RemoveFolder(cm.GetFolderPathFromStatus(p_fileStatus) + p_fileType + p_batchNo + "\\");
+                    fs.RemoveFolder(cm.GetFolderPathFromStatus(p_fileStatus) + p_fileType + p_batchNo + "/");
                 }
                 else
                 {
