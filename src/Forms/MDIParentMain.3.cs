@@ -444,7 +444,7 @@ namespace TorteVik.Forms
 
                         // A file whose root element cannot be read is left where it is and is not
                         // logged.
-                        rt = cm.GetRootXMLElement((((FileObject)f).DirectoryPath + @"\" + ((FileObject)f).FileName));
+                        rt = cm.GetRootXMLElement(Path.Combine(((FileObject)f).DirectoryPath, ((FileObject)f).FileName));
                         if (rt.noError)
                         {
                             rootVal = rt.stringValue;
@@ -452,7 +452,7 @@ namespace TorteVik.Forms
                             //Check the mode of the XML file read.
                             string mode = cm.GetXMLFileMode(rootVal);
 
-                            rt = cm.GetBatchNumber((((FileObject)f).DirectoryPath + @"\" + ((FileObject)f).FileName), rootVal);
+                            rt = cm.GetBatchNumber(Path.Combine(((FileObject)f).DirectoryPath, ((FileObject)f).FileName), rootVal);
                             if (rt.noError)
                             {
                                 batchVal = rt.stringValue;
@@ -463,12 +463,12 @@ namespace TorteVik.Forms
                                 // the next tick.
                                 if (mode == "EFL")
                                 {
-                                    cm.AddNewXMLLog((cm.GetConfig(LocalFolders.uploadLogFolder.ToString()) + cm.GetConfig(XMLFileNames.newXMLLogFile.ToString())), (cm.GetConfig(LocalFolders.unsubmittedDirectory.ToString()) + @"\" + Path.GetFileName(((FileObject)f).FileName)), rootVal, batchVal, "Not Submitted");
+                                    cm.AddNewXMLLog((cm.GetConfig(LocalFolders.uploadLogFolder.ToString()) + cm.GetConfig(XMLFileNames.newXMLLogFile.ToString())), Path.Combine(cm.GetConfig(LocalFolders.unsubmittedDirectory.ToString()), Path.GetFileName(((FileObject)f).FileName)), rootVal, batchVal, "Not Submitted");
                                     fs.MoveFile(((FileObject)f).DirectoryPath, ((FileObject)f).FileName, cm.GetConfig(LocalFolders.unsubmittedDirectory.ToString()));
                                 }
                                 else if (mode == "EJO")
                                 {
-                                    cm.AddNewXMLLog((cm.GetConfig(LocalFolders.uploadLogFolder.ToString()) + cm.GetConfig(XMLFileNames.newEJOXMLLogFile.ToString())), (cm.GetConfig(LocalFolders.unsubmittedEJODirectory.ToString()) + @"\" + Path.GetFileName(((FileObject)f).FileName)), rootVal, batchVal, "Not Submitted");
+                                    cm.AddNewXMLLog((cm.GetConfig(LocalFolders.uploadLogFolder.ToString()) + cm.GetConfig(XMLFileNames.newEJOXMLLogFile.ToString())), Path.Combine(cm.GetConfig(LocalFolders.unsubmittedEJODirectory.ToString()), Path.GetFileName(((FileObject)f).FileName)), rootVal, batchVal, "Not Submitted");
                                     fs.MoveFile(((FileObject)f).DirectoryPath, ((FileObject)f).FileName, cm.GetConfig(LocalFolders.unsubmittedEJODirectory.ToString()));
                                 }
                             }
