@@ -140,7 +140,8 @@ namespace OfficeStandIn
 
         public operationResponse GetBatchStatus(string batchNumber, int userPKID, string serviceKey)
         {
-            var batch = Office.Batches(Service, userPKID.ToString(), batchNumber).LastOrDefault();
+            // The main window asks this service for the status of its e-journal batches too.
+            var batch = Office.Batches(null, userPKID.ToString(), batchNumber).LastOrDefault();
             return batch == null ? Fail("Batch " + batchNumber + " was not found.") : Ok(A(batch, "status"));
         }
 

@@ -261,12 +261,12 @@ namespace OfficeStandIn
             }
         }
 
-        /// <summary>The user's batches of that service, oldest first; batchNumber null: all of them.</summary>
+        /// <summary>The user's batches of that service (null: of both), oldest first; batchNumber null: all of them.</summary>
         public static XElement[] Batches(string service, string userPKID, string batchNumber)
         {
             lock (Gate)
                 return AllBatches().Select(b => b.Root)
-                    .Where(b => A(b, "service") == service && A(b, "userPKID") == userPKID && (batchNumber == null || A(b, "batchNumber") == batchNumber))
+                    .Where(b => (service == null || A(b, "service") == service) && A(b, "userPKID") == userPKID && (batchNumber == null || A(b, "batchNumber") == batchNumber))
                     .OrderBy(b => int.Parse(A(b, "pkid"))).ToArray();
         }
     }
