@@ -1,0 +1,251 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security.Cryptography.Xml;
+using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Linq;
+using TorteVik.Classes;
+using TorteVik.Forms;
+using Xunit;
+
+namespace TorteVik.Tests
+{
+    /// <summary>
+    /// The main window's e-journal mode (upload, validate, unsigned submit, status refresh) and its
+    /// background jobs (the watched folder, auto-submit), through its own handlers against the office
+    /// stand-in.
+    /// </summary>
+    public class EJournalJobTests : IClassFixture<OfficeStandIn>
+    {
+        readonly OfficeStandIn office;
+        readonly CommonModules cm = new CommonModules();
+        readonly string run = Guid.NewGuid().ToString("N").Substring(0, 6);
+
+        public EJournalJobTests(OfficeStandIn office)
+        {
+            this.office = office;
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            // As Program.Main: no WinForms synchronization context, in which Mono's service calls stall.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            GlobalVariables.validCertificate = false;
+            GlobalVariables.backgroundSubmit = false;
+            GlobalVariables.sessionAutoSubmit = false;
+        }
+
+        static void Call(object form, string handler, EventArgs e = null)
+        {
+            for (Type t = form.GetType(); ; t = t.BaseType)
+            {
+                MethodInfo method = t.GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
+                if (method != null) { method.Invoke(form, new object[] { null, e ?? EventArgs.Empty }); return; }
+            }
+        }
+
+        static T Field<T>(object form, string name)
+        {
+            for (Type t = form.GetType(); ; t = t.BaseType)
+            {
+                FieldInfo field = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+                if (field != null) return (T)field.GetValue(form);
+            }
+        }
+
+        /// <summary>Answers each dialog of the given types once with the user's steps (then closes it); message boxes get OK.</summary>
+        static Modals Answer(Dictionary<Type, Action<Form>> users)
+        {
+            var answered = new HashSet<Form>();
+            return new Modals(f =>
+            {
+                if (!users.TryGetValue(f.GetType(), out Action<Form> user)) return DialogResult.OK;
+                if (f.Visible && answered.Add(f)) f.BeginInvoke((Action)(() => { user(f); f.Close(); }));
+                return null;
+            });
+        }
+
+        /// <summary>The main window as the program starts it: shown, with agent1 logged in at its login.</summary>
+        static MDIParentMain Start()
+        {
+            var main = new MDIParentMain();
+            using (Answer(new Dictionary<Type, Action<Form>>
+            {
+                [typeof(frmLogin)] = f =>
+                {
+                    Field<TextBox>(f, "txtUsername").Text = "agent1";
+                    Field<TextBox>(f, "txtPassword").Text = "Secret#1";
+                    Call(f, "btnLogin_Click");
+                }
+            }))
+                main.Show();
+            Assert.True(GlobalVariables.loggedIN);
+            return main;
+        }
+
+        static string Batch(string root, string batchNo, int count, string records) =>
+            "<" + root + " xmlns='http://www.calvivan.co.za/ip/trademarks'><BatchDetails><BatchNumber>" + batchNo + "</BatchNumber><UniqueCode>U1</UniqueCode><UserAccount>agent1</UserAccount>" +
+            "<RecordCount>" + count + "</RecordCount><PaymentMethod>AA</PaymentMethod><CreationDate>2026-01-02</CreationDate></BatchDetails>" + records + "</" + root + ">";
+
+        /// <summary>Right-clicks the file's row and clicks an item of the context menu it opens.</summary>
+        static void ContextMenu(MDIParentMain main, string fileName, string item)
+        {
+            DataGridViewRow row = Field<DataGridView>(main, "dataGridViewMain").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == fileName);
+            Call(main, "dataGridViewMain_CellMouseClick", new DataGridViewCellMouseEventArgs(1, row.Index, 2, 2, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)));
+            Field<ToolStripMenuItem>(main, item).PerformClick();
+            Field<ContextMenuStrip>(main, "contextMenuStrip1").Close();
+        }
+
+        /// <summary>The file's entry in an upload log (newXMLLogFile or newEJOXMLLogFile).</summary>
+        XmlElement Log(string logKey, string cleanFileName)
+        {
+            var doc = new XmlDocument();
+            doc.Load(cm.GetConfig("uploadLogFolder") + cm.GetConfig(logKey));
+            return doc.SelectNodes("/NewXMLFiles/XMLFile").Cast<XmlElement>().Last(x => x.GetAttribute("CleanFileName") == cleanFileName && x.GetAttribute("Deleted") == "false");
+        }
+
+        /// <summary>The stand-in's record of the batch of that number, and the files it received.</summary>
+        (XElement batch, string[] files) OfficeBatch(string batchNo)
+        {
+            string folder = Directory.GetDirectories(Path.Combine(office.State, "batches"))
+                .Single(d => (string)XElement.Load(Path.Combine(d, "batch.xml")).Attribute("batchNumber") == batchNo);
+            return (XElement.Load(Path.Combine(folder, "batch.xml")), Directory.GetFiles(Path.Combine(folder, "files")).OrderBy(f => f).ToArray());
+        }
+
+        [Fact]
+        public void EJournalTmaBatchIsUploadedValidatedSubmittedUnsignedAndItsStatusRefreshed()
+        {
+            string batch = "J" + run, name = "tma" + run + ".xml", source = Path.GetFullPath(Path.Combine("TestOutput", "ejo" + run));
+            Directory.CreateDirectory(source);
+            // A device mark and a word mark of the office's register.
+            File.WriteAllText(Path.Combine(source, name), Batch("TMADVERTISEMENT_BATCH", batch, 2,
+                "<TMAdvertisement><ApplicationNumber>2016/01234</ApplicationNumber></TMAdvertisement><TMAdvertisement><ApplicationNumber>2005/00456</ApplicationNumber></TMAdvertisement>"));
+            using (MDIParentMain main = Start())
+            {
+                Field<ToolStripMenuItem>(main, "eJournalModeToolStripMenuItem").PerformClick();
+                Assert.Equal("ejournal", GlobalVariables.systemMode);
+                using (var modals = Answer(new Dictionary<Type, Action<Form>> { [typeof(frmUploadEJOXML)] = f => { Field<TextBox>(f, "txtSource").Text = source; Call(f, "btnUpload_Click"); } }))
+                {
+                    Field<ToolStripMenuItem>(main, "eJournalXMLMenu").PerformClick();
+                    Assert.Contains("XML Upload Completed.: XML file upload has been completed.", modals.Shown);
+                }
+                Assert.Equal("TMA", Log("newEJOXMLLogFile", name).GetAttribute("FileType"));
+
+                Call(main, "toSubmitToolStripButton_Click");
+                using (var modals = new Modals())
+                {
+                    ContextMenu(main, name, "validateToolStripMenuItem");
+                    Assert.Equal(new[] { "Validation Completed.: XML File " + name + " has successfully been validated against the schema" }, modals.Shown);
+                }
+                string split = Path.Combine(cm.GetConfig("verifiedEJOXMLPath"), "TMA" + batch);
+                Assert.Equal(new[] { batch + "_0.xml", batch + "_1.xml" }, Directory.GetFiles(split).Select(Path.GetFileName).OrderBy(n => n));
+                Assert.True(File.Exists(Path.Combine(cm.GetConfig("verifiedEJOBackUp"), name)));
+                Assert.Equal("Validated", Log("newEJOXMLLogFile", name).GetAttribute("Status"));
+
+                Call(main, "toolStripButton1_Click");  // the Validated view
+                using (var modals = Answer(new Dictionary<Type, Action<Form>> { [typeof(frmAgreement)] = f => Call(f, "btnAccept_Click") }))
+                {
+                    ContextMenu(main, name, "signToolStripMenuItem");
+                    // No certificate is asked for: e-journal batches go unsigned.
+                    Assert.Equal(new[] { "Submission Completed Successfully.: XML File " + name + " has been successfully submitted." }, modals.Shown);
+                }
+                Assert.Equal("Submitted", Log("newEJOXMLLogFile", name).GetAttribute("Status"));
+
+                var (sent, files) = OfficeBatch(batch);
+                Assert.Equal(("EJO", "2", "TMA"), ((string)sent.Attribute("service"), (string)sent.Attribute("status"), (string)sent.Attribute("fileType")));
+                Assert.Equal(new[] { batch + "_0.xml", batch + "_1.xml" }, files.Select(Path.GetFileName));
+                foreach (XElement file in sent.Elements("file"))
+                    Assert.Equal(("1", "agent1", "AG001"), ((string)file.Attribute("serialNumber"), (string)file.Attribute("friendlyName"), (string)file.Attribute("certificateMail")));
+                Assert.Contains("2016/01234", File.ReadAllText(files[0]));
+                Assert.All(files, f => Assert.Empty(XDocument.Load(f).Descendants(XName.Get("Signature", SignedXml.XmlDsigNamespaceUrl))));
+
+                // The office moves the batch on; the status is refreshed from the context menu.
+                sent.SetAttributeValue("status", "3");
+                sent.Save(Path.Combine(office.State, "batches", (string)sent.Attribute("pkid"), "batch.xml"));
+                Call(main, "submittedToolStripButton_Click");
+                using (new Modals())
+                    ContextMenu(main, name, "refreshToolStripMenuItem");
+                Assert.Equal("In Progress", Log("newEJOXMLLogFile", name).GetAttribute("Status"));
+                Field<ToolStripMenuItem>(main, "eFilingModeToolStripMenuItem").PerformClick();
+            }
+        }
+
+        /// <summary>A PFX made with openssl, its certificate issued by the SAPO Class 4 CA's subject.</summary>
+        static string Pfx()
+        {
+            string dir = Path.GetFullPath(Path.Combine("TestOutput", "pfx-background"));
+            Directory.CreateDirectory(dir);
+            foreach (string args in new[]
+            {
+                "req -x509 -newkey rsa:2048 -nodes -keyout ca.key -out ca.crt -days 3650 -subj \"/O=South African Post Office Limited/OU=SAPO Trust Centre/L=Somerset West/ST=Western Cape/C=ZA/CN=SAPO CA Class 4/emailAddress=c4@trustcentre.co.za\"",
+                "req -newkey rsa:2048 -nodes -keyout u.key -out u.csr -subj \"/C=ZA/ST=Gauteng/L=Pretoria/O=Agents Inc/OU=Legal/CN=Agent One/emailAddress=agent@example.com\"",
+                "x509 -req -in u.csr -CA ca.crt -CAkey ca.key -CAcreateserial -out u.crt -days 365",
+                "pkcs12 -export -legacy -in u.crt -inkey u.key -name \"Agent One\" -passout pass:pw -out u.pfx"
+            })
+            {
+                using (Process p = Process.Start(new ProcessStartInfo("openssl", args) { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardError = true }))
+                {
+                    string error = p.StandardError.ReadToEnd();
+                    p.WaitForExit();
+                    Assert.True(p.ExitCode == 0, error);
+                }
+            }
+            return Path.Combine(dir, "u.pfx");
+        }
+
+        [Fact]
+        public void BackgroundJobsImportAWatchedBatchAndAutoSubmitItSignedOnceTurnedOnWithAValidCertificate()
+        {
+            string batch = "BG" + run, name = "bg" + run + ".xml", pfx = Pfx();
+            using (MDIParentMain main = Start())
+            {
+                // Settings › Auto Submit: background submission on, with the certificate chosen now.
+                var autoSubmit = new frmAutoSubmit();
+                autoSubmit.Show();
+                Field<CheckBox>(autoSubmit, "chkBackgroundSubmit").Checked = true;
+                using (var modals = Answer(new Dictionary<Type, Action<Form>>
+                {
+                    [typeof(frmPFXValidate)] = f =>
+                    {
+                        Field<TextBox>(f, "txtPath").Text = pfx;
+                        Field<TextBox>(f, "txtPassword").Text = "pw";
+                        Call(f, "btnVerify_Click");
+                        Call(f, "btnContinue_Click");
+                    }
+                }))
+                {
+                    Call(autoSubmit, "btnOK_Click");
+                    Assert.Equal(new[] { "Auto Submit XML Settings.: Background submission is on." }, modals.Shown);
+                }
+                Assert.True(GlobalVariables.backgroundSubmit && GlobalVariables.validCertificate);
+
+                // A batch dropped into the watched folder is taken in by the watch worker...
+                Directory.CreateDirectory(cm.GetConfig("sourceDirectory"));
+                File.WriteAllText(Path.Combine(cm.GetConfig("sourceDirectory"), name), Batch("TM1NEWMARKS_BATCH", batch, 1,
+                    "<TM1Application><UniqueReference>" + batch + "-A</UniqueReference><InternationalClassificationNumber>25</InternationalClassificationNumber>" +
+                    "<GoodsAndServices>Clothing</GoodsAndServices><Denomination>ZEBRA</Denomination><DisplayDevice>0</DisplayDevice><Nature>O</Nature>" +
+                    "<APPLICANTS><APPLICANT><Name>Acme Ltd</Name><Address>1 Main Road</Address><CountryCode>ZA</CountryCode></APPLICANT></APPLICANTS>" +
+                    "<ADDRESSFORSERVICE><Name>Agents Inc</Name><Address>2 Side Street</Address><CountryCode>ZA</CountryCode><Email>agent@example.com</Email></ADDRESSFORSERVICE></TM1Application>"));
+                Call(main, "bgWorker_DoWork", new System.ComponentModel.DoWorkEventArgs(null));
+                Assert.Equal("Not Submitted", Log("newXMLLogFile", name).GetAttribute("Status"));
+                Assert.True(File.Exists(Path.Combine(cm.GetConfig("unsubmittedDirectory"), name)));
+
+                // ...and the auto-submit worker validates it and submits it signed.
+                Call(main, "bgWorkerAutoSubmit_DoWork", new System.ComponentModel.DoWorkEventArgs(null));
+                Assert.Equal("Submitted", Log("newXMLLogFile", name).GetAttribute("Status"));
+                Assert.True(File.Exists(Path.Combine(cm.GetConfig("submittedDirectory"), "TM1" + batch, batch + "_0.xml")));
+                Assert.False(Directory.Exists(Path.Combine(cm.GetConfig("verifiedXMLPath"), "TM1" + batch)));
+
+                var (sent, files) = OfficeBatch(batch);
+                Assert.Equal(("CUBA", "2"), ((string)sent.Attribute("service"), (string)sent.Attribute("status")));
+                var doc = new XmlDocument { PreserveWhitespace = true };
+                doc.Load(files.Single());
+                var signed = new SignedXml(doc);
+                signed.LoadXml((XmlElement)doc.GetElementsByTagName("Signature", SignedXml.XmlDsigNamespaceUrl)[0]);
+                Assert.True(signed.CheckSignature());
+            }
+        }
+    }
+}
