@@ -19,9 +19,6 @@ namespace TorteVik.Forms
             // 
             // frmUploadEJOXML
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(480, 130);
             this.Name = "frmUploadEJOXML";
             this.Text = "Upload E-Journal XML Files";
             this.ResumeLayout(false);
