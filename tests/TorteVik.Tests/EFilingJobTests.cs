@@ -33,9 +33,6 @@ namespace TorteVik.Tests
         {
             this.office = office;
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
-            // As Program.Main (the fixture turns its installing off): no WinForms synchronization
-            // context, in which Mono's service calls stall.
-            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             GlobalVariables.validCertificate = false;
             GlobalVariables.sessionAutoSubmit = false;
         }

@@ -29,9 +29,6 @@ namespace TorteVik.Tests
         {
             this.office = office;
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
-            // As Program.Main: no WinForms synchronization context, in which Mono's service calls stall.
-            WindowsFormsSynchronizationContext.AutoInstall = false;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             GlobalVariables.validCertificate = false;
             GlobalVariables.backgroundSubmit = false;
             GlobalVariables.sessionAutoSubmit = false;

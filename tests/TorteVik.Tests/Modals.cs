@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 // Forms, the program's static settings and the stand-in server are shared: tests run one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+[assembly: Xunit.AssemblyFixture(typeof(TorteVik.Tests.NoWinFormsSynchronizationContext))]
 
 namespace TorteVik.Tests
 {
@@ -45,6 +46,18 @@ namespace TorteVik.Tests
         {
             timer.Stop();
             timer.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// As Program.Main, for the whole run: no WinForms synchronization context, under which Mono's
+    /// service calls from a thread that made a form hang now and then until their timeout.
+    /// </summary>
+    public sealed class NoWinFormsSynchronizationContext
+    {
+        public NoWinFormsSynchronizationContext()
+        {
+            WindowsFormsSynchronizationContext.AutoInstall = false;
         }
     }
 }

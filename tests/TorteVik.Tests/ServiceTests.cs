@@ -20,8 +20,6 @@ namespace TorteVik.Tests
 
         public OfficeStandIn()
         {
-            // As Program.Main: else the program's service calls from forms hang now and then.
-            System.Windows.Forms.WindowsFormsSynchronizationContext.AutoInstall = false;
             var output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\')); // tests/TorteVik.Tests/bin/<Configuration>/net48
             string root = output.Parent.Parent.Parent.Parent.Parent.FullName;
             string exe = Path.Combine(root, "stubs", "OfficeStandIn", "bin", output.Parent.Name, "net48", "OfficeStandIn.exe");
