@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using TorteVik.Forms;
 using TorteVik.Forms.DesignForms;
 using Xunit;
+using static TorteVik.Tests.Ui;
 
 namespace TorteVik.Tests
 {
@@ -66,11 +67,6 @@ namespace TorteVik.Tests
                 Assert.NotNull(((PictureBox)view.Controls["picDrawing"]).Image);
                 Assert.True(File.Exists(ConfigurationManager.AppSettings["DSImages"] + "ds7001_2.png"));
             }
-        }
-
-        static void Handler(object form, string name, params object[] args)
-        {
-            form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
         }
 
         [Fact]

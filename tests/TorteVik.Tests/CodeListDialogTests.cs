@@ -8,6 +8,7 @@ using System.Xml.Linq;
 using TorteVik.Classes;
 using TorteVik.Forms;
 using Xunit;
+using static TorteVik.Tests.Ui;
 
 namespace TorteVik.Tests
 {
@@ -95,9 +96,6 @@ namespace TorteVik.Tests
 
         static DataGridView Grid(Form form) => form.Controls.OfType<DataGridView>().Single();
 
-        static void Click(Form form, string handler) =>
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
-
         [Fact]
         public void StatusCodesDialogShowsTheOfficesCodes()
         {
@@ -120,12 +118,12 @@ namespace TorteVik.Tests
             {
                 form.Show();
                 int before = Grid(form).Rows.Count;
-                Click(form, "btnSend_Click");
+                Call(form, "btnSend_Click");
                 Assert.Equal(new[] { "Message Required.: Please enter the message to send." }, modals.Shown);
 
                 form.Controls["txtApplicationNumber"].Text = "2016/01234";
                 form.Controls["txtMessage"].Text = "Please confirm the renewal date.";
-                Click(form, "btnSend_Click");
+                Call(form, "btnSend_Click");
 
                 Assert.Equal("Message Sent.: Your message has been sent.", modals.Shown.Last());
                 Assert.Equal(before + 1, Grid(form).Rows.Count);
@@ -167,11 +165,11 @@ namespace TorteVik.Tests
                     DataGridView grid = Grid(form);
                     Assert.Equal(1, grid.Rows.Count);
                     grid.ClearSelection();
-                    Click(form, "btnDelete_Click");
+                    Call(form, "btnDelete_Click");
                     Assert.Equal(new[] { "No Message Selected.: Please select the messages to delete." }, modals.Shown);
 
                     grid.Rows[0].Selected = true;
-                    Click(form, "btnDelete_Click");
+                    Call(form, "btnDelete_Click");
                     Assert.Equal(0, grid.Rows.Count);
                 }
                 using (var form = new frmMessages())

@@ -9,6 +9,7 @@ using System.Xml;
 using TorteVik.Classes;
 using TorteVik.Forms;
 using Xunit;
+using static TorteVik.Tests.Ui;
 
 namespace TorteVik.Tests
 {
@@ -25,20 +26,6 @@ namespace TorteVik.Tests
             foreach (string key in new[] { "uploadLogFolder", "unsubmittedDirectory", "unsubmittedEJODirectory", "errorDirectory", "errorEJODirectory", "userLogPath", "defaultXMLSource" })
                 Directory.CreateDirectory(ConfigurationManager.AppSettings[key]);
         }
-
-        // Private members are looked up on the form's class and the classes it derives from.
-        static T Member<T>(Form form, Func<Type, T> find) where T : MemberInfo
-        {
-            for (Type t = form.GetType(); t != null; t = t.BaseType)
-                if (find(t) is T member) return member;
-            throw new MissingMemberException();
-        }
-
-        static void Call(Form form, string handler) =>
-            Member(form, t => t.GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)).Invoke(form, new object[] { null, EventArgs.Empty });
-
-        static T Field<T>(Form form, string name) =>
-            (T)Member(form, t => t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance)).GetValue(form);
 
         string Folder(string name)
         {

@@ -13,6 +13,7 @@ using TorteVik.Classes;
 using TorteVik.CUBAApplicationWS;
 using TorteVik.Forms;
 using Xunit;
+using static TorteVik.Tests.Ui;
 
 namespace TorteVik.Tests
 {
@@ -22,7 +23,6 @@ namespace TorteVik.Tests
     /// </summary>
     public class EFilingJobTests : IClassFixture<OfficeStandIn>
     {
-        const string Sapo = "/O=South African Post Office Limited/OU=SAPO Trust Centre/L=Somerset West/ST=Western Cape/C=ZA/CN=SAPO CA Class 4/emailAddress=c4@trustcentre.co.za";
         const string Parties = "<APPLICANTS><APPLICANT><Name>Acme Ltd</Name><Address>1 Main Road</Address><CountryCode>ZA</CountryCode></APPLICANT></APPLICANTS>" +
             "<ADDRESSFORSERVICE><Name>Agents Inc</Name><Address>2 Side Street</Address><CountryCode>ZA</CountryCode><Email>agent@example.com</Email></ADDRESSFORSERVICE>";
         readonly OfficeStandIn office;
@@ -35,47 +35,6 @@ namespace TorteVik.Tests
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
             GlobalVariables.validCertificate = false;
             GlobalVariables.sessionAutoSubmit = false;
-        }
-
-        static void Call(Form form, string handler, EventArgs e = null) =>
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, e ?? EventArgs.Empty });
-
-        static T Field<T>(Form form, string name) =>
-            (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-
-        /// <summary>
-        /// Answers each dialog once with what the user does in it (then closes it, if the user's
-        /// last step did not); message boxes get OK. The user's steps run from the dialog's own
-        /// message loop, so that the message boxes they open are answered too.
-        /// </summary>
-        static Func<Form, DialogResult?> Answer(Dictionary<Type, Action<Form>> users)
-        {
-            var answered = new HashSet<Form>();
-            return f =>
-            {
-                if (!users.TryGetValue(f.GetType(), out Action<Form> user)) return DialogResult.OK;
-                if (f.Visible && answered.Add(f)) f.BeginInvoke((Action)(() => { user(f); f.Close(); }));
-                return null;
-            };
-        }
-
-        /// <summary>The main window as the program starts it: shown, with agent1 logged in at its login.</summary>
-        static MDIParentMain Start()
-        {
-            var main = new MDIParentMain();
-            var login = new Dictionary<Type, Action<Form>>
-            {
-                [typeof(frmLogin)] = f =>
-                {
-                    Field<TextBox>(f, "txtUsername").Text = "agent1";
-                    Field<TextBox>(f, "txtPassword").Text = "Secret#1";
-                    Call(f, "btnLogin_Click");
-                }
-            };
-            using (new Modals(Answer(login)))
-                main.Show();
-            Assert.True(GlobalVariables.loggedIN);
-            return main;
         }
 
         static string Details(string batchNo, int count) =>
@@ -133,29 +92,6 @@ namespace TorteVik.Tests
             var doc = new XmlDocument();
             doc.Load(cm.GetConfig("uploadLogFolder") + cm.GetConfig("newXMLLogFile"));
             return doc.SelectNodes("/NewXMLFiles/XMLFile").Cast<XmlElement>().Last(x => x.GetAttribute("CleanFileName") == cleanFileName && x.GetAttribute("Deleted") == "false");
-        }
-
-        /// <summary>A PFX made with openssl, its certificate issued by a CA of the given subject.</summary>
-        static string Pfx(string caSubject, string name)
-        {
-            string dir = Path.GetFullPath(Path.Combine("TestOutput", "pfx-" + name));
-            Directory.CreateDirectory(dir);
-            foreach (string args in new[]
-            {
-                "req -x509 -newkey rsa:2048 -nodes -keyout ca.key -out ca.crt -days 3650 -subj \"" + caSubject + "\"",
-                "req -newkey rsa:2048 -nodes -keyout u.key -out u.csr -subj \"/C=ZA/ST=Gauteng/L=Pretoria/O=Agents Inc/OU=Legal/CN=Agent One/emailAddress=agent@example.com\"",
-                "x509 -req -in u.csr -CA ca.crt -CAkey ca.key -CAcreateserial -out u.crt -days 365",
-                "pkcs12 -export -legacy -in u.crt -inkey u.key -name \"Agent One\" -passout pass:pw -out u.pfx"
-            })
-            {
-                using (Process p = Process.Start(new ProcessStartInfo("openssl", args) { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardError = true }))
-                {
-                    string error = p.StandardError.ReadToEnd();
-                    p.WaitForExit();
-                    Assert.True(p.ExitCode == 0, error);
-                }
-            }
-            return Path.Combine(dir, "u.pfx");
         }
 
         /// <summary>The user accepts the agreement and, in the certificate dialog, gives the PFX and its password, verifies and continues (or cancels).</summary>

@@ -11,6 +11,7 @@ using System.Xml.Linq;
 using TorteVik.Classes;
 using TorteVik.Forms;
 using Xunit;
+using static TorteVik.Tests.Ui;
 
 namespace TorteVik.Tests
 {
@@ -32,54 +33,6 @@ namespace TorteVik.Tests
             GlobalVariables.validCertificate = false;
             GlobalVariables.backgroundSubmit = false;
             GlobalVariables.sessionAutoSubmit = false;
-        }
-
-        static void Call(object form, string handler, EventArgs e = null)
-        {
-            for (Type t = form.GetType(); ; t = t.BaseType)
-            {
-                MethodInfo method = t.GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
-                if (method != null) { method.Invoke(form, new object[] { null, e ?? EventArgs.Empty }); return; }
-            }
-        }
-
-        static T Field<T>(object form, string name)
-        {
-            for (Type t = form.GetType(); ; t = t.BaseType)
-            {
-                FieldInfo field = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
-                if (field != null) return (T)field.GetValue(form);
-            }
-        }
-
-        /// <summary>Answers each dialog of the given types once with the user's steps (then closes it); message boxes get OK.</summary>
-        static Modals Answer(Dictionary<Type, Action<Form>> users)
-        {
-            var answered = new HashSet<Form>();
-            return new Modals(f =>
-            {
-                if (!users.TryGetValue(f.GetType(), out Action<Form> user)) return DialogResult.OK;
-                if (f.Visible && answered.Add(f)) f.BeginInvoke((Action)(() => { user(f); f.Close(); }));
-                return null;
-            });
-        }
-
-        /// <summary>The main window as the program starts it: shown, with agent1 logged in at its login.</summary>
-        static MDIParentMain Start()
-        {
-            var main = new MDIParentMain();
-            using (Answer(new Dictionary<Type, Action<Form>>
-            {
-                [typeof(frmLogin)] = f =>
-                {
-                    Field<TextBox>(f, "txtUsername").Text = "agent1";
-                    Field<TextBox>(f, "txtPassword").Text = "Secret#1";
-                    Call(f, "btnLogin_Click");
-                }
-            }))
-                main.Show();
-            Assert.True(GlobalVariables.loggedIN);
-            return main;
         }
 
         static string Batch(string root, string batchNo, int count, string records) =>
@@ -123,7 +76,7 @@ namespace TorteVik.Tests
             {
                 Field<ToolStripMenuItem>(main, "eJournalModeToolStripMenuItem").PerformClick();
                 Assert.Equal("ejournal", GlobalVariables.systemMode);
-                using (var modals = Answer(new Dictionary<Type, Action<Form>> { [typeof(frmUploadEJOXML)] = f => { Field<TextBox>(f, "txtSource").Text = source; Call(f, "btnUpload_Click"); } }))
+                using (var modals = new Modals(Answer(new Dictionary<Type, Action<Form>> { [typeof(frmUploadEJOXML)] = f => { Field<TextBox>(f, "txtSource").Text = source; Call(f, "btnUpload_Click"); } })))
                 {
                     Field<ToolStripMenuItem>(main, "eJournalXMLMenu").PerformClick();
                     Assert.Contains("XML Upload Completed.: XML file upload has been completed.", modals.Shown);
@@ -142,7 +95,7 @@ namespace TorteVik.Tests
                 Assert.Equal("Validated", Log("newEJOXMLLogFile", name).GetAttribute("Status"));
 
                 Call(main, "toolStripButton1_Click");  // the Validated view
-                using (var modals = Answer(new Dictionary<Type, Action<Form>> { [typeof(frmAgreement)] = f => Call(f, "btnAccept_Click") }))
+                using (var modals = new Modals(Answer(new Dictionary<Type, Action<Form>> { [typeof(frmAgreement)] = f => Call(f, "btnAccept_Click") })))
                 {
                     ContextMenu(main, name, "signToolStripMenuItem");
                     // No certificate is asked for: e-journal batches go unsigned.
@@ -169,40 +122,17 @@ namespace TorteVik.Tests
             }
         }
 
-        /// <summary>A PFX made with openssl, its certificate issued by the SAPO Class 4 CA's subject.</summary>
-        static string Pfx()
-        {
-            string dir = Path.GetFullPath(Path.Combine("TestOutput", "pfx-background"));
-            Directory.CreateDirectory(dir);
-            foreach (string args in new[]
-            {
-                "req -x509 -newkey rsa:2048 -nodes -keyout ca.key -out ca.crt -days 3650 -subj \"/O=South African Post Office Limited/OU=SAPO Trust Centre/L=Somerset West/ST=Western Cape/C=ZA/CN=SAPO CA Class 4/emailAddress=c4@trustcentre.co.za\"",
-                "req -newkey rsa:2048 -nodes -keyout u.key -out u.csr -subj \"/C=ZA/ST=Gauteng/L=Pretoria/O=Agents Inc/OU=Legal/CN=Agent One/emailAddress=agent@example.com\"",
-                "x509 -req -in u.csr -CA ca.crt -CAkey ca.key -CAcreateserial -out u.crt -days 365",
-                "pkcs12 -export -legacy -in u.crt -inkey u.key -name \"Agent One\" -passout pass:pw -out u.pfx"
-            })
-            {
-                using (Process p = Process.Start(new ProcessStartInfo("openssl", args) { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardError = true }))
-                {
-                    string error = p.StandardError.ReadToEnd();
-                    p.WaitForExit();
-                    Assert.True(p.ExitCode == 0, error);
-                }
-            }
-            return Path.Combine(dir, "u.pfx");
-        }
-
         [Fact]
         public void BackgroundJobsImportAWatchedBatchAndAutoSubmitItSignedOnceTurnedOnWithAValidCertificate()
         {
-            string batch = "BG" + run, name = "bg" + run + ".xml", pfx = Pfx();
+            string batch = "BG" + run, name = "bg" + run + ".xml", pfx = Pfx(Sapo, "background");
             using (MDIParentMain main = Start())
             {
                 // Settings › Auto Submit: background submission on, with the certificate chosen now.
                 var autoSubmit = new frmAutoSubmit();
                 autoSubmit.Show();
                 Field<CheckBox>(autoSubmit, "chkBackgroundSubmit").Checked = true;
-                using (var modals = Answer(new Dictionary<Type, Action<Form>>
+                using (var modals = new Modals(Answer(new Dictionary<Type, Action<Form>>
                 {
                     [typeof(frmPFXValidate)] = f =>
                     {
@@ -211,7 +141,7 @@ namespace TorteVik.Tests
                         Call(f, "btnVerify_Click");
                         Call(f, "btnContinue_Click");
                     }
-                }))
+                })))
                 {
                     Call(autoSubmit, "btnOK_Click");
                     Assert.Equal(new[] { "Auto Submit XML Settings.: Background submission is on." }, modals.Shown);

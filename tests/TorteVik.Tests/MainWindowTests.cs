@@ -9,6 +9,7 @@ using TorteVik.Classes;
 using TorteVik.CUBAApplicationWS;
 using TorteVik.Forms;
 using Xunit;
+using static TorteVik.Tests.Ui;
 
 namespace TorteVik.Tests
 {
@@ -36,12 +37,6 @@ namespace TorteVik.Tests
             log = cm.GetConfig("uploadLogFolder") + cm.GetConfig("newXMLLogFile");
             File.Delete(log);
         }
-
-        static void Handler(object form, string name, params object[] args) =>
-            form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
-
-        static T Field<T>(object form, string name) =>
-            (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 
         static string Batch(string root, string batchNo) =>
             "<" + root + "><BatchDetails><BatchNumber>" + batchNo + "</BatchNumber><RecordCount>1</RecordCount></BatchDetails></" + root + ">";

@@ -6,6 +6,7 @@ using System.Xml;
 using TorteVik.Classes;
 using TorteVik.Forms;
 using Xunit;
+using static TorteVik.Tests.Ui;
 
 namespace TorteVik.Tests
 {
@@ -20,9 +21,6 @@ namespace TorteVik.Tests
             GlobalVariables.userAccountPWD = null;
             GlobalVariables.loggedIN = false;
         }
-
-        static T Field<T>(frmLogin form, string name) =>
-            (T)typeof(frmLogin).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 
         // Fills in the form and presses Login, as the user does; returns what the form then shows.
         static string LogIn(string user, string password, Modals modals)
