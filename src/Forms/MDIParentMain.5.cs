@@ -129,13 +129,16 @@ namespace TorteVik.Forms
                                     var uploadFile = UploadFileEJO(xmlFileName, xmlBatchNo, xmlFileType, xmlBatchUploadDate, int.Parse(xmlBatchCount), xmlFileStatus);
                                     if (uploadFile.noError)
                                     {
-                                        // Journal files are not grouped per batch: the submitted
-                                        // journal directory itself is the target, with no type or
-                                        // batch subfolder.
-                                        CreateNewBatchFolder(cm.GetConfig(LocalFolders.submittedEJODirectory.ToString())); //create new batch folder
+                                        // As for filing batches, the split files move from the
+                                        // batch's folder (type plus batch number) into one of that
+                                        // name in the submitted journal directory.
+                                        CreateNewBatchFolder(cm.GetConfig(LocalFolders.submittedEJODirectory.ToString()) + xmlFileType + xmlBatchNo + "/"); //create new batch folder
 
-                                        fs.MoveFile(cm.GetFolderPathFromStatusEJO(xmlFileStatus), xmlFileName, cm.GetConfig(LocalFolders.submittedEJODirectory.ToString()));
-                                        fs.RemoveFile(cm.GetFolderPathFromStatusEJO(xmlFileStatus) + xmlFileName);
+                                        foreach (FileObject files in fs.GetFiles(cm.GetFolderPathFromStatusEJO(xmlFileStatus) + xmlFileType + xmlBatchNo + "/", cm.GetConfig(FileExtensions.xmlFiles.ToString())))
+                                        {
+                                            fs.MoveFile(cm.GetFolderPathFromStatusEJO(xmlFileStatus) + xmlFileType + xmlBatchNo + "/", files.FileName, cm.GetConfig(LocalFolders.submittedEJODirectory.ToString()) + xmlFileType + xmlBatchNo + "/");
+                                        }
+                                        fs.RemoveFolder(cm.GetFolderPathFromStatusEJO(xmlFileStatus) + xmlFileType + xmlBatchNo + "/");
 
                                         UpdateXMLStatus(xmlFileName, xmlBatchNo, xmlFileStatus, "Submitted");
                                         MessageBox.Show("XML File " + xmlFileName + " has been successfully submitted.", "Submission Completed Successfully.", MessageBoxButtons.OK, MessageBoxIcon.Information);

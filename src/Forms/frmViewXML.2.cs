@@ -120,18 +120,9 @@ namespace TorteVik.Forms
                         LoadMainGrid(l_filePath + xmlOriginalFileName , l_rootElement);
                         break;
                     case "Submitted":
-                        if ((GlobalVariables.systemMode) == "ejournal")
-                        {
-                             // In ejournal mode a submitted batch is read as one file holding
-                             // every entry. Each row gets the group folder name in its FileName
-                             // column.
-                             dv = GetFilesObjectEJO(l_filePath + xmlGroupFolderName , xmlGroupFolderName);
-                        }
-                        else
-                        {
-                            dv = GetFilesObject(l_filePath + xmlGroupFolderName);
-                        }
-                        
+                        // In both modes a submitted batch is read from its group folder, where the
+                        // submission moved the split files.
+                        dv = GetFilesObject(l_filePath + xmlGroupFolderName);
                         LoadMainGrid(dv, "Waiting for server");
                         // The grid must already be filled at this point, because the refresh walks
                         // its rows. Exceptions from the service call end up in this method's

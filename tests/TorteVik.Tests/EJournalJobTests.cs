@@ -64,6 +64,15 @@ namespace TorteVik.Tests
             return (XElement.Load(Path.Combine(folder, "batch.xml")), Directory.GetFiles(Path.Combine(folder, "files")).OrderBy(f => f).ToArray());
         }
 
+        /// <summary>The application numbers the batch view of the file lists.</summary>
+        static string[] ViewedApplications(MDIParentMain main, string fileName)
+        {
+            string[] shown = null;
+            using (new Modals(Answer(new Dictionary<Type, Action<Form>> { [typeof(frmViewXML)] = f => shown = Field<DataGridView>(f, "dataGridViewXML").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).OrderBy(n => n).ToArray() })))
+                ContextMenu(main, fileName, "viewToolStripMenuItem");
+            return shown;
+        }
+
         [Fact]
         public void EJournalTmaBatchIsUploadedValidatedSubmittedUnsignedAndItsStatusRefreshed()
         {
@@ -102,6 +111,8 @@ namespace TorteVik.Tests
                     Assert.Equal(new[] { "Submission Completed Successfully.: XML File " + name + " has been successfully submitted." }, modals.Shown);
                 }
                 Assert.Equal("Submitted", Log("newEJOXMLLogFile", name).GetAttribute("Status"));
+                Assert.False(Directory.Exists(split));
+                Assert.Equal(new[] { "2005/00456", "2016/01234" }, ViewedApplications(main, name));
 
                 var (sent, files) = OfficeBatch(batch);
                 Assert.Equal(("EJO", "2", "TMA"), ((string)sent.Attribute("service"), (string)sent.Attribute("status"), (string)sent.Attribute("fileType")));
@@ -118,6 +129,8 @@ namespace TorteVik.Tests
                 using (new Modals())
                     ContextMenu(main, name, "refreshToolStripMenuItem");
                 Assert.Equal("In Progress", Log("newEJOXMLLogFile", name).GetAttribute("Status"));
+                Call(main, "toolStripButtonReceived_Click");  // the In Progress view
+                Assert.Equal(new[] { "2005/00456", "2016/01234" }, ViewedApplications(main, name));
                 Field<ToolStripMenuItem>(main, "eFilingModeToolStripMenuItem").PerformClick();
             }
         }
