@@ -272,7 +272,8 @@ namespace TorteVik.Forms
 
         /// <summary>
         /// Marks every log entry with this CleanFileName and BatchName as deleted and moves the
-        /// file to the deleted folder. This only reads the main filing log, not the e-journal log.
+        /// file to the deleted folder. The e-journal log and folders are used when systemMode is
+        /// "ejournal"; otherwise the main log and folders are used.
         /// </summary>
         private void MarkXMLFileAsDel(string fileName, string batchName)
         { 
@@ -280,7 +281,7 @@ namespace TorteVik.Forms
 
             // The log path is the folder setting joined directly to the file name setting, so the
             // folder setting must end with a path separator.
-            string xmlFileLog = cm.GetConfig(LocalFolders.uploadLogFolder.ToString()) + cm.GetConfig(XMLFileNames.newXMLLogFile.ToString());
+            string xmlFileLog = cm.GetConfig(LocalFolders.uploadLogFolder.ToString()) + cm.GetConfig((GlobalVariables.systemMode == "ejournal" ? XMLFileNames.newEJOXMLLogFile : XMLFileNames.newXMLLogFile).ToString());
 
             try
             {
@@ -305,7 +306,7 @@ namespace TorteVik.Forms
                                     // The source folder comes from the xmlFileStatus field, not
                                     // from the entry's own Status, so that field must hold the
                                     // status of the batch being deleted.
-                                    fs.MoveFile(cm.GetFolderPathFromStatus(xmlFileStatus), fileName, cm.GetConfig(LocalFolders.deletedDirectory.ToString()));
+                                    fs.MoveFile(GlobalVariables.systemMode == "ejournal" ? cm.GetFolderPathFromStatusEJO(xmlFileStatus) : cm.GetFolderPathFromStatus(xmlFileStatus), fileName, cm.GetConfig(LocalFolders.deletedDirectory.ToString()));
                                 }
                                 catch(Exception ex)
                                 {

@@ -53,7 +53,22 @@ namespace TorteVik.Tests
         {
             var doc = new XmlDocument();
             doc.Load(cm.GetConfig("uploadLogFolder") + cm.GetConfig(logKey));
-            return doc.SelectNodes("/NewXMLFiles/XMLFile").Cast<XmlElement>().Last(x => x.GetAttribute("CleanFileName") == cleanFileName && x.GetAttribute("Deleted") == "false");
+            return doc.SelectNodes("/NewXMLFiles/XMLFile").Cast<XmlElement>().Last(x => x.GetAttribute("CleanFileName") == cleanFileName);
+        }
+
+        /// <summary>Settings › Select Mode › E-Journal Mode, then E-Journal XML uploads the batch from a folder of its own.</summary>
+        void UploadInEJournalMode(MDIParentMain main, string name, string xml)
+        {
+            string source = Path.GetFullPath(Path.Combine("TestOutput", "ejo" + name));
+            Directory.CreateDirectory(source);
+            File.WriteAllText(Path.Combine(source, name), xml);
+            Field<ToolStripMenuItem>(main, "eJournalModeToolStripMenuItem").PerformClick();
+            Assert.Equal("ejournal", GlobalVariables.systemMode);
+            using (var modals = new Modals(Answer(new Dictionary<Type, Action<Form>> { [typeof(frmUploadEJOXML)] = f => { Field<TextBox>(f, "txtSource").Text = source; Call(f, "btnUpload_Click"); } })))
+            {
+                Field<ToolStripMenuItem>(main, "eJournalXMLMenu").PerformClick();
+                Assert.Contains("XML Upload Completed.: XML file upload has been completed.", modals.Shown);
+            }
         }
 
         /// <summary>The stand-in's record of the batch of that number, and the files it received.</summary>
@@ -76,20 +91,12 @@ namespace TorteVik.Tests
         [Fact]
         public void EJournalTmaBatchIsUploadedValidatedSubmittedUnsignedAndItsStatusRefreshed()
         {
-            string batch = "J" + run, name = "tma" + run + ".xml", source = Path.GetFullPath(Path.Combine("TestOutput", "ejo" + run));
-            Directory.CreateDirectory(source);
-            // A device mark and a word mark of the office's register.
-            File.WriteAllText(Path.Combine(source, name), Batch("TMADVERTISEMENT_BATCH", batch, 2,
-                "<TMAdvertisement><ApplicationNumber>2016/01234</ApplicationNumber></TMAdvertisement><TMAdvertisement><ApplicationNumber>2005/00456</ApplicationNumber></TMAdvertisement>"));
+            string batch = "J" + run, name = "tma" + run + ".xml";
             using (MDIParentMain main = Start())
             {
-                Field<ToolStripMenuItem>(main, "eJournalModeToolStripMenuItem").PerformClick();
-                Assert.Equal("ejournal", GlobalVariables.systemMode);
-                using (var modals = new Modals(Answer(new Dictionary<Type, Action<Form>> { [typeof(frmUploadEJOXML)] = f => { Field<TextBox>(f, "txtSource").Text = source; Call(f, "btnUpload_Click"); } })))
-                {
-                    Field<ToolStripMenuItem>(main, "eJournalXMLMenu").PerformClick();
-                    Assert.Contains("XML Upload Completed.: XML file upload has been completed.", modals.Shown);
-                }
+                // A device mark and a word mark of the office's register.
+                UploadInEJournalMode(main, name, Batch("TMADVERTISEMENT_BATCH", batch, 2,
+                    "<TMAdvertisement><ApplicationNumber>2016/01234</ApplicationNumber></TMAdvertisement><TMAdvertisement><ApplicationNumber>2005/00456</ApplicationNumber></TMAdvertisement>"));
                 Assert.Equal("TMA", Log("newEJOXMLLogFile", name).GetAttribute("FileType"));
 
                 Call(main, "toSubmitToolStripButton_Click");
@@ -133,6 +140,27 @@ namespace TorteVik.Tests
                 Assert.Equal(new[] { "2005/00456", "2016/01234" }, ViewedApplications(main, name));
                 Field<ToolStripMenuItem>(main, "eFilingModeToolStripMenuItem").PerformClick();
             }
+        }
+
+        [Fact]
+        public void DeleteInEJournalModeMovesTheBatchToTheDeletedFolderAndMarksItsEJournalLogEntry()
+        {
+            string name = "del" + run + ".xml";
+            using (MDIParentMain main = Start())
+            {
+                UploadInEJournalMode(main, name, Batch("TMADVERTISEMENT_BATCH", "D" + run, 1, "<TMAdvertisement><ApplicationNumber>2005/00456</ApplicationNumber></TMAdvertisement>"));
+                Call(main, "toSubmitToolStripButton_Click");
+                using (var modals = new Modals(DialogResult.Yes))
+                {
+                    ContextMenu(main, name, "deleteToolStripMenuItem");
+                    Assert.Equal(new[] { "CUBA Client: Are you sure you want to delete this file" }, modals.Shown);
+                }
+                Assert.DoesNotContain(Field<DataGridView>(main, "dataGridViewMain").Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[1].Value == name);
+                Field<ToolStripMenuItem>(main, "eFilingModeToolStripMenuItem").PerformClick();
+            }
+            Assert.Equal("true", Log("newEJOXMLLogFile", name).GetAttribute("Deleted"));
+            Assert.True(File.Exists(Path.Combine(cm.GetConfig("deletedDirectory"), name)));
+            Assert.False(File.Exists(Path.Combine(cm.GetConfig("unsubmittedEJODirectory"), name)));
         }
 
         [Fact]
