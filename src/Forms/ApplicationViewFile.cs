@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using System.Xml;
 using TorteVik.Classes;
 
 namespace TorteVik.Forms
@@ -18,21 +20,46 @@ namespace TorteVik.Forms
         /// batch view's Print builds them: a validated or submitted batch is split into one file per
         /// application in the group folder (status folder + type + batch number), and the one whose
         /// grid row carries uniqueNo is taken, with its file name (no extension) as image name. A
-        /// batch not yet split (Not Submitted) is the one batch file, named originalFileName.
+        /// batch not yet split (Not Submitted) is the one batch file, named originalFileName, whose
+        /// readers return its last application: it is split here as validation splits it, into a
+        /// temporary file per application (its BatchDetails and that application, batchNo_index),
+        /// and the one whose row carries uniqueNo is taken in the same way.
         /// </summary>
         public static string[] Find(string statusFolder, string fileType, string batchNo, string originalFileName, string uniqueNo, Func<string, DataView> read)
         {
             string groupFolder = statusFolder + fileType + batchNo;
             CommonModules cm = new CommonModules();
 
+            List<string> files = new List<string>();
             foreach (FileObject file in new FileSystem().GetFiles(groupFolder, cm.GetConfig(FileExtensions.xmlFiles.ToString())))
             {
                 // As in the batch view, the folder and FileName are joined as they are: FileName
                 // brings its own leading separator.
-                DataView dv = read(groupFolder + file.FileName);
+                files.Add(groupFolder + file.FileName);
+            }
+            if (files.Count == 0 && File.Exists(statusFolder + originalFileName))
+            {
+                XmlDocument batch = new XmlDocument();
+                batch.Load(statusFolder + originalFileName);
+                // Child 0 is BatchDetails; each child after it is one application.
+                for (int i = 1; i < batch.DocumentElement.ChildNodes.Count; i++)
+                {
+                    XmlDocument single = (XmlDocument)batch.CloneNode(true);
+                    for (int n = single.DocumentElement.ChildNodes.Count - 1; n > 0; n--)
+                    {
+                        if (n != i) single.DocumentElement.RemoveChild(single.DocumentElement.ChildNodes[n]);
+                    }
+                    files.Add(Path.GetTempPath() + batchNo + "_" + (i - 1) + ".xml");
+                    single.Save(files[i - 1]);
+                }
+            }
+
+            foreach (string file in files)
+            {
+                DataView dv = read(file);
                 if (dv != null && dv.Table.Rows.Count > 0 && dv.Table.Rows[0][0].ToString() == uniqueNo)
                 {
-                    return new string[] { groupFolder + file.FileName, Path.GetFileNameWithoutExtension(file.FileName) };
+                    return new string[] { file, Path.GetFileNameWithoutExtension(file) };
                 }
             }
 

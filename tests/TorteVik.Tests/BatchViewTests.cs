@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Configuration;
 using System.Drawing;
@@ -90,6 +91,29 @@ namespace TorteVik.Tests
                 Handler(form, "dataGridViewXML_CellDoubleClick", null, new DataGridViewCellEventArgs(0, table));
                 Assert.Equal(new[] { "frmD1ApplicationView" }, modals.Shown);
             }
+        }
+
+        [Fact]
+        public void ViewOfANotSubmittedBatchShowsTheRightClickedApplication()
+        {
+            // Not yet validated, the batch is the one file of both designs; its readers keep the last.
+            string folder = ConfigurationManager.AppSettings["unsubmittedDirectory"];
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(folder + "ds7004.xml", "<D1NEWDESIGN_BATCH><BatchDetails><BatchNumber>7004</BatchNumber><RecordCount>2</RecordCount></BatchDetails>" +
+                "<D1NewDesign><UniqueReference>DS-7004-1</UniqueReference><Articles>Chair</Articles></D1NewDesign>" +
+                "<D1NewDesign><UniqueReference>DS-7004-2</UniqueReference><Articles>Table</Articles></D1NewDesign></D1NEWDESIGN_BATCH>");
+            string shown = null;
+
+            using (new Modals(Answer(new Dictionary<Type, Action<Form>> { [typeof(frmD1ApplicationView)] = f => shown = f.Controls["txtArticles"].Text })))
+            using (var form = new frmViewXML("ds7004.xml", "DS1", "Not Submitted", "7004"))
+            {
+                form.Show();
+                Assert.Equal("DS-7004-1", ((DataGridView)form.Controls["dataGridViewXML"])[0, 0].Value);
+                Handler(form, "dataGridViewXML_CellMouseClick", null,
+                    new DataGridViewCellMouseEventArgs(0, 0, 1, 1, new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0)));
+                Call(form, "toolStripMenuItemView_Click");
+            }
+            Assert.Equal("Chair", shown);
         }
 
         [Fact]
