@@ -22,8 +22,8 @@ namespace TorteVik.Forms
         /// grid row carries uniqueNo is taken, with its file name (no extension) as image name. A
         /// batch not yet split (Not Submitted) is the one batch file, named originalFileName, whose
         /// readers return its last application: it is split here as validation splits it, into a
-        /// temporary file per application (its BatchDetails and that application, batchNo_index),
-        /// and the one whose row carries uniqueNo is taken in the same way.
+        /// temporary file per application (its BatchDetails and that application, no namespace,
+        /// named batchNo_index), and the one whose row carries uniqueNo is taken in the same way.
         /// </summary>
         public static string[] Find(string statusFolder, string fileType, string batchNo, string originalFileName, string uniqueNo, Func<string, DataView> read)
         {
@@ -41,6 +41,9 @@ namespace TorteVik.Forms
             {
                 XmlDocument batch = new XmlDocument();
                 batch.Load(statusFolder + originalFileName);
+                // Validation writes its files without the batch's namespace, and the readers look
+                // for their elements without one.
+                batch.LoadXml(batch.OuterXml.Replace(" xmlns=\"" + batch.DocumentElement.NamespaceURI + "\"", ""));
                 // Child 0 is BatchDetails; each child after it is one application.
                 for (int i = 1; i < batch.DocumentElement.ChildNodes.Count; i++)
                 {

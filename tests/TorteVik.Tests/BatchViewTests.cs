@@ -96,10 +96,10 @@ namespace TorteVik.Tests
         [Fact]
         public void ViewOfANotSubmittedBatchShowsTheRightClickedApplication()
         {
-            // Not yet validated, the batch is the one file of both designs; its readers keep the last.
+            // Not yet validated, the batch is the one file of both designs, in its schema's namespace.
             string folder = ConfigurationManager.AppSettings["unsubmittedDirectory"];
             Directory.CreateDirectory(folder);
-            File.WriteAllText(folder + "ds7004.xml", "<D1NEWDESIGN_BATCH><BatchDetails><BatchNumber>7004</BatchNumber><RecordCount>2</RecordCount></BatchDetails>" +
+            File.WriteAllText(folder + "ds7004.xml", "<D1NEWDESIGN_BATCH xmlns='http://www.calvivan.co.za/ip/designs'><BatchDetails><BatchNumber>7004</BatchNumber><RecordCount>2</RecordCount></BatchDetails>" +
                 "<D1NewDesign><UniqueReference>DS-7004-1</UniqueReference><Articles>Chair</Articles></D1NewDesign>" +
                 "<D1NewDesign><UniqueReference>DS-7004-2</UniqueReference><Articles>Table</Articles></D1NewDesign></D1NEWDESIGN_BATCH>");
             string shown = null;
