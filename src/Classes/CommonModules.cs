@@ -78,14 +78,14 @@ namespace TorteVik.Classes
         {
             StringTransactionResponse valueResponse = new StringTransactionResponse();
             ArrayList arrayList = new ArrayList();
-            string xmlRootElement = "";
-            string submissionNumber = "";
             try
             {
                 arrayList = fs.GetFiles(sourceFolderName, GetConfig(FileExtensions.xmlFiles.ToString()));
 
                 foreach (FileObject item in arrayList)
                 {
+                    string xmlRootElement = "";
+                    string submissionNumber = "";
                     try
                     {
                         //check for document root element and location in object array
@@ -172,14 +172,14 @@ namespace TorteVik.Classes
         {
             StringTransactionResponse valueResponse = new StringTransactionResponse();
             ArrayList arrayList = new ArrayList();
-            string xmlRootElement = "";
-            string submissionNumber = "";
             try
             {
                 arrayList = fs.GetFiles(sourceFolderName, GetConfig(FileExtensions.xmlFiles.ToString()), GetConfig(fileType));
 
                 foreach (FileObject item in arrayList)
                 {
+                    string xmlRootElement = "";
+                    string submissionNumber = "";
                     try
                     {
                         //check for document root element and location in object array
@@ -259,14 +259,14 @@ namespace TorteVik.Classes
         {
             StringTransactionResponse valueResponse = new StringTransactionResponse();
             ArrayList arrayList = new ArrayList();
-            string xmlRootElement = "";
-            string submissionNumber = "";
             try
             {
                 arrayList = fs.GetFiles(sourceFolderName, GetConfig(FileExtensions.xmlFiles.ToString()));
 
                 foreach (FileObject item in arrayList)
                 {
+                    string xmlRootElement = "";
+                    string submissionNumber = "";
                     try
                     {
                         //check for document root element and location in object array
@@ -357,14 +357,14 @@ namespace TorteVik.Classes
         {
             StringTransactionResponse valueResponse = new StringTransactionResponse();
             ArrayList arrayList = new ArrayList();
-            string xmlRootElement = "";
-            string submissionNumber = "";
             try
             {
                 arrayList = fs.GetFiles(sourceFolderName, GetConfig(FileExtensions.xmlFiles.ToString()), GetConfig(fileType));
 
                 foreach (FileObject item in arrayList)
                 {
+                    string xmlRootElement = "";
+                    string submissionNumber = "";
                     try
                     {
                         //check for document root element and location in object array

@@ -228,6 +228,8 @@ namespace TorteVik.Tests
                     (bad, Tm1Batch("BAD" + run, "B-1").Replace("<Nature>O</Nature>", "<Colour>red</Colour>")),
                     (again, Tm1Batch("OLD" + run, "N-1")));
                 Assert.Equal("XML Error", Log(cut).GetAttribute("Status"));
+                Assert.Equal("Other", Log(cut).GetAttribute("FileType"));
+                Assert.Equal("", Log(cut).GetAttribute("BatchName"));
                 Assert.True(File.Exists(Path.Combine(cm.GetConfig("errorDirectory"), cut)));
                 Call(main, "errorXMLToolStripMenuItem_Click");
                 Assert.NotNull(Row(main, cut));
