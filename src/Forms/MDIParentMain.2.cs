@@ -282,6 +282,36 @@ namespace TorteVik.Forms
 
                                 p_uniqueReference = p05CostRef.uniqueReference;
                                 break;
+                            case "P10":
+                                var p10CostRef = ptn.GetP10CostReference(physicalFilePath);
+                                fileCost = p10CostRef.fileCost;
+                                if (fileCost.Trim() == null || fileCost.Trim() == "" || fileCost.Trim() == "0")
+                                {
+                                    fileCost = "410";
+                                }
+
+                                p_uniqueReference = p10CostRef.uniqueReference;
+                                break;
+                            case "D10":
+                                var d10CostRef = dsn.GetD10CostReference(physicalFilePath);
+                                fileCost = d10CostRef.fileCost;
+                                if (fileCost.Trim() == null || fileCost.Trim() == "" || fileCost.Trim() == "0")
+                                {
+                                    fileCost = "300";
+                                }
+
+                                p_uniqueReference = d10CostRef.uniqueReference;
+                                break;
+                            case "D05":
+                                var d05CostRef = dsn.GetD5CostReference(physicalFilePath);
+                                fileCost = d05CostRef.fileCost;
+                                if (fileCost.Trim() == null || fileCost.Trim() == "" || fileCost.Trim() == "0")
+                                {
+                                    fileCost = "50";
+                                }
+
+                                p_uniqueReference = d05CostRef.uniqueReference;
+                                break;
                             case "RF1":
                                 var rfCostRef = cpn.GetRF1CostReference(physicalFilePath);
                                 fileCost = rfCostRef.fileCost;

@@ -240,6 +240,12 @@ namespace OfficeStandIn
             }
         }
 
+        /// <summary>A file uploaded to batch pkid, as it was sent.</summary>
+        public static XDocument SentFile(string pkid, string name)
+        {
+            lock (Gate) return XDocument.Load(Path.Combine(BatchFolder(pkid), "files", name));
+        }
+
         /// <summary>Closes an open batch (status 2, submitted) and numbers its applications year/sequence.</summary>
         public static string FinishBatch(string service, int batchPKID)
         {

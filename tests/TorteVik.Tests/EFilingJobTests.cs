@@ -51,6 +51,12 @@ namespace TorteVik.Tests
             "<D1NEWDESIGN_BATCH xmlns='http://www.calvivan.co.za/ip/designs'>" + Details(batchNo, 1) + "<D1NewDesign><UniqueReference>" + reference + "</UniqueReference>" +
             "<DesignType>Part A</DesignType><InternationalClassificationNumber>06</InternationalClassificationNumber><Articles>Chair</Articles>" + Parties + "</D1NewDesign></D1NEWDESIGN_BATCH>";
 
+        static string P10Batch(string batchNo, params string[] numbers) =>
+            "<P10RENEW_RESTORE_BATCH xmlns='http://www.calvivan.co.za/ip/patents'>" + Details(batchNo, numbers.Length) +
+            string.Concat(numbers.Select(n => "<P10RenewRestore><ApplicationNumber>" + n + "</ApplicationNumber><UseOfficeData>1</UseOfficeData><UniqueReference>R-" + n + "</UniqueReference>" +
+                "<FEES_PAYABLE><FEES_ITEM><RenewalYear>5</RenewalYear><RenewalFees>1</RenewalFees><EstimatedRenewalFees>410</EstimatedRenewalFees></FEES_ITEM></FEES_PAYABLE>" + Parties + "</P10RenewRestore>")) +
+            "</P10RENEW_RESTORE_BATCH>";
+
         /// <summary>Uploads the files through the toolbar's Upload dialog, choosing their folder.</summary>
         void Upload(MDIParentMain main, params (string name, string xml)[] files)
         {
@@ -122,15 +128,25 @@ namespace TorteVik.Tests
         }
 
         [Fact]
-        public void Tm1BatchIsUploadedValidatedSignedSubmittedAndItsStatusRefreshed()
+        public void Tm1AndP10BatchesAreUploadedValidatedSignedSubmittedAndTheirStatusRefreshed()
         {
             string batch = "TM" + run, name = "tm1" + run + ".xml", pfx = Pfx(Sapo, "sapo");
+            string p10Batch = "PR" + run, p10Name = "p10" + run + ".xml";
+            // A renewal batch of two names two registered patents (the register has one).
+            string register = Path.Combine(office.State, "register.xml");
+            XDocument rights = XDocument.Load(register);
+            XElement second = new XElement(rights.Root.Element("patent"));
+            second.SetAttributeValue("id", "202");
+            second.SetAttributeValue("number", "2015/00124");
+            rights.Root.Add(second);
+            rights.Save(register);
             using (MDIParentMain main = Start())
             {
-                Upload(main, (name, Tm1Batch(batch, batch + "-A", batch + "-B")));
+                Upload(main, (name, Tm1Batch(batch, batch + "-A", batch + "-B")), (p10Name, P10Batch(p10Batch, "2015/00123", "2015/00124")));
                 Assert.Equal("Not Submitted", Log(name).GetAttribute("Status"));
 
                 Tick(main, name);
+                Tick(main, p10Name);
                 using (var modals = new Modals())
                 {
                     Call(main, "btnValidate_Click");
@@ -143,6 +159,7 @@ namespace TorteVik.Tests
 
                 Call(main, "toolStripButton1_Click");  // the Validated view
                 Tick(main, name);
+                Tick(main, p10Name);
                 using (var modals = new Modals(Answer(AcceptAndSign(pfx))))
                 {
                     Call(main, "btnSubmit_Click");
@@ -165,8 +182,26 @@ namespace TorteVik.Tests
                     Assert.True(signed.CheckSignature(), file);
                 }
 
-                OfficeSetsStatus(batch, "5");
+                // Each renewal reaches the office with its reference and cost, and its status is found by the application number its view shows.
+                XElement[] renewals = OfficeBatch(p10Batch).Elements("file").OrderBy(f => (string)f.Attribute("name")).ToArray();
+                Assert.Equal(new[] { "R-2015/00123", "R-2015/00124" }, renewals.Select(f => (string)f.Attribute("uniqueReference")));
+                Assert.All(renewals, f => Assert.Equal("410", (string)f.Attribute("cost")));
                 Call(main, "submittedToolStripButton_Click");
+                string[] shown = null;
+                var view = new Dictionary<Type, Action<Form>>
+                {
+                    [typeof(frmViewXML)] = f =>
+                    {
+                        Call(f, "dataGridViewXML_CellMouseClick", new DataGridViewCellMouseEventArgs(0, 1, 2, 2, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)));
+                        Field<ToolStripMenuItem>(f, "refreshToolStripMenuItem").PerformClick();
+                        shown = Field<DataGridView>(f, "dataGridViewXML").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[3].Value).ToArray();
+                    }
+                };
+                using (new Modals(Answer(view)))
+                    ContextMenu(main, p10Name, "viewToolStripMenuItem");
+                Assert.Equal(renewals.Select(f => (string)f.Attribute("applicationNumber")).OrderBy(n => n), shown.OrderBy(n => n));
+
+                OfficeSetsStatus(batch, "5");
                 using (new Modals())
                     Call(main, "btnRefresh_Click");
                 Assert.Equal("Billed", Log(name).GetAttribute("Status"));
