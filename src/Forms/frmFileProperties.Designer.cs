@@ -47,7 +47,7 @@ namespace TorteVik.Forms
             // 
             this.lblFileNameValue.Location = new System.Drawing.Point(120, 14);
             this.lblFileNameValue.Name = "lblFileNameValue";
-            this.lblFileNameValue.Size = new System.Drawing.Size(348, 13);
+            this.lblFileNameValue.Size = new System.Drawing.Size(348, 20);
             this.lblFileNameValue.TabIndex = 1;
             // 
             // lblFileType
@@ -63,7 +63,7 @@ namespace TorteVik.Forms
             // 
             this.lblFileTypeValue.Location = new System.Drawing.Point(120, 38);
             this.lblFileTypeValue.Name = "lblFileTypeValue";
-            this.lblFileTypeValue.Size = new System.Drawing.Size(348, 13);
+            this.lblFileTypeValue.Size = new System.Drawing.Size(348, 20);
             this.lblFileTypeValue.TabIndex = 3;
             // 
             // lblStatus
@@ -79,7 +79,7 @@ namespace TorteVik.Forms
             // 
             this.lblStatusValue.Location = new System.Drawing.Point(120, 62);
             this.lblStatusValue.Name = "lblStatusValue";
-            this.lblStatusValue.Size = new System.Drawing.Size(348, 13);
+            this.lblStatusValue.Size = new System.Drawing.Size(348, 20);
             this.lblStatusValue.TabIndex = 5;
             // 
             // lblUploadedBy
@@ -95,7 +95,7 @@ namespace TorteVik.Forms
             // 
             this.lblUploadedByValue.Location = new System.Drawing.Point(120, 86);
             this.lblUploadedByValue.Name = "lblUploadedByValue";
-            this.lblUploadedByValue.Size = new System.Drawing.Size(348, 13);
+            this.lblUploadedByValue.Size = new System.Drawing.Size(348, 20);
             this.lblUploadedByValue.TabIndex = 7;
             // 
             // lblBatchNo
@@ -111,7 +111,7 @@ namespace TorteVik.Forms
             // 
             this.lblBatchNoValue.Location = new System.Drawing.Point(120, 110);
             this.lblBatchNoValue.Name = "lblBatchNoValue";
-            this.lblBatchNoValue.Size = new System.Drawing.Size(348, 13);
+            this.lblBatchNoValue.Size = new System.Drawing.Size(348, 20);
             this.lblBatchNoValue.TabIndex = 9;
             // 
             // lblSourcePath
@@ -127,7 +127,7 @@ namespace TorteVik.Forms
             // 
             this.lblSourcePathValue.Location = new System.Drawing.Point(120, 134);
             this.lblSourcePathValue.Name = "lblSourcePathValue";
-            this.lblSourcePathValue.Size = new System.Drawing.Size(348, 13);
+            this.lblSourcePathValue.Size = new System.Drawing.Size(348, 20);
             this.lblSourcePathValue.TabIndex = 11;
             // 
             // lblBatchCost
@@ -143,7 +143,7 @@ namespace TorteVik.Forms
             // 
             this.lblBatchCostValue.Location = new System.Drawing.Point(120, 158);
             this.lblBatchCostValue.Name = "lblBatchCostValue";
-            this.lblBatchCostValue.Size = new System.Drawing.Size(348, 13);
+            this.lblBatchCostValue.Size = new System.Drawing.Size(348, 20);
             this.lblBatchCostValue.TabIndex = 13;
             // 
             // lblBatchCount
@@ -159,7 +159,7 @@ namespace TorteVik.Forms
             // 
             this.lblBatchCountValue.Location = new System.Drawing.Point(120, 182);
             this.lblBatchCountValue.Name = "lblBatchCountValue";
-            this.lblBatchCountValue.Size = new System.Drawing.Size(348, 13);
+            this.lblBatchCountValue.Size = new System.Drawing.Size(348, 20);
             this.lblBatchCountValue.TabIndex = 15;
             // 
             // btnClose
