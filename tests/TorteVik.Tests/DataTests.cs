@@ -43,16 +43,19 @@ namespace TorteVik.Tests
                 new[] { "P1P", "P1PROVISIONAL_BATCH", "P1NewProvisional", "UniqueReference" },
                 new[] { "PCT", "P25PCT_BATCH", "P25NewPCT", "UniqueReference" },
                 new[] { "P10", "P10RENEW_RESTORE_BATCH", "P10RenewRestore", "ApplicationNumber" },
-                new[] { "P05", "P5LATELODGEMENT_BATCH", "P5LateLodgement", "ApplicationNumber" },
-                new[] { "DS1", "D1NEWDESIGN_BATCH", "D1NewDesign", "UniqueReference" },
+                new[] { "P05", "P5LATELODGEMENT_BATCH", "P5LateLodgement", "ApplicationNumber", "<APPLICANTS/><RECORDATTACHEMENTS/>" },
+                new[] { "DS1", "D1NEWDESIGN_BATCH", "D1NewDesign", "UniqueReference", "<APPLICANTS/><RepresentationPages>1</RepresentationPages><D2Register/><D6DefinitiveStatement/>" },
                 new[] { "D10", "D10RENEW_RESTORE_BATCH", "D10RenewRestore", "ApplicationNumber" },
-                new[] { "D05", "D5LATELODGEMENT_BATCH", "D5LateLodgement", "ApplicationNumber" },
-                new[] { "RF1", "RF1APPLICATIONS_BATCH", "RF1NewCopyright", "UniqueReference" },
+                new[] { "D05", "D5LATELODGEMENT_BATCH", "D5LateLodgement", "ApplicationNumber", "<APPLICANTS/><RECORDATTACHEMENTS/>" },
+                new[] { "RF1", "RF1APPLICATIONS_BATCH", "RF1NewCopyright", "UniqueReference", "<TITLES/><APPLICANTS/><RF3Publication/>" },
             };
             foreach (string[] t in types)
             {
-                XMLValidationErrorObject result = Validate(t[0], Batch(t[0], t[1], Details, "<" + t[2] + "><" + t[3] + ">2026/00001</" + t[3] + "></" + t[2] + ">"));
+                string key = "<" + t[3] + ">2026/00001</" + t[3] + ">";
+                XMLValidationErrorObject result = Validate(t[0], Batch(t[0], t[1], Details, "<" + t[2] + ">" + key + (t.Length > 4 ? t[4] : "") + "</" + t[2] + ">"));
                 Assert.True(result.valStatus, t[0] + ": " + result.errorMessage);
+                // The sections the type's PDF generator reads without a check are required.
+                if (t.Length > 4) Assert.False(Validate(t[0], Batch(t[0], t[1], Details, "<" + t[2] + ">" + key + "</" + t[2] + ">")).valStatus, t[0]);
             }
         }
 

@@ -49,7 +49,8 @@ namespace TorteVik.Tests
 
         static string Ds1Batch(string batchNo, string reference) =>
             "<D1NEWDESIGN_BATCH xmlns='http://www.calvivan.co.za/ip/designs'>" + Details(batchNo, 1) + "<D1NewDesign><UniqueReference>" + reference + "</UniqueReference>" +
-            "<DesignType>Part A</DesignType><InternationalClassificationNumber>06</InternationalClassificationNumber><Articles>Chair</Articles>" + Parties + "</D1NewDesign></D1NEWDESIGN_BATCH>";
+            "<DesignType>Part A</DesignType><InternationalClassificationNumber>06</InternationalClassificationNumber><Articles>Chair</Articles>" + Parties +
+            "<RepresentationPages>1</RepresentationPages><D2Register/><D6DefinitiveStatement/></D1NewDesign></D1NEWDESIGN_BATCH>";
 
         /// <summary>Uploads the files through the toolbar's Upload dialog, choosing their folder.</summary>
         void Upload(MDIParentMain main, params (string name, string xml)[] files)
