@@ -3325,7 +3325,7 @@ namespace TorteVik.Classes
             {
                 throw ex;
             }
-            return imagePath + imageName + imgExtension;
+            return Path.GetFullPath(imagePath + imageName + imgExtension);
         }
 
         public bool ImageExists(DrawingObject p_drawingObj)

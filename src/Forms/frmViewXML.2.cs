@@ -1158,11 +1158,11 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         // single_FileName is changed in place, so repeated prints strip it again.
-                        // Replace removes every ".xml" and every backslash, not only the ends. For
-                        // example, "\0001.xml" becomes "0001", and the path is rebuilt as status
-                        // folder + "TM1105\0001.xml".
+                        // Replace removes every ".xml", backslash and slash, not only the ends. For
+                        // example, "\0001.xml" (or "/0001.xml" under Mono) becomes "0001", and the
+                        // path is rebuilt as status folder + "TM1105\0001.xml".
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "");
+                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
                         l_tm1DO = tm.TM1ReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_TM1PDF.GenerateTM1PDF(l_tm1DO, single_FileName);
 
@@ -1186,7 +1186,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "");
+                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
                         l_tm5DO = tm.TM5ReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_TM5PDF.GenerateTM5PDF(l_tm5DO, single_FileName);
 
@@ -1208,7 +1208,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "");
+                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
                         // TMA always takes its folder from the ejournal folder map, whatever the
                         // system mode.
                         l_tmaDO = tm.TMAReadObject(cm.GetFolderPathFromStatusEJO(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml", single_FileName);
@@ -1233,7 +1233,7 @@ namespace TorteVik.Forms
                         if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                         {
                             single_FileName = single_FileName.Replace(".xml", "");
-                            single_FileName = single_FileName.Replace("\\", "");
+                            single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
                             // The RF1 reader takes only the path, without the entry name.
                             l_rf1DO = cp.RF1ReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml");
                             l_PDFResponse = l_RF1PDF.GenerateRF1PDF(l_rf1DO, single_FileName);
@@ -1257,7 +1257,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "");
+                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
                         l_p25DO = pt.PCTReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_PT1PCTPDF.GenerateP25PDF(l_p25DO, single_FileName);
 
@@ -1280,7 +1280,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "");
+                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
                         l_p1cDO = pt.P1CReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_PT1PDF.GenerateP1CPDF(l_p1cDO, single_FileName);
 
@@ -1303,7 +1303,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "");
+                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
                         l_p1pDO = pt.P1PReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_PT1PPDF.GenerateP1PPDF(l_p1pDO, single_FileName);
 
@@ -1326,7 +1326,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "");
+                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
                         l_p10DO = pt.P10ReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_P10PDF.GenerateP10PDF(l_p10DO, single_FileName);
 
@@ -1351,7 +1351,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "");
+                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
                         l_P8PDO = pt.P8PReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = CreateP8PPDF.GenerateP8PPDF(l_P8PDO, single_FileName);
 
@@ -1374,7 +1374,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "");
+                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
                         l_P5DO = pt.P5ReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_P5PDF.GenerateP5PDF(l_P5DO, single_FileName);
 
@@ -1396,7 +1396,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "");
+                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
                         l_D1NewDesignDO = ds.D1ReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_DS1PDF.GenerateDS1PDF(l_D1NewDesignDO, single_FileName);
 
@@ -1419,7 +1419,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "");
+                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
                         l_D10DO = ds.D10ReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_D10PDF.GenerateD10PDF(l_D10DO, single_FileName);
 
@@ -1442,7 +1442,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "");
+                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
                         l_D5LateLodgementDO = ds.D5ReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_D5PDF.GenerateD5PDF(l_D5LateLodgementDO, single_FileName);
 

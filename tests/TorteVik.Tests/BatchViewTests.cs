@@ -44,7 +44,7 @@ namespace TorteVik.Tests
                     "<APPLICANTS><APPLICANT><Name>Acme Ltd</Name><Address>1 Main Road</Address><CountryCode>ZA</CountryCode><Town>Pretoria</Town></APPLICANT></APPLICANTS>" +
                     "<DesignType>A</DesignType><Articles>" + articles[i] + "</Articles><RepresentationPages>1</RepresentationPages><NumberOfSheets>1</NumberOfSheets>" +
                     "<D6DefinitiveStatement><DefinitiveStatement>The shape.</DefinitiveStatement><DRAWINGS/></D6DefinitiveStatement><D2Register/><D4RequestToRegistrar><REQUESTS/></D4RequestToRegistrar>" +
-                    "<D8Publication><Abstract>A chair.</Abstract><Drawing><DrawingFileExtension>png</DrawingFileExtension><DrawingField>" + png + "</DrawingField></Drawing></D8Publication>" +
+                    "<D8Publication><Abstract>A chair.</Abstract><DisplayDrawing>true</DisplayDrawing><Drawing><DrawingFileExtension>png</DrawingFileExtension><DrawingField>" + png + "</DrawingField></Drawing></D8Publication>" +
                     "</D1NewDesign></D1NEWDESIGN_BATCH>");
             }
             return folder;
@@ -123,6 +123,8 @@ namespace TorteVik.Tests
             var reader = new iTextSharp.text.pdf.PdfReader(pdf);
             Assert.True(reader.NumberOfPages > 1);
             Assert.Contains("(Table)", System.Text.Encoding.ASCII.GetString(reader.GetPageContent(1)));
+            // The D8 drawing, saved under the file's own name and loaded from its full path.
+            Assert.Contains("/Subtype/Image", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(pdf)));
         }
     }
 }
