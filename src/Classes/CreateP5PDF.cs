@@ -23,7 +23,7 @@ namespace TorteVik.Classes
         /// <summary>
         /// Builds the form in two passes. The body is written to "&lt;name&gt;T.pdf", then stamped
         /// into "&lt;name&gt;.pdf", because "Page x of y" needs the final page count. Both paths
-        /// are DSDocuments plus the name with nothing in between, so the setting must end with a
+        /// are PTDocuments plus the name with nothing in between, so the setting must end with a
         /// path separator. On success the temporary file is deleted and documentURL holds the
         /// stamped file's path. On any exception noError is false and errorMessage holds the
         /// message.
@@ -35,7 +35,7 @@ namespace TorteVik.Classes
 
             try
             {
-                string docPath = ConfigurationManager.AppSettings["DSDocuments"];
+                string docPath = ConfigurationManager.AppSettings["PTDocuments"];
                 string uniqueFileName = pdfFileName;
                 iTextSharp.text.pdf.PdfWriter writer = iTextSharp.text.pdf.PdfWriter.GetInstance(doc, new System.IO.FileStream(docPath + uniqueFileName + "T.pdf", System.IO.FileMode.Create));
 

@@ -231,7 +231,7 @@ namespace TorteVik.Classes
                                                             switch (node3.Name.ToLower())
                                                             {
                                                                 case "renewalyear":
-                                                                    objD10FeesPayable.estimatedRenewalFees = node3.InnerText;
+                                                                    objD10FeesPayable.renewalYear = node3.InnerText;
                                                                     break;
                                                                 case "renewalfees":
                                                                     // "true" in any casing or exactly "1" gives true.
@@ -563,9 +563,8 @@ namespace TorteVik.Classes
                             case "articles":
                                 d10Object.articles = subNode.InnerText;
                                 break;
-                            // Design type is matched only under the name "designgtype". The same
-                            // text also fills locarnoClass.
-                            case "designgtype":
+                            // The design type text also fills locarnoClass.
+                            case "designtype":
                                 d10Object.designType = subNode.InnerText;
                                 d10Object.locarnoClass = subNode.InnerText;
                                 break;
@@ -588,7 +587,7 @@ namespace TorteVik.Classes
                                                 switch (node3.Name.ToLower())
                                                 {
                                                     case "renewalyear":
-                                                        objD10FeesPayable.estimatedRenewalFees = node3.InnerText;
+                                                        objD10FeesPayable.renewalYear = node3.InnerText;
                                                         break;
                                                     case "renewalfees":
                                                         if (node3.InnerText.ToLower() == "true" || node3.InnerText == "1") { objD10FeesPayable.renewalFees = true; }

@@ -601,7 +601,7 @@ namespace TorteVik.Classes
 
                                             pct25.p2Register = p2reg;
                                             break;
-                                        case "p4RequestToRegistrar":
+                                        case "p4requesttoregistrar":
                                             p4 = new P4RequestToRegistrarObject();
 
                                             foreach (XmlNode child in childNode.ChildNodes)

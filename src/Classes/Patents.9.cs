@@ -688,7 +688,7 @@ namespace TorteVik.Classes
                                             }
                                             rp.p2Register = p2Register;
                                             break;
-                                        case "p4RequestToRegistrar":
+                                        case "p4requesttoregistrar":
                                             p4Request = new P4RequestToRegistrarObject();
                                             foreach (XmlNode childNode in childNodes.ChildNodes)
                                             {

@@ -27,11 +27,11 @@ namespace TorteVik.Classes
             Document myDoccument = new Document(PageSize.A4);
             try
             {
-                string filePath = ConfigurationManager.AppSettings["TMDocuments"];
+                string filePath = ConfigurationManager.AppSettings["DSDocuments"];
                 
                 string filePath2 = pdfFileName;
                 // The output path is the configured folder and the file name joined with no
-                // separator, so the "TMDocuments" setting has to end with a path separator. This
+                // separator, so the "DSDocuments" setting has to end with a path separator. This
                 // first pass writes a temporary file with a "T" suffix. The watermark pass below
                 // reads it back and writes the final "<name>.pdf".
                 PdfWriter.GetInstance(myDoccument, new FileStream(filePath + filePath2 + "T.pdf", FileMode.Create));

@@ -13,7 +13,7 @@ namespace TorteVik.Tests
 {
     /// <summary>
     /// The trade mark readers (batch view rows, one application as an object with its drawing, the
-    /// submission's cost reference), the P1C grid reader, the P10 print and the TM1 detail view.
+    /// submission's cost reference), the P1C grid reader, the P10 and D10 prints and the TM1 detail view.
     /// </summary>
     public class TrademarkTests
     {
@@ -23,7 +23,7 @@ namespace TorteVik.Tests
         public TrademarkTests()
         {
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
-            foreach (string folder in new[] { "TMImages", "PTDocuments", "errorLogPath" })
+            foreach (string folder in new[] { "TMImages", "PTDocuments", "DSDocuments", "errorLogPath" })
             {
                 Directory.CreateDirectory(ConfigurationManager.AppSettings[folder]);
             }
@@ -94,7 +94,7 @@ namespace TorteVik.Tests
                 Assert.True(File.Exists(drawing.imageURL), drawing.imageURL);
                 Assert.Equal(6, drawing.imageWidth);
             }
-            Assert.Equal(ConfigurationManager.AppSettings["TMImages"] + "tm7001_0.png", tm1.drawing.imageURL);
+            Assert.Equal(Path.GetFullPath(ConfigurationManager.AppSettings["TMImages"] + "tm7001_0.png"), tm1.drawing.imageURL);
             Assert.Equal(("TM-7001-A", "590.00"), (tm1Cost.uniqueReference, tm1Cost.fileCost));
             Assert.Equal(("1999/01234", "9999"), (tm5Cost.uniqueReference, tm5Cost.fileCost));
         }
@@ -142,6 +142,21 @@ namespace TorteVik.Tests
             Assert.Contains("250.00", page);
             Assert.Contains("4, 5", page);
             reader.Close();
+        }
+
+        [Fact]
+        public void RenewalOfADesignReadFromItsFileKeepsItsYearAndTypeAndPrintsToTheDesignsFolder()
+        {
+            string d10File = Split("D10", "7007", 0, "D10RENEW_RESTORE_BATCH", "",
+                "<D10RenewRestore><ApplicationNumber>A2015/00088</ApplicationNumber><DesignType>F</DesignType>" +
+                "<FEES_PAYABLE><FEES_ITEM><RenewalYear>6</RenewalYear><RenewalFees>1</RenewalFees><EstimatedRenewalFees>140</EstimatedRenewalFees></FEES_ITEM></FEES_PAYABLE>" +
+                Applicant + "</D10RenewRestore>");
+
+            D10RestoreRenewObject d10 = new Designs().D10ReadObject(d10File, "7007_0");
+
+            Assert.Equal("F", d10.designType);
+            Assert.Equal("6", d10.feesPayable[0].renewalYear);
+            Assert.StartsWith(ConfigurationManager.AppSettings["DSDocuments"], new CreateD10PDF().GenerateD10PDF(d10, "7007_0").documentURL);
         }
 
         [Fact]
