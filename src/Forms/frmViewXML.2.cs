@@ -120,9 +120,17 @@ namespace TorteVik.Forms
                         LoadMainGrid(l_filePath + xmlOriginalFileName , l_rootElement);
                         break;
                     case "Submitted":
-                        // In both modes a submitted batch is read from its group folder, where the
-                        // submission moved the split files.
-                        dv = GetFilesObject(l_filePath + xmlGroupFolderName);
+                        if ((GlobalVariables.systemMode) == "ejournal")
+                        {
+                             // In ejournal mode too a submitted batch is read from its group
+                             // folder, where the submission moved the split files.
+                             dv = GetFilesObject(l_filePath + xmlGroupFolderName);
+                        }
+                        else
+                        {
+                            dv = GetFilesObject(l_filePath + xmlGroupFolderName);
+                        }
+                        
                         LoadMainGrid(dv, "Waiting for server");
                         // The grid must already be filled at this point, because the refresh walks
                         // its rows. Exceptions from the service call end up in this method's
@@ -591,7 +599,8 @@ namespace TorteVik.Forms
                         // xmlFileName takes the unique number from column 0, not a file name, and
                         // is passed to the detail forms as such.
                         xmlFileName = dataGridViewXML[0, e.RowIndex].Value.ToString();
-                        single_FileName = dataGridViewXML[6, e.RowIndex].Value.ToString();
+                        // Under Mono the file name starts with "/" rather than a backslash: drop it here.
+                        single_FileName = dataGridViewXML[6, e.RowIndex].Value.ToString().Replace("/", "");
                         single_UniqueRef = dataGridViewXML[0, e.RowIndex].Value.ToString();
                         single_xmlBatchNo = dataGridViewXML[4, e.RowIndex].Value.ToString();
 
@@ -1149,11 +1158,11 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         // single_FileName is changed in place, so repeated prints strip it again.
-                        // Replace removes every ".xml", backslash and slash, not only the ends. For
-                        // example, "\0001.xml" (or "/0001.xml" under Mono) becomes "0001", and the
-                        // path is rebuilt as status folder + "TM1105\0001.xml".
+                        // Replace removes every ".xml" and every backslash, not only the ends. For
+                        // example, "\0001.xml" becomes "0001", and the path is rebuilt as status
+                        // folder + "TM1105\0001.xml".
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
+                        single_FileName = single_FileName.Replace("\\", "");
                         l_tm1DO = tm.TM1ReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_TM1PDF.GenerateTM1PDF(l_tm1DO, single_FileName);
 
@@ -1177,7 +1186,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
+                        single_FileName = single_FileName.Replace("\\", "");
                         l_tm5DO = tm.TM5ReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_TM5PDF.GenerateTM5PDF(l_tm5DO, single_FileName);
 
@@ -1199,7 +1208,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
+                        single_FileName = single_FileName.Replace("\\", "");
                         // TMA always takes its folder from the ejournal folder map, whatever the
                         // system mode.
                         l_tmaDO = tm.TMAReadObject(cm.GetFolderPathFromStatusEJO(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml", single_FileName);
@@ -1224,7 +1233,7 @@ namespace TorteVik.Forms
                         if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                         {
                             single_FileName = single_FileName.Replace(".xml", "");
-                            single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
+                            single_FileName = single_FileName.Replace("\\", "");
                             // The RF1 reader takes only the path, without the entry name.
                             l_rf1DO = cp.RF1ReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml");
                             l_PDFResponse = l_RF1PDF.GenerateRF1PDF(l_rf1DO, single_FileName);
@@ -1248,7 +1257,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
+                        single_FileName = single_FileName.Replace("\\", "");
                         l_p25DO = pt.PCTReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_PT1PCTPDF.GenerateP25PDF(l_p25DO, single_FileName);
 
@@ -1271,7 +1280,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
+                        single_FileName = single_FileName.Replace("\\", "");
                         l_p1cDO = pt.P1CReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_PT1PDF.GenerateP1CPDF(l_p1cDO, single_FileName);
 
@@ -1294,7 +1303,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
+                        single_FileName = single_FileName.Replace("\\", "");
                         l_p1pDO = pt.P1PReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_PT1PPDF.GenerateP1PPDF(l_p1pDO, single_FileName);
 
@@ -1317,7 +1326,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
+                        single_FileName = single_FileName.Replace("\\", "");
                         l_p10DO = pt.P10ReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_P10PDF.GenerateP10PDF(l_p10DO, single_FileName);
 
@@ -1342,7 +1351,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
+                        single_FileName = single_FileName.Replace("\\", "");
                         l_P8PDO = pt.P8PReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = CreateP8PPDF.GenerateP8PPDF(l_P8PDO, single_FileName);
 
@@ -1365,7 +1374,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
+                        single_FileName = single_FileName.Replace("\\", "");
                         l_P5DO = pt.P5ReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_P5PDF.GenerateP5PDF(l_P5DO, single_FileName);
 
@@ -1387,7 +1396,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
+                        single_FileName = single_FileName.Replace("\\", "");
                         l_D1NewDesignDO = ds.D1ReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_DS1PDF.GenerateDS1PDF(l_D1NewDesignDO, single_FileName);
 
@@ -1410,7 +1419,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
+                        single_FileName = single_FileName.Replace("\\", "");
                         l_D10DO = ds.D10ReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_D10PDF.GenerateD10PDF(l_D10DO, single_FileName);
 
@@ -1433,7 +1442,7 @@ namespace TorteVik.Forms
                     if (xmlFileStatus.ToLower() == "validated" || xmlFileStatus.ToLower() == "submitted" || xmlFileStatus.ToLower() == "in progress")
                     {
                         single_FileName = single_FileName.Replace(".xml", "");
-                        single_FileName = single_FileName.Replace("\\", "").Replace("/", "");
+                        single_FileName = single_FileName.Replace("\\", "");
                         l_D5LateLodgementDO = ds.D5ReadObject(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "\\" + single_FileName + ".xml" , single_FileName);
                         l_PDFResponse = l_D5PDF.GenerateD5PDF(l_D5LateLodgementDO, single_FileName);
 
