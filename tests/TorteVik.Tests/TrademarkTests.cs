@@ -13,7 +13,7 @@ namespace TorteVik.Tests
 {
     /// <summary>
     /// The trade mark readers (batch view rows, one application as an object with its drawing, the
-    /// submission's cost reference), the P1C grid reader, the P10 and D10 prints and the TM1 detail view.
+    /// submission's cost reference), the P1C grid reader, the P10, D10 and P05 prints and the TM1 detail view.
     /// </summary>
     public class TrademarkTests
     {
@@ -145,8 +145,15 @@ namespace TorteVik.Tests
         }
 
         [Fact]
-        public void RenewalOfADesignReadFromItsFileKeepsItsYearAndTypeAndPrintsToTheDesignsFolder()
+        public void RenewalOfADesignKeepsItsYearAndTypeAndItAndAPatentsLateLodgementPrintToTheirKindsFolders()
         {
+            string p05File = Split("P05", "7008", 0, "P5LATELODGEMENT_BATCH", "",
+                "<P5LateLodgement><ApplicationNumber>2010/00077</ApplicationNumber>" + Applicant +
+                "<RECORDATTACHEMENTS><RECORDATTACHMENT><FileDescription>Power of attorney</FileDescription><FileType>POA</FileType><FileExtension>pdf</FileExtension></RECORDATTACHMENT></RECORDATTACHEMENTS></P5LateLodgement>");
+            PDFGenerationResponse p05 = new CreateP5PDF().GenerateP5PDF(new Patents().P5ReadObject(p05File, "7008_0"), "7008_0");
+            Assert.True(p05.noError, p05.errorMessage);
+            Assert.StartsWith(ConfigurationManager.AppSettings["PTDocuments"], p05.documentURL);
+
             string d10File = Split("D10", "7007", 0, "D10RENEW_RESTORE_BATCH", "",
                 "<D10RenewRestore><ApplicationNumber>A2015/00088</ApplicationNumber><DesignType>F</DesignType>" +
                 "<FEES_PAYABLE><FEES_ITEM><RenewalYear>6</RenewalYear><RenewalFees>1</RenewalFees><EstimatedRenewalFees>140</EstimatedRenewalFees></FEES_ITEM></FEES_PAYABLE>" +
