@@ -207,14 +207,11 @@ namespace TorteVik.Classes
                 p.Alignment = Element.ALIGN_CENTER;
                 td7val1.AddElement(p);
 
-                // The table has six columns but seven cells are added. iTextSharp starts a new row
-                // for the seventh cell, and that row is only written out if it is completed.
                 dataTable1.AddCell(td1val1);
                 dataTable1.AddCell(td2val1);
                 dataTable1.AddCell(td3val1);
                 dataTable1.AddCell(td4val1);
                 dataTable1.AddCell(td5val1);
-                dataTable1.AddCell(td6val1);
                 dataTable1.AddCell(td7val1);
 
                 // These relative widths add up to 100: two 5% code cells, then the number, another

@@ -190,7 +190,6 @@ namespace TorteVik.Classes
                 table5Data.AddCell(applicationNoEntryValueCell);
                 table5Data.AddCell(ApplicationDateData);
                 table5Data.AddCell(ApplicationDateEntryCell);
-                table5Data.AddCell(ApplicationDateEntryValueCell);
                 table5Data.AddCell(reference);
                 float[] widthst5 = new float[] { 5f, 5f, 25f, 5f, 25f, 35f };
                 table5Data.SetWidths(widthst5);

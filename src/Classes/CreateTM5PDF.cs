@@ -199,7 +199,7 @@ namespace TorteVik.Classes
                 paragraph5.Alignment = Element.ALIGN_CENTER;
                 table4_cell1.AddElement(paragraph5);
                 PdfPCell table4_cell2 = new PdfPCell();
-                table4_cell2.FixedHeight = 100f;
+                table4_cell2.FixedHeight = 110f;
                 table4_cell2.VerticalAlignment = Element.ALIGN_MIDDLE;
                 // The mark cell shows the device image when displayDevice is true, and otherwise
                 // the denomination in upper case. denomination must be non-null on the word-mark
@@ -228,7 +228,7 @@ namespace TorteVik.Classes
                             {
                                 // In the landscape case the height is pinned to 100 and the width
                                 // grows with the aspect ratio. For example, 400 x 200 gives 100 x
-                                // 200 points, which is wider than the 34% column and the 100-point
+                                // 200 points, which is wider than the 34% column and the 110-point
                                 // cell.
                                 if (abstractWidth > abstractHeight)
                                 {

@@ -495,7 +495,7 @@ namespace TorteVik.Classes
                                                 applicantRights.countryCode = exseTrademark.applicants[applicNum].countryCode;
                                                 applicantRights.zipCode = exseTrademark.applicants[applicNum].zipCode;
                                                 applicantRights.town = exseTrademark.applicants[applicNum].town;
-                                                applicantRights.phone = exseTrademark.applicants[applicNum].name;
+                                                applicantRights.phone = exseTrademark.applicants[applicNum].phone;
                                                 applicantRights.fax = exseTrademark.applicants[applicNum].fax;
                                                 applicantRights.email = exseTrademark.applicants[applicNum].email;
 

@@ -172,8 +172,7 @@ namespace TorteVik.Classes
                 cellOut46.GrayFill = 2f;
                 PdfPCell cellOut47 = new PdfPCell();
                 cellOut47.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
-                // The reference column (code 43) shows the application number again.
-                Paragraph pOut46 = new Paragraph(d10Object.applicationNumber, font9);
+                Paragraph pOut46 = new Paragraph(d10Object.uniqueReference, font9);
                 pOut46.Alignment = PdfPCell.ALIGN_CENTER;
                 cellOut47.AddElement(pOut46);
                 tblOut4.AddCell(cellOut41);

@@ -145,8 +145,8 @@ namespace OfficeStandIn
             return batch == null ? Fail("Batch " + batchNumber + " was not found.") : Ok(A(batch, "status"));
         }
 
-        // Renewals and late lodgements name a right of the register: the client asks for them by the application number their record holds.
-        static readonly string[] ByApplicationNumber = { "TM5", "P10", "P05", "D10", "D05" };
+        // Renewals, late lodgements and e-journal advertisements name a right of the register: the client asks for them by the application number their record holds.
+        static readonly string[] ByApplicationNumber = { "TM5", "P10", "P05", "D10", "D05", "TMA" };
 
         /// <summary>The number the client asks for a file by: the application number in the file it was sent for the types above, else the unique reference that came with it.</summary>
         static string ClientNumber(XElement batch, XElement file)
@@ -156,10 +156,10 @@ namespace OfficeStandIn
             return number == null ? "" : number.Value.Trim();
         }
 
-        /// <summary>The application number given to the file the client names (see ClientNumber), "12" while it has none.</summary>
+        /// <summary>The application number given to the file the client names (see ClientNumber), "12" while it has none. The batch view asks this service for its e-journal rows too.</summary>
         public operationResponse GetSingleApplicationStatus(string batchNumber, int userPKID, string fileUniqueNo, string serviceKey)
         {
-            var file = Office.Batches(Service, userPKID.ToString(), batchNumber).Reverse().SelectMany(b => b.Elements("file").Where(f => ClientNumber(b, f) == fileUniqueNo)).FirstOrDefault();
+            var file = Office.Batches(null, userPKID.ToString(), batchNumber).Reverse().SelectMany(b => b.Elements("file").Where(f => ClientNumber(b, f) == fileUniqueNo)).FirstOrDefault();
             if (file == null) return Fail("Application " + fileUniqueNo + " of batch " + batchNumber + " was not found.");
             return Ok(A(file, "applicationNumber") != "" ? A(file, "applicationNumber") : "12");
         }

@@ -58,6 +58,11 @@ namespace TorteVik.Tests
                 "<FEES_PAYABLE><FEES_ITEM><RenewalYear>5</RenewalYear><RenewalFees>1</RenewalFees><EstimatedRenewalFees>410</EstimatedRenewalFees></FEES_ITEM></FEES_PAYABLE>" + Parties + "</P10RenewRestore>")) +
             "</P10RENEW_RESTORE_BATCH>";
 
+        static string Tm5Batch(string batchNo, string number) =>
+            "<TM5RENEW_RESTORE_BATCH xmlns='http://www.calvivan.co.za/ip/trademarks'>" + Details(batchNo, 1) +
+            "<TM5RenewRestore><ApplicationNumber>" + number + "</ApplicationNumber><UseOfficeData>1</UseOfficeData><ExpiryDate>2026-03-01</ExpiryDate>" +
+            "<FEES_PAYABLE><RenewalFees>1</RenewalFees><EstimatedRenewalFees>260</EstimatedRenewalFees><RestorationFees>1</RestorationFees><EstimatedRestorationFees>145</EstimatedRestorationFees></FEES_PAYABLE></TM5RenewRestore></TM5RENEW_RESTORE_BATCH>";
+
         /// <summary>Uploads the files through the toolbar's Upload dialog, choosing their folder.</summary>
         void Upload(MDIParentMain main, params (string name, string xml)[] files)
         {
@@ -132,7 +137,7 @@ namespace TorteVik.Tests
         public void Tm1AndP10BatchesAreUploadedValidatedSignedSubmittedAndTheirStatusRefreshed()
         {
             string batch = "TM" + run, name = "tm1" + run + ".xml", pfx = Pfx(Sapo, "sapo");
-            string p10Batch = "PR" + run, p10Name = "p10" + run + ".xml";
+            string p10Batch = "PR" + run, p10Name = "p10" + run + ".xml", tm5Batch = "TR" + run, tm5Name = "tm5" + run + ".xml";
             // A renewal batch of two names two registered patents (the register has one).
             string register = Path.Combine(office.State, "register.xml");
             XDocument rights = XDocument.Load(register);
@@ -143,11 +148,12 @@ namespace TorteVik.Tests
             rights.Save(register);
             using (MDIParentMain main = Start())
             {
-                Upload(main, (name, Tm1Batch(batch, batch + "-A", batch + "-B")), (p10Name, P10Batch(p10Batch, "2015/00123", "2015/00124")));
+                Upload(main, (name, Tm1Batch(batch, batch + "-A", batch + "-B")), (p10Name, P10Batch(p10Batch, "2015/00123", "2015/00124")), (tm5Name, Tm5Batch(tm5Batch, "2016/01234")));
                 Assert.Equal("Not Submitted", Log(name).GetAttribute("Status"));
 
                 Tick(main, name);
                 Tick(main, p10Name);
+                Tick(main, tm5Name);
                 using (var modals = new Modals())
                 {
                     Call(main, "btnValidate_Click");
@@ -157,6 +163,9 @@ namespace TorteVik.Tests
                 Assert.Equal(new[] { batch + "_0.xml", batch + "_1.xml" }, Directory.GetFiles(validated).Select(Path.GetFileName).OrderBy(n => n));
                 Assert.Equal("Validated", Log(name).GetAttribute("Status"));
                 Assert.Equal("2", Log(name).GetAttribute("BatchCount"));
+                // The renewal taken from the register keeps its applicant's phone.
+                XElement renewed = XElement.Load(Path.Combine(cm.GetConfig("verifiedXMLPath"), "TM5" + tm5Batch, tm5Batch + "_0.xml"));
+                Assert.Equal("012 555 0100", (string)renewed.Descendants("Phone").Single());
 
                 Call(main, "toolStripButton1_Click");  // the Validated view
                 Tick(main, name);

@@ -79,11 +79,11 @@ namespace TorteVik.Tests
             return (XElement.Load(Path.Combine(folder, "batch.xml")), Directory.GetFiles(Path.Combine(folder, "files")).OrderBy(f => f).ToArray());
         }
 
-        /// <summary>The application numbers the batch view of the file lists.</summary>
-        static string[] ViewedApplications(MDIParentMain main, string fileName)
+        /// <summary>The application numbers the batch view of the file lists (column 3: the statuses the office gave them).</summary>
+        static string[] ViewedApplications(MDIParentMain main, string fileName, int column = 0)
         {
             string[] shown = null;
-            using (new Modals(Answer(new Dictionary<Type, Action<Form>> { [typeof(frmViewXML)] = f => shown = Field<DataGridView>(f, "dataGridViewXML").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).OrderBy(n => n).ToArray() })))
+            using (new Modals(Answer(new Dictionary<Type, Action<Form>> { [typeof(frmViewXML)] = f => shown = Field<DataGridView>(f, "dataGridViewXML").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[column].Value).OrderBy(n => n).ToArray() })))
                 ContextMenu(main, fileName, "viewToolStripMenuItem");
             return shown;
         }
@@ -138,6 +138,8 @@ namespace TorteVik.Tests
                 Assert.Equal("In Progress", Log("newEJOXMLLogFile", name).GetAttribute("Status"));
                 Call(main, "toolStripButtonReceived_Click");  // the In Progress view
                 Assert.Equal(new[] { "2005/00456", "2016/01234" }, ViewedApplications(main, name));
+                // The view asks the office for each advertisement's number as it opens.
+                Assert.Equal(OfficeBatch(batch).batch.Elements("file").Select(f => (string)f.Attribute("applicationNumber")).OrderBy(n => n), ViewedApplications(main, name, 3));
                 Field<ToolStripMenuItem>(main, "eFilingModeToolStripMenuItem").PerformClick();
             }
         }

@@ -13,7 +13,7 @@ namespace TorteVik.Tests
 {
     /// <summary>
     /// The trade mark readers (batch view rows, one application as an object with its drawing, the
-    /// submission's cost reference), the P1C grid reader, the P10, D10 and P05 prints and the TM1 detail view.
+    /// submission's cost reference), the P1C grid reader, the P10, D10, P05 and D05 prints, the TM5 drawing and the TM1 detail view.
     /// </summary>
     public class TrademarkTests
     {
@@ -66,7 +66,7 @@ namespace TorteVik.Tests
         }
 
         [Fact]
-        public void TradeMarkFilesReadIntoRowsObjectsWithTheirDrawingAndCostReferences()
+        public void TradeMarkFilesReadIntoRowsObjectsWithTheirDrawingAndCostReferencesAndTheTm5DeviceMarkPrintsItsDrawing()
         {
             string tm1File = TM1("7001", 0, "TM-7001-A", "ZEBRA");
             string tm5File = Split("TM5", "7002", 0, "TM5RENEW_RESTORE_BATCH", "<EstimatedBatchCost>9999</EstimatedBatchCost>",
@@ -97,6 +97,8 @@ namespace TorteVik.Tests
             Assert.Equal(Path.GetFullPath(ConfigurationManager.AppSettings["TMImages"] + "tm7001_0.png"), tm1.drawing.imageURL);
             Assert.Equal(("TM-7001-A", "590.00"), (tm1Cost.uniqueReference, tm1Cost.fileCost));
             Assert.Equal(("1999/01234", "9999"), (tm5Cost.uniqueReference, tm5Cost.fileCost));
+            // The device mark prints its drawing in the mark's box.
+            Assert.Contains("/Subtype/Image", File.ReadAllText(new CreateTM5PDF().GenerateTM5PDF(tm5, "7002_0").documentURL));
         }
 
         [Fact]
@@ -144,18 +146,31 @@ namespace TorteVik.Tests
             reader.Close();
         }
 
-        [Fact]
-        public void RenewalOfADesignKeepsItsYearAndTypeAndItAndAPatentsLateLodgementPrintToTheirKindsFolders()
+        /// <summary>The content of a printed form's first page.</summary>
+        static string FirstPage(PDFGenerationResponse pdf)
         {
+            Assert.True(pdf.noError, pdf.errorMessage);
+            var reader = new iTextSharp.text.pdf.PdfReader(pdf.documentURL);
+            string page = System.Text.Encoding.GetEncoding(1252).GetString(reader.GetPageContent(1));
+            reader.Close();
+            return page;
+        }
+
+        [Fact]
+        public void RenewalOfADesignKeepsItsYearAndTypeAndItAndLateLodgementsPrintWithTheirReferencesToTheirKindsFolders()
+        {
+            const string Attachment = "<RECORDATTACHEMENTS><RECORDATTACHMENT><FileDescription>Power of attorney</FileDescription><FileType>POA</FileType><FileExtension>pdf</FileExtension></RECORDATTACHMENT></RECORDATTACHEMENTS>";
             string p05File = Split("P05", "7008", 0, "P5LATELODGEMENT_BATCH", "",
-                "<P5LateLodgement><ApplicationNumber>2010/00077</ApplicationNumber>" + Applicant +
-                "<RECORDATTACHEMENTS><RECORDATTACHMENT><FileDescription>Power of attorney</FileDescription><FileType>POA</FileType><FileExtension>pdf</FileExtension></RECORDATTACHMENT></RECORDATTACHEMENTS></P5LateLodgement>");
+                "<P5LateLodgement><ApplicationNumber>2010/00077</ApplicationNumber><UniqueReference>LL-P05</UniqueReference>" + Applicant + Attachment + "</P5LateLodgement>");
             PDFGenerationResponse p05 = new CreateP5PDF().GenerateP5PDF(new Patents().P5ReadObject(p05File, "7008_0"), "7008_0");
-            Assert.True(p05.noError, p05.errorMessage);
+            Assert.Contains("(LL-P05)", FirstPage(p05));
             Assert.StartsWith(ConfigurationManager.AppSettings["PTDocuments"], p05.documentURL);
+            string d05File = Split("D05", "7009", 0, "D5LATELODGEMENT_BATCH", "",
+                "<D5LateLodgement><ApplicationNumber>A2015/00088</ApplicationNumber><UniqueReference>LL-D05</UniqueReference>" + Applicant + Attachment + "</D5LateLodgement>");
+            Assert.Contains("(LL-D05)", FirstPage(new CreateD5PDF().GenerateD5PDF(new Designs().D5ReadObject(d05File, "7009_0"), "7009_0")));
 
             string d10File = Split("D10", "7007", 0, "D10RENEW_RESTORE_BATCH", "",
-                "<D10RenewRestore><ApplicationNumber>A2015/00088</ApplicationNumber><DesignType>F</DesignType>" +
+                "<D10RenewRestore><ApplicationNumber>A2015/00088</ApplicationNumber><UniqueReference>RN-D10</UniqueReference><DesignType>F</DesignType>" +
                 "<FEES_PAYABLE><FEES_ITEM><RenewalYear>6</RenewalYear><RenewalFees>1</RenewalFees><EstimatedRenewalFees>140</EstimatedRenewalFees></FEES_ITEM></FEES_PAYABLE>" +
                 Applicant + "</D10RenewRestore>");
 
@@ -163,7 +178,9 @@ namespace TorteVik.Tests
 
             Assert.Equal("F", d10.designType);
             Assert.Equal("6", d10.feesPayable[0].renewalYear);
-            Assert.StartsWith(ConfigurationManager.AppSettings["DSDocuments"], new CreateD10PDF().GenerateD10PDF(d10, "7007_0").documentURL);
+            PDFGenerationResponse d10Pdf = new CreateD10PDF().GenerateD10PDF(d10, "7007_0");
+            Assert.Contains("(RN-D10)", FirstPage(d10Pdf));
+            Assert.StartsWith(ConfigurationManager.AppSettings["DSDocuments"], d10Pdf.documentURL);
         }
 
         [Fact]
