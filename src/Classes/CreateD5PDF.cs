@@ -195,10 +195,6 @@ namespace TorteVik.Classes
                 // CommonModules.CustomizeDateNoTime.
                 td5val1.AddElement(new Paragraph(cm.CustomizeDateNoTime(d5Object.applicationDate), footerHeaderFont));
 
-                PdfPCell td6val1 = new PdfPCell();
-                td6val1.VerticalAlignment = Element.ALIGN_LEFT;
-                td6val1.AddElement(new Paragraph(" ", footerHeaderFont));
-
                 PdfPCell td7val1 = new PdfPCell();
                 td7val1.VerticalAlignment = Element.ALIGN_LEFT;
                 td7val1.AddElement(new Paragraph(" ", footerHeaderFont));

@@ -173,10 +173,6 @@ namespace TorteVik.Classes
                 ApplicationDateEntryCell.VerticalAlignment = PdfPCell.ALIGN_LEFT;
                 ApplicationDateEntryCell.AddElement(new Paragraph(cm.CustomizeDateNoTime(pt1Object.applicationDate), minimalFont));
 
-                PdfPCell ApplicationDateEntryValueCell = new PdfPCell();
-                ApplicationDateEntryValueCell.VerticalAlignment = PdfPCell.ALIGN_LEFT;
-                ApplicationDateEntryValueCell.AddElement(new Paragraph(" ", minimalFont));
-
                 PdfPCell reference = new PdfPCell();
                 reference.VerticalAlignment = PdfPCell.ALIGN_LEFT;
                 reference.AddElement(new Paragraph(" ", minimalFont));
