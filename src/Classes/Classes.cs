@@ -179,7 +179,7 @@ namespace TorteVik.Classes
     /// </summary>
     public string FileExtension {get {if (fileNameExtension == string.Empty) return FileNameExtension();else return fileNameExtension;} set {fileNameExtension =value;} }
     /// <summary>
-    /// Takes the text between the first and second dot, prefixed with a dot, so "scan.pdf" gives
+    /// Takes the text after the last dot, prefixed with a dot, so "scan.pdf" gives
     /// ".pdf". A name with no dot makes split[1] throw, and the empty catch turns that into "".
     /// </summary>
     public string FileNameExtension()
@@ -189,7 +189,7 @@ namespace TorteVik.Classes
       {
         if (fileName == string.Empty) return string.Empty;
         string[] split = fileName.Split(new Char[] { '.' });
-        extension = "." + split[1].ToString();
+        extension = "." + split[Math.Max(1, split.Length - 1)].ToString();
       }
       catch (Exception) { }
       return extension;
