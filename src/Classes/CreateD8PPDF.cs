@@ -242,7 +242,7 @@ namespace TorteVik.Classes
                 cell29.AddElement(new Paragraph("International Classification", fontNormal));
                 cell29.VerticalAlignment = 1;
                 PdfPCell cell30 = new PdfPCell();
-                cell30.AddElement(new Paragraph("tm1Object.internationalClassificationNumber", fontNormal));
+                cell30.AddElement(new Paragraph(Convert.ToString(tm1Object.internationalClassificationNumber), fontNormal));
                 cell30.VerticalAlignment = 1;
                 table7.AddCell(cell26);
                 table7.AddCell(cell27);
