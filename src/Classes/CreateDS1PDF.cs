@@ -543,13 +543,13 @@ namespace TorteVik.Classes
             PdfPCell textNameD6 = new PdfPCell();
             textNameD6.VerticalAlignment = Element.ALIGN_LEFT;
             // The sheet count prefers the explicit representationPages value. When that value is 0
-            // or less, the number of drawings is used instead. The text is parsed with int.Parse,
-            // so a non-numeric value throws and generation fails.
+            // or less, or is not a number, the number of drawings is used instead.
             if (ds1Object.d6DefinitiveStatement != null)
             {
                 if (ds1Object.representationPages != null)
                 {
-                    if (int.Parse(ds1Object.representationPages) > 0)
+                    int repPages;
+                    if (int.TryParse(ds1Object.representationPages, out repPages) && repPages > 0)
                     {
                         textNameD6.AddElement(new Paragraph("Representation.  Sheets: " + ds1Object.representationPages, normalDoc));
                     }
