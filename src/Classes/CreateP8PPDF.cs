@@ -327,7 +327,7 @@ namespace TorteVik.Classes
                 text21.VerticalAlignment = Element.ALIGN_CENTER;
 
                 PdfPCell text22 = new PdfPCell();
-                text22.AddElement(new Paragraph("tm1Object.internationalClassificationNumber", FONT8));
+                text22.AddElement(new Paragraph(Convert.ToString(tm1Object.internationalClassificationNumber), FONT8));
                 text22.VerticalAlignment = Element.ALIGN_CENTER;
 
                 table7.AddCell(text18);
@@ -619,7 +619,7 @@ namespace TorteVik.Classes
                 // pages, and only after document.Close() has flushed it can it be reopened here to
                 // stamp every page into the final ".pdf" file.
                 PdfReader reader = new PdfReader(fileName3);
-                FileStream fs = new FileStream(fileName4, FileMode.OpenOrCreate);
+                FileStream fs = new FileStream(fileName4, FileMode.Create);
 
                 PdfStamper stamper = new PdfStamper(reader, fs);
                 // PdfReader page numbers start at 1, so the loop runs from 1 to NumberOfPages
