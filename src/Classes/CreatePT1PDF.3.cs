@@ -2403,7 +2403,7 @@ namespace TorteVik.Classes
                 PdfReader reader = new iTextSharp.text.pdf.PdfReader(path1 + pdfFilename + "T.pdf");
                 // The final name drops the "T" suffix. This stream receives the stamped copy,
                 // while the reader reads the temporary copy.
-                System.IO.FileStream fs = new System.IO.FileStream(path1 + pdfFilename + ".pdf", System.IO.FileMode.OpenOrCreate);
+                System.IO.FileStream fs = new System.IO.FileStream(path1 + pdfFilename + ".pdf", System.IO.FileMode.Create);
                 // The stamper copies the reader's pages into fs unchanged, so any additions happen
                 // per page in the loop below.
                 PdfStamper stamper = new PdfStamper(reader, fs);
