@@ -3490,7 +3490,7 @@ namespace TorteVik.Classes
                 // Create a reader for the input document
                 PdfReader reader = new PdfReader(fileSaveLocation + lPDFFileNmae + "T.pdf");
                 // Create a stream for the output document  
-                FileStream os = new FileStream(fileSaveLocation + lPDFFileNmae + ".pdf", FileMode.OpenOrCreate);
+                FileStream os = new FileStream(fileSaveLocation + lPDFFileNmae + ".pdf", FileMode.Create);
                 // Create a stamper 
                 PdfStamper stamper = new PdfStamper(reader, os);
                 // Loop over the pages and add a watermark to each
