@@ -2239,10 +2239,9 @@ namespace TorteVik.Classes
 
        
         /// <summary>
-        /// Decides whether the register continuation page is printed. The checks form an else-if
-        /// chain on null: only the first of applicantSubstituted, namesChanged and assignees that
-        /// is non-null is tested for entries. Remarks are consulted only when all three collections
-        /// are null. A null rf2Register always gives false.
+        /// Decides whether the register continuation page is printed. Each of applicantSubstituted,
+        /// namesChanged and assignees that is non-null is tested for entries, and non-blank
+        /// remarks also require the page. A null rf2Register always gives false.
         /// </summary>
         private bool RF2Page2Required(RF1NewCopyrightObject p_fr1Object)
         {
@@ -2256,21 +2255,21 @@ namespace TorteVik.Classes
                         page2Req = true;
                     }
                 }
-                else if (p_fr1Object.rf2Register.namesChanged != null)
+                if (p_fr1Object.rf2Register.namesChanged != null)
                 {
                     if (p_fr1Object.rf2Register.namesChanged.Length > 0)
                     {
                         page2Req = true;
                     }
                 }
-                else if (p_fr1Object.rf2Register.assignees != null)
+                if (p_fr1Object.rf2Register.assignees != null)
                 {
                     if (p_fr1Object.rf2Register.assignees.Length > 0)
                     {
                         page2Req = true;
                     }
                 }
-                else if (p_fr1Object.rf2Register.remarks.Trim() != "")
+                if (p_fr1Object.rf2Register.remarks != null && p_fr1Object.rf2Register.remarks.Trim() != "")
                 {
                     page2Req = true;
                 }
@@ -2349,7 +2348,7 @@ namespace TorteVik.Classes
                             sb.Append("; ");
                         }
                     }
-                    returnVal += sb.ToString();
+                    returnVal = sb.ToString();
                 }
                 else if (playerType.ToLower() == "producer")
                 {
@@ -2401,7 +2400,7 @@ namespace TorteVik.Classes
                 {
                     sb.AppendLine(" \t• " + titles[i].titleName);
                 }
-                returnVal += sb.ToString();
+                returnVal = sb.ToString();
             }
             return returnVal;
         }
