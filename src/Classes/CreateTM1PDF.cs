@@ -707,9 +707,8 @@ namespace TorteVik.Classes
 
                 PdfReader reader = new PdfReader(pdfDocumentLocation + sPDFFileName + "T.pdf");
 
-                // OpenOrCreate does not truncate. If an older, longer "<name>.pdf" already exists,
-                // bytes past the new content's end stay in the file.
-                FileStream fs = new FileStream(pdfDocumentLocation + sPDFFileName + ".pdf", FileMode.OpenOrCreate);
+                // Create truncates any older "<name>.pdf", so none of its bytes stay in the file.
+                FileStream fs = new FileStream(pdfDocumentLocation + sPDFFileName + ".pdf", FileMode.Create);
                 // The stamper copies every page from the reader into fs. It must be closed before
                 // fs and the reader, because it only finishes writing on Close.
                 PdfStamper stamper = new PdfStamper(reader, fs);
