@@ -819,9 +819,9 @@ namespace TorteVik.Classes
             {
                 cm.AddErrorLog(cm.GetConfig(LocalFolders.errorLogPath.ToString()) + cm.GetConfig(XMLFileNames.errorLogFile.ToString()), cm.GetCurrentMethod(), "Internal Error", "Error catched in the specific method." + err.Message);
 
-                // On any failure the summary view is dropped, and the method still returns
-                // whatever record object was last being built, possibly only part filled.
+                // On any failure the summary view is dropped, and the method returns null.
                 dvOK = null;
+                objTMObject = null;
                 try
                 {
                     // Reporting to the web service is wrapped in its own try so that a network or
