@@ -30,7 +30,7 @@ namespace TorteVik.Classes
             myDView.Table.Columns.Add("Status");
             // Each design element replaces this object, so the caller gets only the last design in
             // the file. If there are no D1NewDesign elements, an empty object comes back. If
-            // parsing fails, whatever was filled in before the failure is returned.
+            // parsing fails, null is returned.
             D1NewDesignObject d1NewDesign = new D1NewDesignObject();
             BatchObject batchD = new BatchObject();
             XmlDocument xmlDoc = new XmlDocument();
@@ -925,6 +925,7 @@ namespace TorteVik.Classes
                     cm.GetConfig(LocalFolders.errorLogPath.ToString()) +
                     cm.GetConfig(XMLFileNames.errorLogFile.ToString()), cm.GetCurrentMethod(), "Internal Error", "Error catched in the specific method." + ex.Message);
                 myDView = null;
+                d1NewDesign = null;
 
                 try
                 {
@@ -940,8 +941,8 @@ namespace TorteVik.Classes
                 }
                 catch (Exception)
                 {
-                    // If the remote report fails, it is ignored and the partly filled design is
-                    // returned, the same as on the normal path.
+                    // If the remote report fails, it is ignored and null is returned, the same
+                    // as after any other logged error.
                     return d1NewDesign;
                 }
             }
@@ -954,8 +955,8 @@ namespace TorteVik.Classes
                     reader.Close();
                 }
             }
-            // Reached after a normal read, or after a parse error that was logged. The caller
-            // cannot tell these two cases apart from the value returned.
+            // Reached after a normal read, or after a parse error that was logged. After an
+            // error the value returned is null.
             return d1NewDesign;
         }
         #endregion
