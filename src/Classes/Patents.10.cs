@@ -735,8 +735,8 @@ namespace TorteVik.Classes
                                 // fees of 25.5 and 10 gives 135.5. The new total is stored back as
                                 // text and read again by the next entry's p4 request.
                                 totalBatchCost = double.Parse(batchRecord.estimatedBatchCost, CultureInfo.InvariantCulture) + totalBatchCostRQ;
-                                // ToString with no culture uses the current culture.
-                                batchRecord.estimatedBatchCost = totalBatchCost.ToString();
+                                // Stored with the invariant culture so the next entry parses it back the same way.
+                                batchRecord.estimatedBatchCost = totalBatchCost.ToString(CultureInfo.InvariantCulture);
 
                                 newRecord.p4RequestToRegistrar = p4Request;
                                 break;
