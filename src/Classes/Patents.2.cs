@@ -687,7 +687,7 @@ namespace TorteVik.Classes
                                 // 137.5. Because the sum is stored back into estimatedBatchCost,
                                 // each later entry adds to the new value.
                                 totalBatchCost = double.Parse(batchObject.estimatedBatchCost, System.Globalization.CultureInfo.InvariantCulture) + transFee;
-                                batchObject.estimatedBatchCost = totalBatchCost.ToString();
+                                batchObject.estimatedBatchCost = totalBatchCost.ToString(System.Globalization.CultureInfo.InvariantCulture);
                                 // The request object is attached only after its fees have been
                                 // added to the batch estimate.
                                 patentRec.p4RequestToRegistrar = p4RegistrarObject;
