@@ -762,7 +762,7 @@ namespace TorteVik.Classes
                                             // request fees. For example, "250" plus a request sum
                                             // of 150 gives 400, stored back as text.
                                             totalCost = double.Parse(batchObject.estimatedBatchCost, CultureInfo.InvariantCulture) + sumRequestCost;
-                                            batchObject.estimatedBatchCost = totalCost.ToString();
+                                            batchObject.estimatedBatchCost = totalCost.ToString(CultureInfo.InvariantCulture);
                                             p25PCtObject.p4RequestToRegistrar = p4RequestObject;
                                             break;
 
