@@ -67,7 +67,7 @@ namespace TorteVik.Classes
                 {
                     sResult.errorMessage = sResult.errorMessage + "Paymet method cannot null.\n\r";
                 }
-                if (P1PObject.batchObj.paymentMethod != "CC" && P1PObject.batchObj.paymentMethod == "CA")
+                if (P1PObject.batchObj.paymentMethod != "CC" && P1PObject.batchObj.paymentMethod != "AA")
                 {
                     sResult.errorMessage = sResult.errorMessage + "Paymet method can only be CC or AA. \n\r";
                 }
