@@ -1166,11 +1166,10 @@ namespace TorteVik.Classes
 
                 else if (currentStatus == "15") //"{Application withdrawn|Demande retirée|Cerere retrasă}"
                 {
-                    // The date is parsed with the current culture and compared with the local time
-                    // now, including the time of day, so an expiry of today at midnight is already
-                    // in the past after midnight. A string that will not parse throws to the
-                    // caller.
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    // The date is parsed with the current culture and compared with the start of
+                    // today's local date, so an expiry of today is still accepted. A string that
+                    // will not parse throws to the caller.
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         bRenew = true;
                     }
@@ -1182,7 +1181,7 @@ namespace TorteVik.Classes
 
                 else if (currentStatus == "45") //"{Patent lapsed|Patent tombé en déchéance|Brevet decăzut}"
                 {
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         bRenew = true;
                     }
@@ -1194,7 +1193,7 @@ namespace TorteVik.Classes
 
                 else if (currentStatus == "48") //"{Application award process|Demande processus de récompense|Cerere de premiere}"
                 {
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         bRenew = true;
                     }
@@ -1206,7 +1205,7 @@ namespace TorteVik.Classes
 
                 else if (currentStatus == "50") //"{Patent renewal process|Brevet processus de renouvellement|Brevet reinnoire}"
                 {
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         bRenew = true;
                     }
@@ -1218,7 +1217,7 @@ namespace TorteVik.Classes
 
                 else if (currentStatus == "60") //"{Patent RR process|Brevet processus de ?|Brevet RR}"
                 {
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         bRenew = true;
                     }
