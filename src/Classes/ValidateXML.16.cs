@@ -196,9 +196,10 @@ namespace TorteVik.Classes
                                             // Both sides are parsed with the invariant culture, so
                                             // "." is the decimal separator whatever the machine
                                             // locale. For example, "1200.00" and "1200" compare
-                                            // equal. A missing or unparsable estimated renewal
-                                            // amount throws, and the outer catch handles it.
-                                            if (double.Parse(p10RestoreObjectArray.p10ArrayObj[i].feesPayable[rr].estimatedRenewalFees.Trim(),System.Globalization.CultureInfo.InvariantCulture) != double.Parse(prenewalResponse.renewalFeeList[rr2].renewalAmount.Trim(),System.Globalization.CultureInfo.InvariantCulture))
+                                            // equal. A missing estimated renewal amount is not
+                                            // compared. An unparsable one throws, and the outer
+                                            // catch handles it.
+                                            if (p10RestoreObjectArray.p10ArrayObj[i].feesPayable[rr].estimatedRenewalFees != null && double.Parse(p10RestoreObjectArray.p10ArrayObj[i].feesPayable[rr].estimatedRenewalFees.Trim(),System.Globalization.CultureInfo.InvariantCulture) != double.Parse(prenewalResponse.renewalFeeList[rr2].renewalAmount.Trim(),System.Globalization.CultureInfo.InvariantCulture))
                                             {
                                                 xmlValidationObj.errorMessage = xmlValidationObj.errorMessage + "Fees payable amount does not match the prescribed amount " + itemPos.ToString() + ". Application number " + p10RestoreObjectArray.p10ArrayObj[i].applicationNumber + Environment.NewLine;
                                                 xmlValidationObj.noError = false;
