@@ -17,8 +17,8 @@ namespace TorteVik.Classes
         /// <summary>
         /// Writes a single-record batch file for one late lodgement record. Batch and record fields
         /// that are null are left out. UseOfficeData and DisplayOwnCountry are always written, as 1
-        /// or 0. Any exception is logged locally and to the service and is not rethrown, so the
-        /// caller cannot tell that the file was not written.
+        /// or 0. Any exception is logged locally and to the service and is then rethrown, so the
+        /// caller can tell that the file was not written.
         /// </summary>
         private void CreateP5XMLFile(string p_batchFolderName, string p_batchNumber, P5LateLodgementObject p_to, BatchObject p_bo, Int32 p_listIndex)
         {
@@ -232,6 +232,7 @@ namespace TorteVik.Classes
                 catch (Exception)
                 {
                 }
+                throw;
             }
         }
         /// <summary>
@@ -538,6 +539,7 @@ namespace TorteVik.Classes
                                         TransObj.title = po.patentTitle;                                        
                                         if (po.applicants != null)
                                         {
+                                            appObj = new ApplicantObject();
                                             for (int j = 0; j < po.applicants.Length; j++)
                                             {
                                                 appObj.name = po.applicants[j].name;
