@@ -439,17 +439,22 @@ namespace TorteVik.Classes
                                 }
                                 if (tm5Object.tm5ArrayObj[i].applicant != null)
                                 {
-                                    // The break here only leaves the applicant loop. The outer
-                                    // record loop goes on to the attachment checks with the error
-                                    // already recorded.
+                                    // The break here leaves the applicant loop, and the flag then
+                                    // stops the outer record loop as well.
+                                    bool applicantNameEmpty = false;
                                     for (int ci = 0; ci < tm5Object.tm5ArrayObj[i].applicant.Length; ci++)
                                     {
                                         if (tm5Object.tm5ArrayObj[i].applicant[ci].name == "")
                                         {
                                             validationObject.errorType = "B";
                                             validationObject.errorMessage = validationObject.errorMessage + "Applicant name cannot be empty on record at position " + recordPosition + ".\n\r";
+                                            applicantNameEmpty = true;
                                             break;
                                         }
+                                    }
+                                    if (applicantNameEmpty)
+                                    {
+                                        break;
                                     }
                                 }
 
