@@ -25,7 +25,7 @@ namespace TorteVik.Classes
             // Builds one standalone XML file for a single trademark record, using the same
             // TMADVERTISEMENT_BATCH / BatchDetails / TMAdvertisement layout as the batch file, so
             // each file can be handled like a one-record batch. Any exception is logged here and
-            // not rethrown, so the caller carries on with the next record.
+            // then rethrown, so the caller reports the failure.
             try
             {
                 XmlDocument xmlDoc = new XmlDocument();
@@ -351,6 +351,8 @@ namespace TorteVik.Classes
                 {
 
                 }
+
+                throw;
             }
         }
 
@@ -887,8 +889,8 @@ namespace TorteVik.Classes
                                 if (tmaObject != null && batchObject != null)
                                 {
                                     CreateTMAXMLFile(tempFolder, batchObject.batchNumber, tmaObject, batchObject, listIndex);
-                                    // The index is advanced even if CreateTMAXMLFile logged an
-                                    // error, so file numbers stay in step with the record's
+                                    // The index is advanced after each record is written, so
+                                    // file numbers stay in step with the record's
                                     // position in the batch.
                                     listIndex++;
                                     totalEstimatedBatchCost = totalEstimatedBatchCost + estimatedCost;
