@@ -9,8 +9,8 @@ namespace TorteVik.Classes
         /// Builds one XML file for a single new design filing and saves it in the batch folder. The
         /// file name is plain concatenation, so p_batchFolderName must already end with a path
         /// separator. For example, folder "C:\Batches\", batch "B100" and index 2 give
-        /// "C:\Batches\B100_2.xml". Any exception is logged and reported, then swallowed, so the
-        /// caller gets no error signal. On failure no file is written, because Save is the last
+        /// "C:\Batches\B100_2.xml". Any exception is logged and reported, then rethrown to the
+        /// caller. On failure no file is written, because Save is the last
         /// step.
         /// </summary>
         private void CreateDS1XMLFile(string p_batchFolderName, string p_batchNumber, D1NewDesignObject p_to, BatchObject p_bo, int p_listIndex)
@@ -805,6 +805,8 @@ namespace TorteVik.Classes
                 catch (Exception)
                 {
                 }
+
+                throw;
             }
         }
     }
