@@ -63,7 +63,7 @@ namespace TorteVik.Classes
                 {
                     result.errorMessage = result.errorMessage + "Paymet method cannot null.\n\r";
                 }
-                if (d1oarr.batchObj.paymentMethod != "CC" && d1oarr.batchObj.paymentMethod == "CA")
+                if (d1oarr.batchObj.paymentMethod != "CC" && d1oarr.batchObj.paymentMethod != "AA")
                 {
                     result.errorMessage = result.errorMessage + "Paymet method can only be CC or AA. \n\r";
                 }
