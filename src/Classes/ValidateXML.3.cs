@@ -385,7 +385,7 @@ namespace TorteVik.Classes
                                         // alone replaces any other protocol flags.
                                         System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
                                         CUBAApplicationWS.PublicPatentObject tPublObj = new CUBAApplicationWS.PublicPatentObject();
-                                        tPublObj = wsAppServ.GetRenewalPatentObject(p4Obj.applicationNumber, GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "YOUR_SERVICE_KEY");
+                                        tPublObj = wsAppServ.GetRenewalPatentObject(p4Obj.applicationNumber, GlobalVariables.userAccount, GlobalVariables.userAccountPWD, GlobalVariables.servKey);
                                         if (tPublObj.noError)
                                         {
                                             p4Obj.title = tPublObj.patentTitle;
