@@ -476,7 +476,7 @@ namespace TorteVik.Classes
                                                                     // it would add nothing. Two flagged items with
                                                                     // estimates 30 and 20 give a recordCost of 50 for
                                                                     // the record.
-                                                                    if (tmpOCDO.extentionFees && tmpOCDO.estimatedExtentionFees != "0")
+                                                                    if (tmpOCDO.extentionFees && tmpOCDO.estimatedExtentionFees != "0" && tmpOCDO.estimatedExtentionFees != "")
                                                                     {
                                                                         recordCost += double.Parse(tmpOCDO.estimatedExtentionFees, System.Globalization.CultureInfo.InvariantCulture);
                                                                     }
@@ -493,7 +493,7 @@ namespace TorteVik.Classes
                                                                     break;
                                                                 case "estimatedrestorationfees":
                                                                     tmpOCDO.estimatedRestorationFees = cn.InnerText;
-                                                                    if (tmpOCDO.restorationFees && tmpOCDO.estimatedRestorationFees != "0")
+                                                                    if (tmpOCDO.restorationFees && tmpOCDO.estimatedRestorationFees != "0" && tmpOCDO.estimatedRestorationFees != "")
                                                                     {
                                                                         recordCost += double.Parse(tmpOCDO.estimatedRestorationFees, System.Globalization.CultureInfo.InvariantCulture);
                                                                     }
@@ -698,7 +698,7 @@ namespace TorteVik.Classes
                                                 aO.countryCode = obj.applicants[j].countryCode;
                                                 aO.zipCode = obj.applicants[j].zipCode;
                                                 aO.town = obj.applicants[j].town;
-                                                aO.phone = obj.applicants[j].name;
+                                                aO.phone = obj.applicants[j].phone;
                                                 aO.fax = obj.applicants[j].fax;
                                                 aO.email = obj.applicants[j].email;
 
