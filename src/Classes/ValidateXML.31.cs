@@ -75,16 +75,19 @@ namespace TorteVik.Classes
                     if ((abo.batchObj.recordCount == "" | abo.batchObj.recordCount == "0") || abo.batchObj.recordCount == null)
                     {
                         functionReturnValue.errorMessage = functionReturnValue.errorMessage + "Record count in the batch cannot be zero." + "\n\r";
+                        functionReturnValue.noError = false;
                     }
                     if (abo.batchObj.paymentMethod == "" || abo.batchObj.paymentMethod == null)
                     {
                         functionReturnValue.errorMessage = functionReturnValue.errorMessage + "Paymet method cannot null." + "\n\r";
+                        functionReturnValue.noError = false;
                     }
                     // A null or empty payment method also fails this test, so such a batch gets
                     // both the "null" and the "only AA" messages.
                     if (abo.batchObj.paymentMethod != "AA")
                     {
                         functionReturnValue.errorMessage = functionReturnValue.errorMessage + "Paymet method can only be AA." + "\n\r";
+                        functionReturnValue.noError = false;
                     }
             
 
@@ -310,6 +313,7 @@ namespace TorteVik.Classes
                                             if (abo.d10ArrayObj[abu].addressForService == null)
                                             {
                                                 functionReturnValue.errorMessage = functionReturnValue.errorMessage + "Address for service cannot be empty on record at position " + recPos.ToString() + "." + "\n\r";
+                                                functionReturnValue.noError = false;
                                                 break;
                                             }
                                             if (abo.d10ArrayObj[abu].addressForService != null)
@@ -317,11 +321,13 @@ namespace TorteVik.Classes
                                                 if (abo.d10ArrayObj[abu].addressForService.name == "")
                                                 {
                                                     functionReturnValue.errorMessage = functionReturnValue.errorMessage + "Address for service name cannot be empty on record at position " + recPos.ToString() + "." + "\n\r";
+                                                    functionReturnValue.noError = false;
                                                     break;
                                                 }
                                                 if (abo.d10ArrayObj[abu].addressForService.address == "")
                                                 {
                                                     functionReturnValue.errorMessage = functionReturnValue.errorMessage + "Address for service's address cannot be empty on record at position " + recPos.ToString() + "." + "\n\r";
+                                                    functionReturnValue.noError = false;
                                                     break;
                                                 }
                                                 // Only the exact, case-sensitive code "ZA" is
@@ -329,12 +335,14 @@ namespace TorteVik.Classes
                                                 if (abo.d10ArrayObj[abu].addressForService.countryCode != "ZA")
                                                 {
                                                     functionReturnValue.errorMessage = functionReturnValue.errorMessage + "Address for service's country code is invalid on record at position " + recPos.ToString() + "." + "\n\r";
+                                                    functionReturnValue.noError = false;
                                                     break;
                                                 }
 
                                                 if (abo.d10ArrayObj[abu].addressForService.email == "")
                                                 {
                                                     functionReturnValue.errorMessage = functionReturnValue.errorMessage + "Address for service's email address cannot be blank at position " + recPos.ToString() + "." + "\n\r";
+                                                    functionReturnValue.noError = false;
                                                     break;
                                                 }
                                                 // A blank email has already broken out above, so
@@ -344,6 +352,7 @@ namespace TorteVik.Classes
                                                     if (IsValidEmail(abo.d10ArrayObj[abu].addressForService.email) == false)
                                                     {
                                                         functionReturnValue.errorMessage = functionReturnValue.errorMessage + "Address for service's email is not valid at position " + recPos.ToString() + "." + "\n\r";
+                                                        functionReturnValue.noError = false;
                                                         break;
                                                     }
                                                 }
@@ -351,6 +360,7 @@ namespace TorteVik.Classes
                                             if (abo.d10ArrayObj[abu].applicant == null)
                                             {
                                                 functionReturnValue.errorMessage = functionReturnValue.errorMessage + "Applicant details cannot be empty on record at position " + recPos.ToString() + "." + "\n\r";
+                                                functionReturnValue.noError = false;
                                                 break;
                                             }
                                             if (abo.d10ArrayObj[abu].applicant != null)
@@ -363,6 +373,7 @@ namespace TorteVik.Classes
                                                     if (abo.d10ArrayObj[abu].applicant[applicantCount].name == "")
                                                     {
                                                         functionReturnValue.errorMessage = functionReturnValue.errorMessage + "Applicant name cannot be empty on record at position " + recPos.ToString() + "." + "\n\r";
+                                                        functionReturnValue.noError = false;
                                                         break;
                                                     }
                                                 }
@@ -375,16 +386,19 @@ namespace TorteVik.Classes
                                             if (!ValidRecordExtension(abo.d10ArrayObj[abu].recAttachments))
                                             {
                                                 functionReturnValue.errorMessage = functionReturnValue.errorMessage + "Invalid document extension on record at position " + recPos.ToString() + ". Only pdf files can be attached. \n\r";
+                                                functionReturnValue.noError = false;
                                                 break;
                                             }
                                             if (!ValidRecordDescription(abo.d10ArrayObj[abu].recAttachments))
                                             {
                                                 functionReturnValue.errorMessage = functionReturnValue.errorMessage + "Invalid document description length on record at position " + recPos.ToString() + ". Maximum description length is 255. \n\r";
+                                                functionReturnValue.noError = false;
                                                 break;
                                             }
                                             if (!ValidRecordType(abo.d10ArrayObj[abu].recAttachments, "PT"))
                                             {
                                                 functionReturnValue.errorMessage = functionReturnValue.errorMessage + "Invalid document type code on record at position " + recPos.ToString() + ". Please check system help for allowed document type codes. \n\r";
+                                                functionReturnValue.noError = false;
                                                 break;
                                             }
                                             
