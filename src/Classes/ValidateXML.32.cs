@@ -112,6 +112,10 @@ namespace TorteVik.Classes
                     createNode.AppendChild(applicationNumberNode);
                 }
 
+                XmlNode useOfficeDataNode = doc.CreateElement("UseOfficeData");
+                useOfficeDataNode.AppendChild(doc.CreateTextNode(d_to.useOfficeData ? "1" : "0"));
+                createNode.AppendChild(useOfficeDataNode);
+
                 if (d_to.articles != null)
                 {
                     XmlNode articlesNode = doc.CreateElement("Articles");
@@ -836,7 +840,7 @@ namespace TorteVik.Classes
                                 // "42" give 42_0, 42_1 and 42_2.
                                 if (bc != null && m != null)
                                 { 
-                                    CreateD10XMLFile(folderName, bc.batchNumber, m, bc, totalRecordCount);
+                                    CreateD18XMLFile(folderName, bc.batchNumber, m, bc, totalRecordCount);
                                     totalRecordCount++;
                                     // The batch total is the sum of the per-request totals. For
                                     // example, requests of 30 and 45.5 give 75.5.
@@ -851,7 +855,7 @@ namespace TorteVik.Classes
                 // count passed is the one declared in the header, not the number of files written.
                 if (bc != null && m != null)
                 { 
-                    UpdateXMLBatchCostCount(Path.GetFileName(infile), bc.batchNumber, totalBatchCosts.ToString(), bc.recordCount);
+                    UpdateXMLBatchCostCount(Path.GetFileName(infile), bc.batchNumber, totalBatchCosts.ToString(CultureInfo.InvariantCulture), bc.recordCount);
                 }
             }
             catch (Exception ex)
