@@ -63,7 +63,7 @@ namespace TorteVik.Classes
                 {
                     xvo.errorMessage = xvo.errorMessage + "Paymet method cannot null.\n\r";
                 }
-                else if (rf1.batchObj.paymentMethod != "CC" && rf1.batchObj.paymentMethod == "CA")
+                else if (rf1.batchObj.paymentMethod != "CC" && rf1.batchObj.paymentMethod != "AA")
                 {
                     xvo.errorMessage = xvo.errorMessage + "Paymet method can only be CC or AA. \n\r";
                 }
