@@ -71,7 +71,7 @@ namespace TorteVik.Classes
                     xmlObj.errorMessage = xmlObj.errorMessage + "Paymet method cannot null.\n\r";
                 }
 
-                if (resObj.batchObj.paymentMethod != "CC" && resObj.batchObj.paymentMethod == "CA")
+                if (resObj.batchObj.paymentMethod != "CC" && resObj.batchObj.paymentMethod != "AA")
                 {
                     xmlObj.errorMessage = xmlObj.errorMessage + "Paymet method can only be CC or AA. \n\r";
                 }
@@ -535,15 +535,14 @@ namespace TorteVik.Classes
                             {
                                 if (opRs.stringValue != "")
                                 {
-                                    // This assigns rather than appends, so the service's text
-                                    // replaces any messages gathered earlier. It does not end the
-                                    // record loop either.
-                                    xmlObj.errorMessage = opRs.stringValue + "\n\r";
+                                    // The service's text is appended to the messages gathered
+                                    // earlier. It does not end the record loop.
+                                    xmlObj.errorMessage = xmlObj.errorMessage + opRs.stringValue + "\n\r";
                                 }
                             }
                             else
                             {
-                                xmlObj.errorMessage = opRs.stringValue + "\n\r";
+                                xmlObj.errorMessage = xmlObj.errorMessage + (string.IsNullOrEmpty(opRs.stringValue) ? "Addition to patent number could not be checked on record at position " + ni.ToString() + "." : opRs.stringValue) + "\n\r";
 
                             }
                         }
@@ -555,12 +554,12 @@ namespace TorteVik.Classes
                             {
                                 if (opRs.stringValue != "")
                                 {
-                                    xmlObj.errorMessage = opRs.stringValue + "\n\r";
+                                    xmlObj.errorMessage = xmlObj.errorMessage + opRs.stringValue + "\n\r";
                                 }
                             }
                             else
                             {
-                                xmlObj.errorMessage = opRs.stringValue + "\n\r";
+                                xmlObj.errorMessage = xmlObj.errorMessage + (string.IsNullOrEmpty(opRs.stringValue) ? "Fresh application base could not be checked on record at position " + ni.ToString() + "." : opRs.stringValue) + "\n\r";
 
                             }
                         }
