@@ -711,6 +711,8 @@ namespace TorteVik.Classes
                                                             case "associationnumber":
                                                                 {
                                                                     association.association = as0.InnerText;
+                                                                    tmpAssociation.Add(association);
+                                                                    association = new AssociationsObject();
                                                                     break;
                                                                 }
                                                         }
@@ -720,8 +722,6 @@ namespace TorteVik.Classes
                                                     // each time this case runs. A second ASSOCIATIONS
                                                     // element in the same application replaces the
                                                     // first.
-                                                    tmpAssociation.Add(association);
-
                                                     association = new AssociationsObject();
 
                                                     tempAssociations = new AssociationsObject[tmpAssociation.Count];
