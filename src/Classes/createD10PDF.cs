@@ -316,7 +316,7 @@ namespace TorteVik.Classes
                     for (int ii = 0; ii< d10Object.feesPayable.Length;ii++)
                     {
                         //Check Payment Type
-                        if(d10Object.feesPayable[0].renewalFees == true)
+                        if(d10Object.feesPayable[ii].renewalFees == true)
                         {
                             // estimatedRenewalFees must be a plain integer string. Decimals,
                             // blanks or null make int.Parse throw, and the catch below turns that
@@ -327,7 +327,7 @@ namespace TorteVik.Classes
                         }
                     }
 
-                    // setFees stays false when the first entry is not a renewal, so the dotted
+                    // setFees stays false when no entry is a renewal, so the dotted
                     // placeholders for amount and year are kept.
                     if(setFees == true)
                     {
