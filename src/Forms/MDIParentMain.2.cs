@@ -60,6 +60,7 @@ namespace TorteVik.Forms
                 if (valStatus)
                 {
                     cXMLObj = vXML.DetailedValidationPost(sourceFile, p_fileType, GlobalVariables.userPKID);
+                    errorMessage = cXMLObj.errorMessage;
                     if (cXMLObj.errorMessage == "")
                     {
                         //Split bulk xml file
@@ -79,6 +80,7 @@ namespace TorteVik.Forms
                                 cm.GetConfig(LocalFolders.errorLogPath.ToString()) +
                                 cm.GetConfig(XMLFileNames.errorLogFile.ToString()), p_xmlFileName, p_fileType,
                                 "Error validation XML file : " + p_xmlFileName + ".  " + splitReturn);
+                            errorMessage = splitReturn;
                             // Every failure path logs locally, sets the status to XML Error and
                             // moves the file to the error folder, in that order, before trying the
                             // server log.
@@ -156,9 +158,9 @@ namespace TorteVik.Forms
                 EnableDisable(true);
             }
 
-            // The value returned comes from the detailed validation object, which holds an empty
-            // message unless detailed validation ran and failed.
-            return cXMLObj.errorMessage;
+            // The value returned is the message of the step that failed, and is empty only when
+            // every step succeeded.
+            return errorMessage;
         }
 
         /// <summary>
@@ -203,8 +205,9 @@ namespace TorteVik.Forms
                     arrFiles = fs.GetFiles(folderPath, cm.GetConfig(FileExtensions.xmlFiles.ToString()));
 
                     // Every XML file in the batch folder is priced, signed and uploaded against
-                    // the same BatchPKID. response holds only the outcome of the last file that
-                    // was attempted, so an earlier failure can be overwritten by a later success.
+                    // the same BatchPKID. Once any file fails, response stays failed for the
+                    // rest of the batch.
+                    var fileFailed = false;
                     foreach (FileObject xmlFile in arrFiles)
                     {
                         var physicalFilePath = folderPath + xmlFile.FileName;
@@ -332,7 +335,7 @@ namespace TorteVik.Forms
 
 
                         // When signing fails the file is skipped without being uploaded and
-                        // response is left unchanged, so that file does not count as a failure.
+                        // counts as a failure.
                         if (signResult.noError)
                         {
                             var sendFileWS = new ApplicationServicesSoapClient();
@@ -366,23 +369,31 @@ namespace TorteVik.Forms
 
                                 if (uploadResult.noError)
                                 {
-                                    response.noError = true;
+                                    response.noError = !fileFailed;
                                 }
                                 else
                                 {
+                                    fileFailed = true;
                                     response.noError = false;
                                     response.errorMessage = uploadResult.errorMessage;
                                 }
                             }
                             else
                             {
+                                fileFailed = true;
                                 response.noError = false;
                                 response.errorMessage = "The file selected exceeds the size limit for uploads.";
                             }
                         }
+                        else
+                        {
+                            fileFailed = true;
+                            response.noError = false;
+                            response.errorMessage = "The file could not be signed.";
+                        }
                     }
 
-                    // The batch is closed on the server only when the last upload succeeded.
+                    // The batch is closed on the server only when every upload succeeded.
                     // Otherwise the batch stays open and the caller sees noError false.
                     if (response.noError)
                     {
@@ -449,6 +460,7 @@ namespace TorteVik.Forms
                     var arrFiles = new ArrayList();
                     arrFiles = fs.GetFiles(folderPath, cm.GetConfig(FileExtensions.xmlFiles.ToString()));
 
+                    var fileFailed = false;
                     foreach (FileObject xmlFile in arrFiles)
                     {
                         var physicalFilePath = folderPath + xmlFile.FileName;
@@ -487,16 +499,18 @@ namespace TorteVik.Forms
 
                             if (uploadResult.noError)
                             {
-                                response.noError = true;
+                                response.noError = !fileFailed;
                             }
                             else
                             {
+                                fileFailed = true;
                                 response.noError = false;
                                 response.errorMessage = uploadResult.errorMessage;
                             }
                         }
                         else
                         {
+                            fileFailed = true;
                             response.noError = false;
                             response.errorMessage = "The file selected exceeds the size limit for uploads.";
                         }
