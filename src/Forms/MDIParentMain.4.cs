@@ -391,15 +391,17 @@ namespace TorteVik.Forms
                                     case "7":
                                         v_batchStatus = "Synchronized";
                                         break;
-                                    // An unknown code leaves v_batchStatus empty, and that empty
-                                    // status is still written by UpdateXMLStatus below.
+                                    // An unknown code leaves v_batchStatus empty, and then no
+                                    // status is written by UpdateXMLStatus below.
                                     default:
                                         break;
                                 }
 
                                 // The status is written to the local log only. The grid loaded
                                 // above still shows the old values until the next load.
-                                UpdateXMLStatus(dataGridViewMain[1, i].Value.ToString(), dataGridViewMain[7, i].Value.ToString(), dataGridViewMain[4, i].Value.ToString(), v_batchStatus);
+                                if (v_batchStatus != "") {
+                                    UpdateXMLStatus(dataGridViewMain[1, i].Value.ToString(), dataGridViewMain[7, i].Value.ToString(), dataGridViewMain[4, i].Value.ToString(), v_batchStatus);
+                                }
                             } else { }
                         } else {
                         }
@@ -449,7 +451,7 @@ namespace TorteVik.Forms
                 if (v_canUpload) {
                     for (int i = 0; i < dataGridViewMain.Rows.Count; i++) {
                         // The check box value must render as "True" or "False". A null cell
-                        // throws, and the silent catch below then ends the click with no message.
+                        // throws, and the catch below then ends the click with an error message.
                         if (Boolean.Parse(dataGridViewMain[5, i].Value.ToString())) {
                             if (dataGridViewMain[4, i].Value.ToString() != "Not Submitted") {
                                 v_allNew = false;
@@ -551,11 +553,12 @@ namespace TorteVik.Forms
                         MessageBox.Show("Invalid selection. Only files with status Not Submitted can be validated.", "Invalid Selection", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 } else {
-                    // This is reached with a null response too. Then versionNumber throws, the
-                    // catch swallows it, and no message is shown.
+                    // This is reached with a null response too. Then versionNumber throws, and
+                    // the catch shows the error.
                     MessageBox.Show("Your CUBA Desktop Client is currently on version " + xmlVersion + ". You need to update your version of CUBA Desktop Client to " + cubaVersionResponse.versionNumber + " in order to perform this operation.\n\r You can download CUBA Desktop Client from " + cubaVersionResponse.versionLink, "CUBA Version Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             } catch (Exception ex) {
+                MessageBox.Show("Error - " + ex.Message, "Error Validating XML files.", MessageBoxButtons.OK, MessageBoxIcon.Error);
             } finally {
                 Cursor.Current = Cursors.Default;
                 btnValidate.Enabled = true;
@@ -656,7 +659,7 @@ namespace TorteVik.Forms
                                     Cursor.Current = Cursors.WaitCursor;
                                     // Rows are sent one at a time in grid order, and the mode
                                     // picks the submit routine. A record count that fails to parse
-                                    // aborts the remaining rows through the silent catch.
+                                    // aborts the remaining rows, and the catch reports the error.
                                     if (Boolean.Parse(dataGridViewMain[5, i].Value.ToString()) && (dataGridViewMain[4, i].Value.ToString() == "Validated" || dataGridViewMain[4, i].Value.ToString() == "Submission Error")) {
                                         v_hasSelected = true;
                                         v_fileNo = dataGridViewMain[1, i].Value.ToString();
@@ -708,6 +711,8 @@ namespace TorteVik.Forms
                     MessageBox.Show("Your CUBA Desktop Client is currently on version " + xmlVersion + ". You need to update your version of CUBA Desktop Client to " + cubaVersionResponse.versionNumber + " in order to perform this operation.\n\r You can download CUBA Desktop Client from " + cubaVersionResponse.versionLink, "CUBA Version Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             } catch (Exception ex) {
+                Cursor.Current = Cursors.Default;
+                MessageBox.Show("Error submitting XML files. Remaining files were not submitted; check the file statuses. " + ex.Message, "Error Submitting XML files.", MessageBoxButtons.OK, MessageBoxIcon.Error);
             } finally {
                 // agreeTerms is reset even when an exception occurs, so stale consent cannot carry
                 // over to a later click.
