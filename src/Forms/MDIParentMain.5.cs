@@ -198,6 +198,10 @@ namespace TorteVik.Forms
                         "\n\r You can download CUBA Desktop Client from " + cubaVersion?.versionLink, "CUBA Version Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
+            catch (Exception ex) when (ex is System.ServiceModel.CommunicationException || ex is TimeoutException || ex is IOException || ex is UnauthorizedAccessException)
+            {
+                MessageBox.Show("Error submitting XML File - " + xmlFileName + ". " + ex.Message + " Please refresh the list to check the file status, then try again or contact the system administrator.", "Submission Failed.", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             catch (System.InvalidOperationException)
             {
                 /* Chamber without XML selected, submit button should be disabled if there is no Valid CUBA XML File Selected */
@@ -207,7 +211,7 @@ namespace TorteVik.Forms
             {
                 /* Supressing exception when user closes the agreement/PFX validation forms */
             }
-            // Both catches above swallow everything, so these two lines run after every outcome.
+            // The catches above end every error, so these two lines run after every outcome.
             // The status label and the terms flag never carry over to the next submission.
             statusLabelNetwork.Text = "Ready";
             GlobalVariables.agreeTerms = false;
