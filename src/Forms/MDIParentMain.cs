@@ -157,6 +157,11 @@ namespace TorteVik.Forms
 
         private void client_DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            if (e.Cancelled || e.Error != null)
+            {
+                MessageBox.Show("New CUBA Version could not be downloaded.");
+                return;
+            }
             MessageBox.Show("New CUBA Version has been successfully downloaded.");
             System.Diagnostics.Process.Start(ConfigurationManager.AppSettings["cubaUpdatesFolder"] + cubaFileName);
             Application.Exit();
