@@ -307,7 +307,7 @@ namespace TorteVik.Forms
                         }
                     }
                 }
-                if (verFound == false && connError == false)
+                if (verFound == false && connError == false && currentVersDetails != null)
                 {
                     MessageBox.Show("A newer version of CUBA Desktop Client [" + currentVersDetails.versionNumber + "] is available.  You can download CUBA Desktop Client from " + currentVersDetails.versionLink, "CUBA Desktop Client update.", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
