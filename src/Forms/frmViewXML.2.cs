@@ -274,9 +274,9 @@ namespace TorteVik.Forms
                         dataGridViewXML[1, d].Value = dv.Table.Rows[d].ItemArray.GetValue(1).ToString();    // Title
                         dataGridViewXML[2, d].Value = dv.Table.Rows[d].ItemArray.GetValue(2).ToString();    // Class
                         dataGridViewXML[3, d].Value = dv.Table.Rows[d].ItemArray.GetValue(3).ToString();    // Ser / App No
-                        dataGridViewXML[4, d].Value = dv.Table.Rows[d].ItemArray.GetValue(2).ToString();    // BatchNo = Class
-                        dataGridViewXML[5, d].Value = dv.Table.Rows[d].ItemArray.GetValue(3).ToString();    // XML Type = App No
-                        dataGridViewXML[6, d].Value = dv.Table.Rows[d].ItemArray.GetValue(5).ToString();    // FileName = Status
+                        dataGridViewXML[4, d].Value = dv.Table.Rows[d].ItemArray.GetValue(4).ToString();    // BatchNo
+                        dataGridViewXML[5, d].Value = dv.Table.Rows[d].ItemArray.GetValue(5).ToString();    // XML Type
+                        dataGridViewXML[6, d].Value = fileName;                                             // FileName
                     }
 
                     dataGridViewXML.ClearSelection();
