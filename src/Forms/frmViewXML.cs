@@ -136,9 +136,8 @@ namespace TorteVik.Forms
 							l_View = this.GetFilesObject(l_fileLocation + this.xmlGroupFolderName);
 
 						this.LoadMainGrid(l_View, "Waiting for server");
-						// This handler has no catch of its own. If a server call or the user-id
-						// parse throws, control jumps to the empty catch below, and the log
-						// overlay and the window title are skipped.
+						// This handler catches its own errors. If a server call or the user-id
+						// parse throws, it shows a message and loading carries on.
 						this.btnRefresh_Click(sender, e);
 						break;
 					
@@ -274,9 +273,9 @@ namespace TorteVik.Forms
 						this.dataGridViewXML[1, count].Value = l_View.Table.Rows[count].ItemArray.GetValue(1).ToString();
 						this.dataGridViewXML[2, count].Value = l_View.Table.Rows[count].ItemArray.GetValue(2).ToString();
 						this.dataGridViewXML[3, count].Value = l_View.Table.Rows[count].ItemArray.GetValue(3).ToString();
-						this.dataGridViewXML[4, count].Value = l_View.Table.Rows[count].ItemArray.GetValue(2).ToString();
-						this.dataGridViewXML[5, count].Value = l_View.Table.Rows[count].ItemArray.GetValue(3).ToString();
-						this.dataGridViewXML[6, count].Value = l_View.Table.Rows[count].ItemArray.GetValue(5).ToString();
+						this.dataGridViewXML[4, count].Value = l_View.Table.Rows[count].ItemArray.GetValue(4).ToString();
+						this.dataGridViewXML[5, count].Value = l_View.Table.Rows[count].ItemArray.GetValue(5).ToString();
+						this.dataGridViewXML[6, count].Value = fileName;
 					}
 
 					this.dataGridViewXML.ClearSelection();
@@ -1132,6 +1131,8 @@ namespace TorteVik.Forms
 		{
 			string l_submittedStatus= "";
 
+			try
+			{
 			for (int count=0;count<this.dataGridViewXML.Rows.Count;count++)
 			{
 				if (this.xmlFileStatus == "Submitted" || this.xmlFileStatus == "In Progress")
@@ -1165,6 +1166,12 @@ namespace TorteVik.Forms
 				
 				}    
                 
+			}
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show("Error - " + ex.Message, "Error Refresh.", 
+					MessageBoxButtons.OK, MessageBoxIcon.Hand);	
 			}
 			this.UpdateFileGrid();
 		}
