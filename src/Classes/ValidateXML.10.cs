@@ -19,9 +19,8 @@ namespace TorteVik.Classes
         {
 
             // Everything from building to saving runs in this one try, so any exception, such as a
-            // null entry inside one of the arrays below, stops the build, is logged and is not
-            // rethrown. The method returns normally either way, and no file is written when it
-            // fails before Save.
+            // null entry inside one of the arrays below, stops the build, is logged and is
+            // rethrown to the caller. No file is written when it fails before Save.
             try
             {
                 XmlDocument docXF = new XmlDocument();
@@ -689,6 +688,7 @@ namespace TorteVik.Classes
                 }
                 catch (Exception)
                 { }
+                throw;
             }
         }
         #endregion

@@ -250,6 +250,7 @@ namespace TorteVik.Classes
                     cubaApplicationWSclient.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + ex.GetType().ToString() + " - " + ex.Message + " - " + ex.StackTrace, "CUBA Desktop Client - " + String.Format("Version {0}", cm.AssemblyVersion), GetCurrentMethod(), GlobalVariables.servKey);
                 }
                 catch (Exception) { }
+                throw;
             }
         }
         private string SplitP8PBatch(string infile)

@@ -337,6 +337,7 @@ namespace TorteVik.Classes
                 catch (Exception ex)
                 {
                 }
+                throw;
             }
         }
 

@@ -812,6 +812,7 @@ namespace TorteVik.Classes
                     wsPost.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + ex.GetType()?.ToString() + " - " + ex.Message + " - " + ex.StackTrace, ("CUBA Desktop Client - " + string.Format("Version {0}", cm.AssemblyVersion)), GetCurrentMethod(), GlobalVariables.servKey);
                 }
                 catch (Exception) { }
+                throw;
             }
         }
         #endregion

@@ -11,8 +11,8 @@ namespace TorteVik.Classes
         /// BatchDetails header and exactly one P1NewComplete item. The file name is
         /// p_batchFolderName + p_batchNumber + "_" + p_listIndex + ".xml", so the folder name must
         /// already end in a path separator. For example, batch "B17" at index 2 gives
-        /// "...\B17_2.xml". A file of the same name is overwritten. Any exception is swallowed
-        /// after logging, so the caller gets no signal that the file was not written.
+        /// "...\B17_2.xml". A file of the same name is overwritten. Any exception is rethrown
+        /// after logging, so the caller knows that the file was not written.
         /// </summary>
         private void CreateP1CXMLFile(string p_batchFolderName, string p_batchNumber, P1CompleteObject p_to, BatchObject p_bo, int p_listIndex)
         {
@@ -826,8 +826,8 @@ namespace TorteVik.Classes
                 try
                 {
                     // The remote report sits in its own try with an empty catch. A network or
-                    // service error while reporting therefore never escapes this handler, and the
-                    // method still returns normally.
+                    // service error while reporting therefore never escapes this handler; the
+                    // original exception is rethrown after it.
                     CUBAApplicationWS.ApplicationServicesSoapClient clientWebServ = new CUBAApplicationWS.ApplicationServicesSoapClient();
                     // Sets the process-wide protocol to TLS 1.2 before the first call on the
                     // client. The setting applies to every later ServicePointManager connection in
@@ -839,6 +839,7 @@ namespace TorteVik.Classes
                     clientWebServ.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + ex.GetType() + " - " + ex.Message + " - " + ex.StackTrace, "CUBA Desktop Client - " + String.Format("Version {0}", cm.AssemblyVersion), GetCurrentMethod(), GlobalVariables.servKey);
                 }
                 catch (Exception) {}
+                throw;
             }
         }
     }

@@ -959,8 +959,8 @@ namespace TorteVik.Classes
             }
             catch (Exception ex)
             {
-                // The error is logged and the method returns normally. Callers cannot tell from a
-                // return value that the file was not written.
+                // The error is logged and then rethrown, so callers know that the file was not
+                // written.
                 AddErrorLog(
                 GetConfig(LocalFolders.errorLogPath.ToString()) + GetConfig(XMLFileNames.errorLogFile.ToString()),
                 GetCurrentMethod(),
@@ -983,6 +983,7 @@ namespace TorteVik.Classes
                 catch (Exception)
                 {
                 }
+                throw;
             }
         }
     }

@@ -579,6 +579,7 @@ namespace TorteVik.Classes
                     GetCurrentMethod(), GlobalVariables.servKey);
                 }
                 catch (Exception er1) { }
+                throw;
             }
         }
         private string SplitD8PBatch(string infile)

@@ -271,7 +271,7 @@ namespace TorteVik.Classes
             catch (Exception ex)
             {
                 // Errors are written to the local log first and then sent to the web service. A
-                // failure while reporting is swallowed, so a failed write never throws to the
+                // failure while reporting is swallowed; the failed write is rethrown to the
                 // caller.
                 this.AddErrorLog(this.GetConfig(LocalFolders.errorLogPath.ToString()) + this.GetConfig(XMLFileNames.errorLogFile.ToString()), this.GetCurrentMethod(), "Internal Error", "Error catched in the specific method." + ex.Message);
                 try
@@ -291,6 +291,7 @@ namespace TorteVik.Classes
                          GlobalVariables.servKey);
                 }
                 catch(Exception ex2) { }
+                throw;
             }
         }
         /// <summary>

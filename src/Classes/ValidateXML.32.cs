@@ -30,8 +30,7 @@ namespace TorteVik.Classes
         /// <summary>
         /// Builds one single-request batch file from the parsed batch header and one
         /// renewal/restoration record, and saves it into the batch's validation folder. Any failure
-        /// is logged locally and then to the server, and is not rethrown, so the caller carries on
-        /// with the next record.
+        /// is logged locally and then to the server, and is then rethrown to the caller.
         /// </summary>
         private void CreateD18XMLFile(string p_batchFolderName, string p_batchNumber, D10RestoreRenewObject d_to, BatchObject p_bo, int p_listIndex)
         {
@@ -385,6 +384,7 @@ namespace TorteVik.Classes
                 {
                     // Ignore errors while logging to the server
                 }
+                throw;
             }
         }
 

@@ -1005,6 +1005,7 @@ namespace TorteVik.Classes
 
                 }
 
+                throw;
             }
         }
         #endregion

@@ -695,6 +695,7 @@ namespace TorteVik.Classes
                 {
 
                 }
+                throw;
             }
         }
     }

@@ -839,6 +839,7 @@ namespace TorteVik.Classes
                     s0ap.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + e.GetType().ToString() + " - " + e.Message + " - " + e.StackTrace, "CUBA Desktop Client - " + String.Format("Version {0}", cm.AssemblyVersion), GetCurrentMethod(), GlobalVariables.servKey);
                 }
                 catch (Exception) { }
+                throw;
             }
 
         }
