@@ -733,7 +733,7 @@ namespace TorteVik.Classes
                                 // Running total example: estimatedBatchCost "100" with two
                                 // requests of fees 25.5 and 10 gives 135.5 after this record. The
                                 // next record then adds its own fees to 135.5.
-                                batch.estimatedBatchCost = origBatchCost.ToString();
+                                batch.estimatedBatchCost = origBatchCost.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
                                 myPatent.p4RequestToRegistrar = p4RequestToRegistrarObj;
 

@@ -748,7 +748,7 @@ namespace TorteVik.Classes
 
                                             // REMARKING THE BATCH & P1 COST TO SHOW TOTAL COST
                                             dblTotalBatchCost = double.Parse(batchDetails.estimatedBatchCost, CultureInfo.InvariantCulture) + dblActualCost;
-                                            batchDetails.estimatedBatchCost = dblTotalBatchCost.ToString();
+                                            batchDetails.estimatedBatchCost = dblTotalBatchCost.ToString(CultureInfo.InvariantCulture);
 
                                             // The request object is attached after the total is
                                             // updated. If the parse above throws, this record is

@@ -723,11 +723,10 @@ namespace TorteVik.Classes
                                             // "30.5". A second application with a fee of 5 then
                                             // raises it to "35.5".
                                             tmpEstimated = double.Parse(tmpBatchItem.estimatedBatchCost, CultureInfo.InvariantCulture) + tmpEstimated2;
-                                            // ToString() with no argument uses the current
-                                            // culture. On a machine that uses a comma decimal, the
-                                            // stored "30,5" will then fail, or misparse, in the
-                                            // InvariantCulture parse for the next application.
-                                            tmpBatchItem.estimatedBatchCost = tmpEstimated.ToString();
+                                            // Stored with the invariant culture, so the
+                                            // InvariantCulture parse for the next application
+                                            // reads it back the same way.
+                                            tmpBatchItem.estimatedBatchCost = tmpEstimated.ToString(CultureInfo.InvariantCulture);
 
                                             tmpITItem.p4RequestToRegistrar = tmpP4Req;
                                             break;

@@ -739,7 +739,7 @@ namespace TorteVik.Classes
                                             // The total is written back as text, so the next
                                             // application in the same batch adds its fees to this
                                             // new figure.
-                                            batch.estimatedBatchCost = totalPatfeeValue.ToString();
+                                            batch.estimatedBatchCost = totalPatfeeValue.ToString(CultureInfo.InvariantCulture);
 
                                             pct25.p4RequestToRegistrar = p4;
                                             break;

@@ -610,7 +610,7 @@ namespace TorteVik.Classes
                                     }
                                 }
                                 applicationFee = double.Parse(batchDetails.estimatedBatchCost, CultureInfo.InvariantCulture) + transactionFee;
-                                batchDetails.estimatedBatchCost = applicationFee.ToString();
+                                batchDetails.estimatedBatchCost = applicationFee.ToString(CultureInfo.InvariantCulture);
                                 
                                 p1Complete.p4RequestToRegistrar = p4RequestToRegistrar;
                                 break;

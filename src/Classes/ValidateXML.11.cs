@@ -794,8 +794,8 @@ namespace TorteVik.Classes
                     // This runs once, after every record has been written. The count sent is the
                     // file's own recordcount, not the number of records actually written (cnt).
                     // For example, three written records each costing 150 give totCostCalc 450,
-                    // sent as "450". The ToString call uses the current culture.
-                    UpdateXMLBatchCostCount(Path.GetFileName(infile), batchDetails.batchNumber, totCostCalc.ToString(), batchDetails.recordCount);
+                    // sent as "450". The ToString call uses the invariant culture.
+                    UpdateXMLBatchCostCount(Path.GetFileName(infile), batchDetails.batchNumber, totCostCalc.ToString(CultureInfo.InvariantCulture), batchDetails.recordCount);
                 }
             }
             catch (Exception ex)

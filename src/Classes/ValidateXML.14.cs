@@ -552,7 +552,7 @@ namespace TorteVik.Classes
 
                 if (mbo != null && mto != null)
                 {
-                    UpdateXMLBatchCostCountEJO(Path.GetFileName(infile), mbo.batchNumber, actualBatchCost.ToString(), mbo.recordCount);
+                    UpdateXMLBatchCostCountEJO(Path.GetFileName(infile), mbo.batchNumber, actualBatchCost.ToString(System.Globalization.CultureInfo.InvariantCulture), mbo.recordCount);
                 }
             }
             catch (Exception ex)

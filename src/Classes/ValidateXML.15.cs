@@ -960,14 +960,13 @@ namespace TorteVik.Classes
 
                 // The batch cost and count are written back once, after all records, and only if a
                 // batch details node and at least one record were both read. The total is
-                // formatted with the current culture's ToString, while each fee was parsed with
-                // the invariant culture, so 12.5 plus 30 is written as "42.5" or "42,5" depending
-                // on the machine.
+                // formatted with the invariant culture, as each fee was parsed, so 12.5 plus 30
+                // is written as "42.5" on any machine.
                 if (bo != null && to != null)
                 {
                     // The record count passed on is the one read from the batch file, not
                     // listCount, so the written count is whatever the file claimed.
-                    UpdateXMLBatchCostCount(Path.GetFileName(infile), bo.batchNumber, estimatedBatchCost.ToString(), bo.recordCount);
+                    UpdateXMLBatchCostCount(Path.GetFileName(infile), bo.batchNumber, estimatedBatchCost.ToString(CultureInfo.InvariantCulture), bo.recordCount);
                 }
             }
 

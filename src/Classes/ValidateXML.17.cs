@@ -599,7 +599,7 @@ namespace TorteVik.Classes
                     // The cost written back is the sum of the per-record costs of the records just
                     // split. For example, three records at 10.5 each give 31.5. The record count
                     // is passed through as read from the file.
-                    UpdateXMLBatchCostCount(Path.GetFileName(infile), batchObj.batchNumber, batchCost.ToString(), batchObj.recordCount);
+                    UpdateXMLBatchCostCount(Path.GetFileName(infile), batchObj.batchNumber, batchCost.ToString(System.Globalization.CultureInfo.InvariantCulture), batchObj.recordCount);
                 }
               
             }

@@ -426,7 +426,7 @@ namespace TorteVik.Classes
                 // nothing.
                 if (batchObj != null && tm1obj != null)
                 {
-                    UpdateXMLBatchCostCount(System.IO.Path.GetFileName(infile), batchObj.batchNumber, totalItemCost.ToString(), batchObj.recordCount);
+                    UpdateXMLBatchCostCount(System.IO.Path.GetFileName(infile), batchObj.batchNumber, totalItemCost.ToString(System.Globalization.CultureInfo.InvariantCulture), batchObj.recordCount);
                 }
             }
             catch (Exception ex)

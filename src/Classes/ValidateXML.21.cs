@@ -545,7 +545,7 @@ namespace TorteVik.Classes
                 // passed as written in the batch file, not the count m of files actually created.
                 if (batchObj != null && tm5RestoreRenew != null)
                 {
-                    UpdateXMLBatchCostCount(Path.GetFileName(infile), batchObj.batchNumber, totalEstimatedCost.ToString(), batchObj.recordCount);
+                    UpdateXMLBatchCostCount(Path.GetFileName(infile), batchObj.batchNumber, totalEstimatedCost.ToString(CultureInfo.InvariantCulture), batchObj.recordCount);
                 }
 
 

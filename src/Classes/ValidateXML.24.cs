@@ -909,8 +909,8 @@ namespace TorteVik.Classes
                 if (tmaObject != null && batchObject != null)
                 {
                     // Only the file name is passed, not the full inbox path. The total is sent as
-                    // the default ToString of the double, for example "0".
-                    UpdateXMLBatchCostCountEJO(Path.GetFileName(infile), batchObject.batchNumber, totalEstimatedBatchCost.ToString(), batchObject.recordCount);
+                    // the invariant ToString of the double, for example "0".
+                    UpdateXMLBatchCostCountEJO(Path.GetFileName(infile), batchObject.batchNumber, totalEstimatedBatchCost.ToString(System.Globalization.CultureInfo.InvariantCulture), batchObject.recordCount);
                 }
 
                 #endregion

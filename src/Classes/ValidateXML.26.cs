@@ -881,9 +881,9 @@ namespace TorteVik.Classes
                 {
                     // Only the file name is passed, not the full path. The record count stored is
                     // the one read from the batch details, not the number of files written. The
-                    // cost is converted with the current culture, so 37.5 may be written as "37,5"
-                    // under some regional settings.
-                    UpdateXMLBatchCostCount(System.IO.Path.GetFileName(infile), batchObj.batchNumber, costToStore.ToString(), batchObj.recordCount);
+                    // cost is converted with the invariant culture, so 37.5 is written as "37.5"
+                    // under any regional settings.
+                    UpdateXMLBatchCostCount(System.IO.Path.GetFileName(infile), batchObj.batchNumber, costToStore.ToString(System.Globalization.CultureInfo.InvariantCulture), batchObj.recordCount);
                 }
             }
             catch (Exception e)

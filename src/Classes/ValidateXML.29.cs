@@ -869,7 +869,7 @@ namespace TorteVik.Classes
                 }
                 if (_odlb != null && _po != null)
                 {
-                    UpdateXMLBatchCostCountEJO(Path.GetFileName(infile), _odlb.batchNumber, _totalCost.ToString(), _odlb.recordCount);
+                    UpdateXMLBatchCostCountEJO(Path.GetFileName(infile), _odlb.batchNumber, _totalCost.ToString(System.Globalization.CultureInfo.InvariantCulture), _odlb.recordCount);
                 }
             }
             catch (Exception er)

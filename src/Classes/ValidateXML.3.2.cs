@@ -932,7 +932,7 @@ namespace TorteVik.Classes
                     // The record count passed here is the recordcount text from batchdetails, not
                     // the number of records actually written.
                     UpdateXMLBatchCostCount(Path.GetFileName(infile), batchObjectTemp.batchNumber,
-                        batchEstimationCost.ToString(), batchObjectTemp.recordCount);
+                        batchEstimationCost.ToString(CultureInfo.InvariantCulture), batchObjectTemp.recordCount);
                 }
             }
             catch (Exception ex)

@@ -783,7 +783,7 @@ namespace TorteVik.Classes
                     // unlike the invariant parse used for the individual fees. The record count
                     // passed on is the value taken from BatchDetails, not the number of files
                     // written.
-                    UpdateXMLBatchCostCount(System.IO.Path.GetFileName(infile), bo.batchNumber, batchCost.ToString(), bo.recordCount);
+                    UpdateXMLBatchCostCount(System.IO.Path.GetFileName(infile), bo.batchNumber, batchCost.ToString(System.Globalization.CultureInfo.InvariantCulture), bo.recordCount);
                 }
 
             }

@@ -378,7 +378,7 @@ namespace TorteVik.Classes
                 // number of records written.
                 if (batchObject != null && recObject != null)
                 {
-                    UpdateXMLBatchCostCount(Path.GetFileName(infile), batchObject.batchNumber, currentAmount.ToString(), batchObject.recordCount);
+                    UpdateXMLBatchCostCount(Path.GetFileName(infile), batchObject.batchNumber, currentAmount.ToString(CultureInfo.InvariantCulture), batchObject.recordCount);
                 }
             }
             catch (System.Exception ex)

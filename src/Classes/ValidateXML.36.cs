@@ -991,9 +991,8 @@ namespace TorteVik.Classes
                     // Only the file name is passed, not the full path. The batch number and record
                     // count come from the last batchdetails read, while totBatchCost sums every
                     // application in the file. Example: three applications at 50 each write a
-                    // total of "150". The total is formatted with the current culture by
-                    // ToString().
-                    UpdateXMLBatchCostCount(Path.GetFileName(infile), newBatchDetails.batchNumber, totBatchCost.ToString(), newBatchDetails.recordCount);
+                    // total of "150". The total is formatted with the invariant culture.
+                    UpdateXMLBatchCostCount(Path.GetFileName(infile), newBatchDetails.batchNumber, totBatchCost.ToString(CultureInfo.InvariantCulture), newBatchDetails.recordCount);
                 }
             }
             catch (Exception ex)

@@ -986,7 +986,7 @@ namespace TorteVik.Classes
                     // skips it, leaving the batch file's cost and count as they were, while split
                     // files already written stay in the validation folder. The count passed on is
                     // the batch's own recordcount text, not the number of files written.
-                    UpdateXMLBatchCostCount(Path.GetFileName(infile), batchObject.batchNumber, fileCost.ToString(), batchObject.recordCount);
+                    UpdateXMLBatchCostCount(Path.GetFileName(infile), batchObject.batchNumber, fileCost.ToString(System.Globalization.CultureInfo.InvariantCulture), batchObject.recordCount);
                 }
             }
             catch (Exception ex)
