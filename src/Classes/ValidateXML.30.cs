@@ -947,9 +947,9 @@ namespace TorteVik.Classes
                 else if (currentStatus == "15")
                 {
                     // DateTime.Parse uses the current culture and throws on text that is not a
-                    // date. The comparison includes the time of day: an expiry at midnight today
-                    // is already before DateTime.Now.
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    // date. The comparison is with the start of today, so an expiry of today is
+                    // still accepted.
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         valid = true;
                     }
@@ -960,7 +960,7 @@ namespace TorteVik.Classes
                 }
                 else if (currentStatus == "45")
                 {
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         valid = true;
                     }
@@ -971,7 +971,7 @@ namespace TorteVik.Classes
                 }
                 else if (currentStatus == "48")
                 {
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         valid = true;
                     }
@@ -982,7 +982,7 @@ namespace TorteVik.Classes
                 }
                 else if (currentStatus == "50")
                 {
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         valid = true;
                     }
@@ -993,7 +993,7 @@ namespace TorteVik.Classes
                 }
                 else if (currentStatus == "60")
                 {
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         valid = true;
                     }
