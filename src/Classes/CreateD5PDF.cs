@@ -756,9 +756,8 @@ namespace TorteVik.Classes
                 // watermark and the "Page i of n" footer can only be drawn once the total page
                 // count is known, and that is only known after the first document is closed.
                 PdfReader tReader = new PdfReader(dataSetpath + filePath + "T.pdf");
-                // OpenOrCreate does not truncate an existing file. If a longer file with the same
-                // name already exists, bytes beyond the new output may remain after it.
-                FileStream tFileStream = new FileStream(dataSetpath + filePath + ".pdf", FileMode.OpenOrCreate);
+                // Create truncates an existing file of the same name, so none of its bytes remain.
+                FileStream tFileStream = new FileStream(dataSetpath + filePath + ".pdf", FileMode.Create);
                 PdfStamper tStamp = new PdfStamper(tReader, tFileStream);
 
                 //i = 1 as page number start from 1  

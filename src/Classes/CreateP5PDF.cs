@@ -830,7 +830,7 @@ namespace TorteVik.Classes
                 // is not known until the document is complete.
                 iTextSharp.text.pdf.PdfReader reader = new iTextSharp.text.pdf.PdfReader(docPath + uniqueFileName + "T.pdf");
 
-                System.IO.FileStream fs = new System.IO.FileStream(docPath + uniqueFileName + ".pdf", System.IO.FileMode.OpenOrCreate);
+                System.IO.FileStream fs = new System.IO.FileStream(docPath + uniqueFileName + ".pdf", System.IO.FileMode.Create);
 
                 iTextSharp.text.pdf.PdfStamper stamper = new iTextSharp.text.pdf.PdfStamper(reader, fs);
 

@@ -1660,10 +1660,9 @@ namespace TorteVik.Classes
                 // every page. The temporary file has to be fully closed by doc.Close() before
                 // PdfReader opens it, so this line must stay after doc.Close().
                 PdfReader pdfReader = new PdfReader(path + pdfName + "T.pdf");
-                // OpenOrCreate does not truncate an existing file. If an older, larger PDF with
-                // the same name is already in the folder, its trailing bytes can stay after the
-                // newly stamped content.
-                FileStream fo = new FileStream(path + pdfName + "" + ".pdf", FileMode.OpenOrCreate);
+                // Create truncates an older PDF with the same name, so none of its bytes stay
+                // after the newly stamped content.
+                FileStream fo = new FileStream(path + pdfName + "" + ".pdf", FileMode.Create);
                 PdfStamper pdfStamper = new PdfStamper(pdfReader, fo);
                 // iText pages are 1-based, so the loop runs from 1 through NumberOfPages
                 // inclusive. That covers the TM5 page plus one page for each TM2 and TM6 entry.
