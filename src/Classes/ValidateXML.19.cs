@@ -216,14 +216,14 @@ namespace TorteVik.Classes
                                                 {
                                                     case "associationnumber":
                                                         aObj.association = assoc.InnerText;
+                                                        aAL.Add(aObj);
+                                                        aObj = new AssociationsObject();
                                                         break;
                                                 }
                                             }
                                             // The list is cleared after each copy, so each
                                             // associations element replaces any earlier
                                             // association array on the record.
-                                            aAL.Add(aObj);
-                                            aObj = new AssociationsObject();
                                             aObjects = new AssociationsObject[aAL.Count];
                                             aAL.CopyTo(aObjects);
                                             aAL.Clear();

@@ -224,8 +224,7 @@ namespace TorteVik.Classes
                                             tm1Obj.seriesKey = itemBatch.InnerText;
                                             break;
                                         case "associations":
-                                            // Each Associations element holds a single
-                                            // association. Its last AssociationNumber child wins,
+                                            // Each AssociationNumber child is one association,
                                             // and a later Associations element replaces
                                             // tm1Obj.association instead of adding to it.
                                             assObj = new AssociationsObject();
@@ -236,15 +235,11 @@ namespace TorteVik.Classes
                                                 {
                                                     case "associationnumber":
                                                         assObj.association = child.InnerText;
+                                                        assCollection.Add(assObj);
+                                                        assObj = new AssociationsObject();
                                                         break;
                                                 }
                                             }
-
-                                            assCollection.Add(assObj);
-
-                                            // The fresh object is not used after this point. The
-                                            // next Associations element creates its own object.
-                                            assObj = new AssociationsObject();
 
                                             assCollectionArray = new AssociationsObject[assCollection.Count];
 
