@@ -574,12 +574,11 @@ namespace TorteVik.Classes
                                                                 //get estimated extention fees
                                                                 case "estimatedextentionfees":
                                                                     feesPayable_item.estimatedExtentionFees = p10RenewBatchItemNode3.InnerText;
-                                                                    // An amount of exactly "0" is skipped without
-                                                                    // parsing; any other text, including an empty one,
-                                                                    // is parsed with the invariant culture and must use
-                                                                    // a point as decimal separator, so "12,50" throws
-                                                                    // and stops the batch.
-                                                                    if (feesPayable_item.extentionFees && feesPayable_item.estimatedExtentionFees != "0")
+                                                                    // An amount of exactly "0" or an empty one is skipped
+                                                                    // without parsing; any other text is parsed with the
+                                                                    // invariant culture and must use a point as decimal
+                                                                    // separator, so "12,50" throws and stops the batch.
+                                                                    if (feesPayable_item.extentionFees && feesPayable_item.estimatedExtentionFees != "0" && feesPayable_item.estimatedExtentionFees != "")
                                                                     {
                                                                         estimatedBatchItemCost += Double.Parse(feesPayable_item.estimatedExtentionFees, CultureInfo.InvariantCulture);
                                                                     }
@@ -601,10 +600,10 @@ namespace TorteVik.Classes
                                                                 //get estimated restoration fees
                                                                 case "estimatedrestorationfees":
                                                                     feesPayable_item.estimatedRestorationFees = p10RenewBatchItemNode3.InnerText;
-                                                                    // Same rule as the extension amount: "0" is skipped,
-                                                                    // anything else must parse as an invariant-culture
-                                                                    // number or the whole batch stops.
-                                                                    if (feesPayable_item.restorationFees && feesPayable_item.estimatedRestorationFees != "0")
+                                                                    // Same rule as the extension amount: "0" and "" are
+                                                                    // skipped, anything else must parse as an
+                                                                    // invariant-culture number or the whole batch stops.
+                                                                    if (feesPayable_item.restorationFees && feesPayable_item.estimatedRestorationFees != "0" && feesPayable_item.estimatedRestorationFees != "")
                                                                     {
                                                                         estimatedBatchItemCost += Double.Parse(feesPayable_item.estimatedRestorationFees, CultureInfo.InvariantCulture);
                                                                     }

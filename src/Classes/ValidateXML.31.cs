@@ -193,10 +193,10 @@ namespace TorteVik.Classes
                                         {
                                             // Amounts are compared as numbers in the invariant
                                             // culture, so "250" and "250.00" match but "250,00"
-                                            // does not parse. An estimatedRenewalFees that is
-                                            // missing or not numeric throws. That exception is
-                                            // caught by the outer handler.
-                                            if (!(double.Parse(abo.d10ArrayObj[abu].feesPayable[renewalCount].estimatedRenewalFees.Trim(), System.Globalization.CultureInfo.InvariantCulture) == double.Parse(paC.renewalFeeList[feecount].renewalAmount.Trim(), System.Globalization.CultureInfo.InvariantCulture)))
+                                            // does not parse. A missing estimatedRenewalFees is
+                                            // not compared; one that is not numeric throws. That
+                                            // exception is caught by the outer handler.
+                                            if (abo.d10ArrayObj[abu].feesPayable[renewalCount].estimatedRenewalFees != null && !(double.Parse(abo.d10ArrayObj[abu].feesPayable[renewalCount].estimatedRenewalFees.Trim(), System.Globalization.CultureInfo.InvariantCulture) == double.Parse(paC.renewalFeeList[feecount].renewalAmount.Trim(), System.Globalization.CultureInfo.InvariantCulture)))
                                             {
                                                 functionReturnValue.errorMessage = functionReturnValue.errorMessage + "Fees payable amount does not match the prescribed amount " + recPos.ToString() + ". Application number " + abo.d10ArrayObj[abu].applicationNumber + Environment.NewLine;
                                                 functionReturnValue.noError = false;

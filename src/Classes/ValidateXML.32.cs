@@ -622,10 +622,10 @@ namespace TorteVik.Classes
                                                             {
                                                                 contactItem.estimatedExtentionFees = contactSubNode.InnerText;
 
-                                                                // An extension amount of exactly "0" is skipped. For
+                                                                // An extension amount of exactly "0" or "" is skipped. For
                                                                 // example, a flag of 1 with amount "25" adds 25 to
                                                                 // the request total.
-                                                                if (contactItem.extentionFees && contactItem.estimatedExtentionFees != "0")
+                                                                if (contactItem.extentionFees && contactItem.estimatedExtentionFees != "0" && contactItem.estimatedExtentionFees != "")
                                                                 {
                                                                     totalCosts += Double.Parse(contactItem.estimatedExtentionFees, CultureInfo.InvariantCulture);
                                                                 }
@@ -647,7 +647,7 @@ namespace TorteVik.Classes
 
                                                                 // Same rule as the extension fee: the flag must
                                                                 // precede the amount, and the text "0" is not added.
-                                                                if (contactItem.restorationFees && contactItem.estimatedRestorationFees != "0")
+                                                                if (contactItem.restorationFees && contactItem.estimatedRestorationFees != "0" && contactItem.estimatedRestorationFees != "")
                                                                 {
                                                                     totalCosts += Double.Parse(contactItem.estimatedRestorationFees, CultureInfo.InvariantCulture);
                                                                 }
