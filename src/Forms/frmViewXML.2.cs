@@ -133,8 +133,8 @@ namespace TorteVik.Forms
                         
                         LoadMainGrid(dv, "Waiting for server");
                         // The grid must already be filled at this point, because the refresh walks
-                        // its rows. Exceptions from the service call end up in this method's
-                        // catch.
+                        // its rows. The refresh catches its own errors: it shows a message and
+                        // loading carries on.
                         btnRefresh_Click(sender, e);
                         break;
                     case "In Progress":
@@ -1101,6 +1101,8 @@ namespace TorteVik.Forms
         {
             string l_appStatus = string.Empty;
 
+            try
+            {
             for (int i = 0; i < dataGridViewXML.Rows.Count; i++)
             {
                 // For any other status the loop makes no calls, but the grid is still refreshed
@@ -1134,6 +1136,11 @@ namespace TorteVik.Forms
                         UpdateSingleXMLStatus(xmlFileType, xmlBatchNo, dataGridViewXML[0, i].Value.ToString(), l_status, "");
                     }
                 }
+            }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error - " + ex.Message, "Error Refresh.", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             UpdateFileGrid();    
