@@ -769,9 +769,10 @@ namespace TorteVik.Classes
             }
             catch (Exception ex)
             {
+                d10Object = null;
                 cm.AddErrorLog(cm.GetConfig(LocalFolders.errorLogPath.ToString()) + cm.GetConfig(XMLFileNames.errorLogFile.ToString()), cm.GetCurrentMethod(), "Internal Error", "Error catched in the specific method." + ex.Message);
-                // Only the local view is cleared here. The returned object is not reset, so a
-                // failed read can return a partly filled record.
+                // The local view is cleared here, and the record too, so a failed read returns
+                // null.
                 view = null;
                 try
                 {

@@ -22,8 +22,8 @@ namespace TorteVik.Classes
         /// <summary>
         /// Reads the batch file and returns one lodgement record. Each D5LateLodgement element
         /// replaces the record built so far, so only the last one in the file is returned. If the
-        /// batch has no records, a new empty object is returned. On any exception, whatever was
-        /// built before the failure is returned, which may be empty or partly filled. Only
+        /// batch has no records, a new empty object is returned. On any exception, null is
+        /// returned. Only
         /// attachments whose description, type and extension are all non-empty are kept.
         /// </summary>
         public D5LateLodgementObject D5ReadObject(string xmlFile, string imageName)
@@ -319,6 +319,7 @@ namespace TorteVik.Classes
             }
             catch (Exception exception)
             {
+                d5LateLodgementObject = null;
                 // The error is first written to the local log file. Its path is the configured
                 // folder joined directly to the configured file name, so the folder value must end
                 // with a separator.

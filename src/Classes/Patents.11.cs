@@ -828,6 +828,7 @@ namespace TorteVik.Classes
             }
             catch (Exception ex)
             {
+                myPatent = null;
                 // The local log is written first, so the error is kept even when the remote call
                 // below fails.
                 cm.AddErrorLog(cm.GetConfig(LocalFolders.errorLogPath.ToString()) +

@@ -477,8 +477,8 @@ internal partial class Patents
     /// <summary>
     /// Builds a request record from a batch file. newP10 is replaced for each P10RenewRestore
     /// element, so with several records only the last one is returned, and with none the empty
-    /// object from the start is returned. On an exception the error is logged, and whatever newP10
-    /// holds at that moment is returned in place of an exception. imageName is not read anywhere in
+    /// object from the start is returned. On an exception the error is logged, and null is
+    /// returned in place of an exception. imageName is not read anywhere in
     /// the body.
     /// </summary>
     public P10RestoreRenewObject P10ReadObject(string xmlFile, string imageName)
@@ -845,6 +845,7 @@ internal partial class Patents
         }
         catch (Exception e)
         {
+            newP10 = null;
             // The local log path is the configured folder joined directly to the file name.
             cm.AddErrorLog(
                         cm.GetConfig(LocalFolders.errorLogPath.ToString()) +

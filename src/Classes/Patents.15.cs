@@ -579,7 +579,7 @@ namespace TorteVik.Classes
 
         /// <summary>
         /// Reads a P5 batch into one record object, filled from the last P5LateLodgement node. If
-        /// an exception occurs, the partly filled record is returned after logging.
+        /// an exception occurs, null is returned after logging.
         /// </summary>
         public P5LateLodgementObject P5ReadObject(string xmlFile, string imageName)
         {
@@ -751,8 +751,9 @@ namespace TorteVik.Classes
             }
             catch (Exception ex)
             {
+                patents = null;
                 cm.AddErrorLog(cm.GetConfig(LocalFolders.errorLogPath.ToString()) + cm.GetConfig(XMLFileNames.errorLogFile.ToString()), cm.GetCurrentMethod(), "Internal Error", "Error catched in the specific method." + ex.Message);
-                // The table is discarded on failure; the record object is still returned.
+                // The table and the record object are discarded on failure; null is returned.
                 xmldw = null;
                 //Log error in server
                 try

@@ -892,6 +892,7 @@ namespace TorteVik.Classes
             }
             catch (Exception ex)
             {
+                patentRec = null;
                 // The error is first logged to the local file named in the config. It is then sent
                 // to the remote service.
                 cm.AddErrorLog(cm.GetConfig(LocalFolders.errorLogPath.ToString()) +
@@ -923,8 +924,7 @@ namespace TorteVik.Classes
                 textReader.Close();
             }
 
-            // This returns the last record built. After an error, it is the record that was partly
-            // filled when the error happened.
+            // This returns the last record built. After an error, it is null.
             return patentRec;
         }
         #endregion

@@ -927,13 +927,14 @@ namespace TorteVik.Classes
         }
         catch (Exception ex)
         {
+            _PCT = null;
             // A failure is first written to the local error log, so that there is a record even
             // when the web service cannot be reached.
             cm.AddErrorLog(cm.GetConfig(LocalFolders.errorLogPath.ToString()) + cm.GetConfig(XMLFileNames.errorLogFile.ToString()),
                                             cm.GetCurrentMethod(), "Internal Error", "Error catched in the specific method." + ex.Message);
             dv = null;
             // A failure while logging to the web service is swallowed, so that the original error
-            // path still returns the record read so far.
+            // path still returns null.
             try
             {
                 CUBAApplicationWS.ApplicationServicesSoapClient WService = new CUBAApplicationWS.ApplicationServicesSoapClient();
@@ -958,9 +959,8 @@ namespace TorteVik.Classes
                 reader.Close();
             }
         }
-        // Only the last record read is returned. After an exception, this is the partly filled
-        // record that was being read when the error occurred. When the batch has no records, it is
-        // the empty object created at the start.
+        // Only the last record read is returned. After an exception, this is null. When the batch
+        // has no records, it is the empty object created at the start.
         return _PCT;
     }
 }
