@@ -108,7 +108,10 @@ namespace TorteVik.Tests
             using (var form = new frmViewXML("ds7004.xml", "DS1", "Not Submitted", "7004"))
             {
                 form.Show();
-                Assert.Equal("DS-7004-1", ((DataGridView)form.Controls["dataGridViewXML"])[0, 0].Value);
+                var grid = (DataGridView)form.Controls["dataGridViewXML"];
+                Assert.Equal("DS-7004-1", grid[0, 0].Value);
+                // The hidden columns that log matching and the detail views read: batch, type, file.
+                Assert.Equal(new object[] { "7004", "DS1", folder + "ds7004.xml" }, new[] { grid[4, 1].Value, grid[5, 1].Value, grid[6, 1].Value });
                 Handler(form, "dataGridViewXML_CellMouseClick", null,
                     new DataGridViewCellMouseEventArgs(0, 0, 1, 1, new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0)));
                 Call(form, "toolStripMenuItemView_Click");

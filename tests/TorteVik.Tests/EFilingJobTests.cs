@@ -44,7 +44,8 @@ namespace TorteVik.Tests
         static string Tm1Batch(string batchNo, params string[] references) =>
             "<TM1NEWMARKS_BATCH xmlns='http://www.calvivan.co.za/ip/trademarks'>" + Details(batchNo, references.Length) +
             string.Concat(references.Select(r => "<TM1Application><UniqueReference>" + r + "</UniqueReference><InternationalClassificationNumber>25</InternationalClassificationNumber>" +
-                "<GoodsAndServices>Clothing</GoodsAndServices><Denomination>ZEBRA</Denomination><DisplayDevice>0</DisplayDevice><Nature>O</Nature>" + Parties + "</TM1Application>")) +
+                "<GoodsAndServices>Clothing</GoodsAndServices><Denomination>ZEBRA</Denomination><DisplayDevice>0</DisplayDevice><Nature>O</Nature>" +
+                "<ASSOCIATIONS><AssociationNumber>1990/00001</AssociationNumber><AssociationNumber>1990/00002</AssociationNumber></ASSOCIATIONS>" + Parties + "</TM1Application>")) +
             "</TM1NEWMARKS_BATCH>";
 
         static string Ds1Batch(string batchNo, string reference) =>
@@ -163,6 +164,7 @@ namespace TorteVik.Tests
                 Assert.Equal(new[] { batch + "_0.xml", batch + "_1.xml" }, Directory.GetFiles(validated).Select(Path.GetFileName).OrderBy(n => n));
                 Assert.Equal("Validated", Log(name).GetAttribute("Status"));
                 Assert.Equal("2", Log(name).GetAttribute("BatchCount"));
+                Assert.Equal(new[] { "1990/00001", "1990/00002" }, XElement.Load(Path.Combine(validated, batch + "_0.xml")).Descendants("AssociationNumber").Select(a => a.Value));
                 // The renewal taken from the register keeps its applicant's phone.
                 XElement renewed = XElement.Load(Path.Combine(cm.GetConfig("verifiedXMLPath"), "TM5" + tm5Batch, tm5Batch + "_0.xml"));
                 Assert.Equal("012 555 0100", (string)renewed.Descendants("Phone").Single());
@@ -261,7 +263,7 @@ namespace TorteVik.Tests
         [Fact]
         public void BrokenBatchEndsInXmlErrorAndValidationRefusesBatchesFailingTheSchemaOrTheOfficesRules()
         {
-            string cut = "cut" + run + ".xml", bad = "bad" + run + ".xml", again = "again" + run + ".xml";
+            string cut = "cut" + run + ".xml", bad = "bad" + run + ".xml", again = "again" + run + ".xml", unpaid = "unpaid" + run + ".xml";
             // A batch number the office already has.
             var ws = new ApplicationServicesSoapClient();
             StartUploadIO start = ws.StartBatchUpload("old.xml", "1", cm.GetMD5Hash("Secret#1"), "1", "1.0.0", "OLD" + run, "TM1", "", "", 1, "CD", 1, GlobalVariables.servKey);
@@ -271,7 +273,8 @@ namespace TorteVik.Tests
             {
                 Upload(main, (cut, Tm1Batch("CUT" + run, "C-1").Substring(0, 300)),
                     (bad, Tm1Batch("BAD" + run, "B-1").Replace("<Nature>O</Nature>", "<Colour>red</Colour>")),
-                    (again, Tm1Batch("OLD" + run, "N-1")));
+                    (again, Tm1Batch("OLD" + run, "N-1")),
+                    (unpaid, Ds1Batch("PAY" + run, "P-1").Replace("<PaymentMethod>AA<", "<PaymentMethod>XX<")));
                 Assert.Equal("XML Error", Log(cut).GetAttribute("Status"));
                 Assert.Equal("Other", Log(cut).GetAttribute("FileType"));
                 Assert.Equal("", Log(cut).GetAttribute("BatchName"));
@@ -282,6 +285,7 @@ namespace TorteVik.Tests
                 Call(main, "toSubmitToolStripButton_Click");
                 Tick(main, bad);
                 Tick(main, again);
+                Tick(main, unpaid);
                 using (var modals = new Modals())
                 {
                     Call(main, "btnValidate_Click");
@@ -289,8 +293,9 @@ namespace TorteVik.Tests
                     Assert.StartsWith("Error Validating XML files.: Error validating multiple xml files against the schema. ", shown);
                     Assert.Contains("Colour", shown);
                     Assert.Contains("Batch number already submitted.", shown);
+                    Assert.Contains("Paymet method can only be CC or AA.", shown);
                 }
-                foreach (string name in new[] { bad, again })
+                foreach (string name in new[] { bad, again, unpaid })
                 {
                     Assert.Equal("Not Submitted", Log(name).GetAttribute("Status"));
                     Assert.True(File.Exists(Path.Combine(cm.GetConfig("unsubmittedDirectory"), name)));

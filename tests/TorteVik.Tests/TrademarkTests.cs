@@ -162,8 +162,11 @@ namespace TorteVik.Tests
             const string Attachment = "<RECORDATTACHEMENTS><RECORDATTACHMENT><FileDescription>Power of attorney</FileDescription><FileType>POA</FileType><FileExtension>pdf</FileExtension></RECORDATTACHMENT></RECORDATTACHEMENTS>";
             string p05File = Split("P05", "7008", 0, "P5LATELODGEMENT_BATCH", "",
                 "<P5LateLodgement><ApplicationNumber>2010/00077</ApplicationNumber><UniqueReference>LL-P05</UniqueReference>" + Applicant + Attachment + "</P5LateLodgement>");
+            // An older, longer PDF of the same name is replaced whole, not overwritten from the start.
+            File.WriteAllBytes(ConfigurationManager.AppSettings["PTDocuments"] + "7008_0.pdf", new byte[4000000]);
             PDFGenerationResponse p05 = new CreateP5PDF().GenerateP5PDF(new Patents().P5ReadObject(p05File, "7008_0"), "7008_0");
             Assert.Contains("(LL-P05)", FirstPage(p05));
+            Assert.EndsWith("%%EOF\n", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(p05.documentURL)));
             Assert.StartsWith(ConfigurationManager.AppSettings["PTDocuments"], p05.documentURL);
             string d05File = Split("D05", "7009", 0, "D5LATELODGEMENT_BATCH", "",
                 "<D5LateLodgement><ApplicationNumber>A2015/00088</ApplicationNumber><UniqueReference>LL-D05</UniqueReference>" + Applicant + Attachment + "</D5LateLodgement>");
@@ -171,7 +174,8 @@ namespace TorteVik.Tests
 
             string d10File = Split("D10", "7007", 0, "D10RENEW_RESTORE_BATCH", "",
                 "<D10RenewRestore><ApplicationNumber>A2015/00088</ApplicationNumber><UniqueReference>RN-D10</UniqueReference><DesignType>F</DesignType>" +
-                "<FEES_PAYABLE><FEES_ITEM><RenewalYear>6</RenewalYear><RenewalFees>1</RenewalFees><EstimatedRenewalFees>140</EstimatedRenewalFees></FEES_ITEM></FEES_PAYABLE>" +
+                "<FEES_PAYABLE><FEES_ITEM><RenewalYear>6</RenewalYear><RestorationFees>1</RestorationFees><EstimatedRestorationFees>50</EstimatedRestorationFees></FEES_ITEM>" +
+                "<FEES_ITEM><RenewalYear>6</RenewalYear><RenewalFees>1</RenewalFees><EstimatedRenewalFees>140</EstimatedRenewalFees></FEES_ITEM></FEES_PAYABLE>" +
                 Applicant + "</D10RenewRestore>");
 
             D10RestoreRenewObject d10 = new Designs().D10ReadObject(d10File, "7007_0");
@@ -180,6 +184,8 @@ namespace TorteVik.Tests
             Assert.Equal("6", d10.feesPayable[0].renewalYear);
             PDFGenerationResponse d10Pdf = new CreateD10PDF().GenerateD10PDF(d10, "7007_0");
             Assert.Contains("(RN-D10)", FirstPage(d10Pdf));
+            // The renewal fee is the renewal entry's, though the restoration entry comes first.
+            Assert.Contains("R140 in respect of a renewal fee", FirstPage(d10Pdf));
             Assert.StartsWith(ConfigurationManager.AppSettings["DSDocuments"], d10Pdf.documentURL);
         }
 
