@@ -733,7 +733,7 @@ namespace TorteVik.Classes
                                 // Running total example: estimatedBatchCost "100" with two
                                 // requests of fees 25.5 and 10 gives 135.5 after this record. The
                                 // next record then adds its own fees to 135.5.
-                                batch.estimatedBatchCost = origBatchCost.ToString();
+                                batch.estimatedBatchCost = origBatchCost.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
                                 myPatent.p4RequestToRegistrar = p4RequestToRegistrarObj;
 
@@ -828,6 +828,7 @@ namespace TorteVik.Classes
             }
             catch (Exception ex)
             {
+                myPatent = null;
                 // The local log is written first, so the error is kept even when the remote call
                 // below fails.
                 cm.AddErrorLog(cm.GetConfig(LocalFolders.errorLogPath.ToString()) +

@@ -687,7 +687,7 @@ namespace TorteVik.Classes
                                 // 137.5. Because the sum is stored back into estimatedBatchCost,
                                 // each later entry adds to the new value.
                                 totalBatchCost = double.Parse(batchObject.estimatedBatchCost, System.Globalization.CultureInfo.InvariantCulture) + transFee;
-                                batchObject.estimatedBatchCost = totalBatchCost.ToString();
+                                batchObject.estimatedBatchCost = totalBatchCost.ToString(System.Globalization.CultureInfo.InvariantCulture);
                                 // The request object is attached only after its fees have been
                                 // added to the batch estimate.
                                 patentRec.p4RequestToRegistrar = p4RegistrarObject;
@@ -892,6 +892,7 @@ namespace TorteVik.Classes
             }
             catch (Exception ex)
             {
+                patentRec = null;
                 // The error is first logged to the local file named in the config. It is then sent
                 // to the remote service.
                 cm.AddErrorLog(cm.GetConfig(LocalFolders.errorLogPath.ToString()) +
@@ -923,8 +924,7 @@ namespace TorteVik.Classes
                 textReader.Close();
             }
 
-            // This returns the last record built. After an error, it is the record that was partly
-            // filled when the error happened.
+            // This returns the last record built. After an error, it is null.
             return patentRec;
         }
         #endregion

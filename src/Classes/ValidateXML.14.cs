@@ -250,6 +250,7 @@ namespace TorteVik.Classes
                     cubaApplicationWSclient.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + ex.GetType().ToString() + " - " + ex.Message + " - " + ex.StackTrace, "CUBA Desktop Client - " + String.Format("Version {0}", cm.AssemblyVersion), GetCurrentMethod(), GlobalVariables.servKey);
                 }
                 catch (Exception) { }
+                throw;
             }
         }
         private string SplitP8PBatch(string infile)
@@ -551,7 +552,7 @@ namespace TorteVik.Classes
 
                 if (mbo != null && mto != null)
                 {
-                    UpdateXMLBatchCostCountEJO(Path.GetFileName(infile), mbo.batchNumber, actualBatchCost.ToString(), mbo.recordCount);
+                    UpdateXMLBatchCostCountEJO(Path.GetFileName(infile), mbo.batchNumber, actualBatchCost.ToString(System.Globalization.CultureInfo.InvariantCulture), mbo.recordCount);
                 }
             }
             catch (Exception ex)

@@ -337,6 +337,7 @@ namespace TorteVik.Classes
                 catch (Exception ex)
                 {
                 }
+                throw;
             }
         }
 
@@ -573,12 +574,11 @@ namespace TorteVik.Classes
                                                                 //get estimated extention fees
                                                                 case "estimatedextentionfees":
                                                                     feesPayable_item.estimatedExtentionFees = p10RenewBatchItemNode3.InnerText;
-                                                                    // An amount of exactly "0" is skipped without
-                                                                    // parsing; any other text, including an empty one,
-                                                                    // is parsed with the invariant culture and must use
-                                                                    // a point as decimal separator, so "12,50" throws
-                                                                    // and stops the batch.
-                                                                    if (feesPayable_item.extentionFees && feesPayable_item.estimatedExtentionFees != "0")
+                                                                    // An amount of exactly "0" or an empty one is skipped
+                                                                    // without parsing; any other text is parsed with the
+                                                                    // invariant culture and must use a point as decimal
+                                                                    // separator, so "12,50" throws and stops the batch.
+                                                                    if (feesPayable_item.extentionFees && feesPayable_item.estimatedExtentionFees != "0" && feesPayable_item.estimatedExtentionFees != "")
                                                                     {
                                                                         estimatedBatchItemCost += Double.Parse(feesPayable_item.estimatedExtentionFees, CultureInfo.InvariantCulture);
                                                                     }
@@ -600,10 +600,10 @@ namespace TorteVik.Classes
                                                                 //get estimated restoration fees
                                                                 case "estimatedrestorationfees":
                                                                     feesPayable_item.estimatedRestorationFees = p10RenewBatchItemNode3.InnerText;
-                                                                    // Same rule as the extension amount: "0" is skipped,
-                                                                    // anything else must parse as an invariant-culture
-                                                                    // number or the whole batch stops.
-                                                                    if (feesPayable_item.restorationFees && feesPayable_item.estimatedRestorationFees != "0")
+                                                                    // Same rule as the extension amount: "0" and "" are
+                                                                    // skipped, anything else must parse as an
+                                                                    // invariant-culture number or the whole batch stops.
+                                                                    if (feesPayable_item.restorationFees && feesPayable_item.estimatedRestorationFees != "0" && feesPayable_item.estimatedRestorationFees != "")
                                                                     {
                                                                         estimatedBatchItemCost += Double.Parse(feesPayable_item.estimatedRestorationFees, CultureInfo.InvariantCulture);
                                                                     }
@@ -959,14 +959,13 @@ namespace TorteVik.Classes
 
                 // The batch cost and count are written back once, after all records, and only if a
                 // batch details node and at least one record were both read. The total is
-                // formatted with the current culture's ToString, while each fee was parsed with
-                // the invariant culture, so 12.5 plus 30 is written as "42.5" or "42,5" depending
-                // on the machine.
+                // formatted with the invariant culture, as each fee was parsed, so 12.5 plus 30
+                // is written as "42.5" on any machine.
                 if (bo != null && to != null)
                 {
                     // The record count passed on is the one read from the batch file, not
                     // listCount, so the written count is whatever the file claimed.
-                    UpdateXMLBatchCostCount(Path.GetFileName(infile), bo.batchNumber, estimatedBatchCost.ToString(), bo.recordCount);
+                    UpdateXMLBatchCostCount(Path.GetFileName(infile), bo.batchNumber, estimatedBatchCost.ToString(CultureInfo.InvariantCulture), bo.recordCount);
                 }
             }
 
@@ -1166,11 +1165,10 @@ namespace TorteVik.Classes
 
                 else if (currentStatus == "15") //"{Application withdrawn|Demande retirée|Cerere retrasă}"
                 {
-                    // The date is parsed with the current culture and compared with the local time
-                    // now, including the time of day, so an expiry of today at midnight is already
-                    // in the past after midnight. A string that will not parse throws to the
-                    // caller.
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    // The date is parsed with the current culture and compared with the start of
+                    // today's local date, so an expiry of today is still accepted. A string that
+                    // will not parse throws to the caller.
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         bRenew = true;
                     }
@@ -1182,7 +1180,7 @@ namespace TorteVik.Classes
 
                 else if (currentStatus == "45") //"{Patent lapsed|Patent tombé en déchéance|Brevet decăzut}"
                 {
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         bRenew = true;
                     }
@@ -1194,7 +1192,7 @@ namespace TorteVik.Classes
 
                 else if (currentStatus == "48") //"{Application award process|Demande processus de récompense|Cerere de premiere}"
                 {
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         bRenew = true;
                     }
@@ -1206,7 +1204,7 @@ namespace TorteVik.Classes
 
                 else if (currentStatus == "50") //"{Patent renewal process|Brevet processus de renouvellement|Brevet reinnoire}"
                 {
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         bRenew = true;
                     }
@@ -1218,7 +1216,7 @@ namespace TorteVik.Classes
 
                 else if (currentStatus == "60") //"{Patent RR process|Brevet processus de ?|Brevet RR}"
                 {
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         bRenew = true;
                     }

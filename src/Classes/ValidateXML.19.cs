@@ -216,14 +216,14 @@ namespace TorteVik.Classes
                                                 {
                                                     case "associationnumber":
                                                         aObj.association = assoc.InnerText;
+                                                        aAL.Add(aObj);
+                                                        aObj = new AssociationsObject();
                                                         break;
                                                 }
                                             }
                                             // The list is cleared after each copy, so each
                                             // associations element replaces any earlier
                                             // association array on the record.
-                                            aAL.Add(aObj);
-                                            aObj = new AssociationsObject();
                                             aObjects = new AssociationsObject[aAL.Count];
                                             aAL.CopyTo(aObjects);
                                             aAL.Clear();
@@ -426,7 +426,7 @@ namespace TorteVik.Classes
                 // nothing.
                 if (batchObj != null && tm1obj != null)
                 {
-                    UpdateXMLBatchCostCount(System.IO.Path.GetFileName(infile), batchObj.batchNumber, totalItemCost.ToString(), batchObj.recordCount);
+                    UpdateXMLBatchCostCount(System.IO.Path.GetFileName(infile), batchObj.batchNumber, totalItemCost.ToString(System.Globalization.CultureInfo.InvariantCulture), batchObj.recordCount);
                 }
             }
             catch (Exception ex)

@@ -271,7 +271,7 @@ namespace TorteVik.Classes
             catch (Exception ex)
             {
                 // Errors are written to the local log first and then sent to the web service. A
-                // failure while reporting is swallowed, so a failed write never throws to the
+                // failure while reporting is swallowed; the failed write is rethrown to the
                 // caller.
                 this.AddErrorLog(this.GetConfig(LocalFolders.errorLogPath.ToString()) + this.GetConfig(XMLFileNames.errorLogFile.ToString()), this.GetCurrentMethod(), "Internal Error", "Error catched in the specific method." + ex.Message);
                 try
@@ -291,6 +291,7 @@ namespace TorteVik.Classes
                          GlobalVariables.servKey);
                 }
                 catch(Exception ex2) { }
+                throw;
             }
         }
         /// <summary>
@@ -476,7 +477,7 @@ namespace TorteVik.Classes
                                                                     // it would add nothing. Two flagged items with
                                                                     // estimates 30 and 20 give a recordCost of 50 for
                                                                     // the record.
-                                                                    if (tmpOCDO.extentionFees && tmpOCDO.estimatedExtentionFees != "0")
+                                                                    if (tmpOCDO.extentionFees && tmpOCDO.estimatedExtentionFees != "0" && tmpOCDO.estimatedExtentionFees != "")
                                                                     {
                                                                         recordCost += double.Parse(tmpOCDO.estimatedExtentionFees, System.Globalization.CultureInfo.InvariantCulture);
                                                                     }
@@ -493,7 +494,7 @@ namespace TorteVik.Classes
                                                                     break;
                                                                 case "estimatedrestorationfees":
                                                                     tmpOCDO.estimatedRestorationFees = cn.InnerText;
-                                                                    if (tmpOCDO.restorationFees && tmpOCDO.estimatedRestorationFees != "0")
+                                                                    if (tmpOCDO.restorationFees && tmpOCDO.estimatedRestorationFees != "0" && tmpOCDO.estimatedRestorationFees != "")
                                                                     {
                                                                         recordCost += double.Parse(tmpOCDO.estimatedRestorationFees, System.Globalization.CultureInfo.InvariantCulture);
                                                                     }
@@ -698,7 +699,7 @@ namespace TorteVik.Classes
                                                 aO.countryCode = obj.applicants[j].countryCode;
                                                 aO.zipCode = obj.applicants[j].zipCode;
                                                 aO.town = obj.applicants[j].town;
-                                                aO.phone = obj.applicants[j].name;
+                                                aO.phone = obj.applicants[j].phone;
                                                 aO.fax = obj.applicants[j].fax;
                                                 aO.email = obj.applicants[j].email;
 
@@ -782,7 +783,7 @@ namespace TorteVik.Classes
                     // unlike the invariant parse used for the individual fees. The record count
                     // passed on is the value taken from BatchDetails, not the number of files
                     // written.
-                    UpdateXMLBatchCostCount(System.IO.Path.GetFileName(infile), bo.batchNumber, batchCost.ToString(), bo.recordCount);
+                    UpdateXMLBatchCostCount(System.IO.Path.GetFileName(infile), bo.batchNumber, batchCost.ToString(System.Globalization.CultureInfo.InvariantCulture), bo.recordCount);
                 }
 
             }
@@ -946,9 +947,9 @@ namespace TorteVik.Classes
                 else if (currentStatus == "15")
                 {
                     // DateTime.Parse uses the current culture and throws on text that is not a
-                    // date. The comparison includes the time of day: an expiry at midnight today
-                    // is already before DateTime.Now.
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    // date. The comparison is with the start of today, so an expiry of today is
+                    // still accepted.
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         valid = true;
                     }
@@ -959,7 +960,7 @@ namespace TorteVik.Classes
                 }
                 else if (currentStatus == "45")
                 {
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         valid = true;
                     }
@@ -970,7 +971,7 @@ namespace TorteVik.Classes
                 }
                 else if (currentStatus == "48")
                 {
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         valid = true;
                     }
@@ -981,7 +982,7 @@ namespace TorteVik.Classes
                 }
                 else if (currentStatus == "50")
                 {
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         valid = true;
                     }
@@ -992,7 +993,7 @@ namespace TorteVik.Classes
                 }
                 else if (currentStatus == "60")
                 {
-                    if (DateTime.Parse(expiryDate) >= DateTime.Now)
+                    if (DateTime.Parse(expiryDate) >= DateTime.Today)
                     {
                         valid = true;
                     }

@@ -30,8 +30,7 @@ namespace TorteVik.Classes
         /// <summary>
         /// Builds one single-request batch file from the parsed batch header and one
         /// renewal/restoration record, and saves it into the batch's validation folder. Any failure
-        /// is logged locally and then to the server, and is not rethrown, so the caller carries on
-        /// with the next record.
+        /// is logged locally and then to the server, and is then rethrown to the caller.
         /// </summary>
         private void CreateD18XMLFile(string p_batchFolderName, string p_batchNumber, D10RestoreRenewObject d_to, BatchObject p_bo, int p_listIndex)
         {
@@ -111,6 +110,10 @@ namespace TorteVik.Classes
                     applicationNumberNode.AppendChild(doc.CreateTextNode(d_to.applicationNumber));
                     createNode.AppendChild(applicationNumberNode);
                 }
+
+                XmlNode useOfficeDataNode = doc.CreateElement("UseOfficeData");
+                useOfficeDataNode.AppendChild(doc.CreateTextNode(d_to.useOfficeData ? "1" : "0"));
+                createNode.AppendChild(useOfficeDataNode);
 
                 if (d_to.articles != null)
                 {
@@ -381,6 +384,7 @@ namespace TorteVik.Classes
                 {
                     // Ignore errors while logging to the server
                 }
+                throw;
             }
         }
 
@@ -618,10 +622,10 @@ namespace TorteVik.Classes
                                                             {
                                                                 contactItem.estimatedExtentionFees = contactSubNode.InnerText;
 
-                                                                // An extension amount of exactly "0" is skipped. For
+                                                                // An extension amount of exactly "0" or "" is skipped. For
                                                                 // example, a flag of 1 with amount "25" adds 25 to
                                                                 // the request total.
-                                                                if (contactItem.extentionFees && contactItem.estimatedExtentionFees != "0")
+                                                                if (contactItem.extentionFees && contactItem.estimatedExtentionFees != "0" && contactItem.estimatedExtentionFees != "")
                                                                 {
                                                                     totalCosts += Double.Parse(contactItem.estimatedExtentionFees, CultureInfo.InvariantCulture);
                                                                 }
@@ -643,7 +647,7 @@ namespace TorteVik.Classes
 
                                                                 // Same rule as the extension fee: the flag must
                                                                 // precede the amount, and the text "0" is not added.
-                                                                if (contactItem.restorationFees && contactItem.estimatedRestorationFees != "0")
+                                                                if (contactItem.restorationFees && contactItem.estimatedRestorationFees != "0" && contactItem.estimatedRestorationFees != "")
                                                                 {
                                                                     totalCosts += Double.Parse(contactItem.estimatedRestorationFees, CultureInfo.InvariantCulture);
                                                                 }
@@ -836,7 +840,7 @@ namespace TorteVik.Classes
                                 // "42" give 42_0, 42_1 and 42_2.
                                 if (bc != null && m != null)
                                 { 
-                                    CreateD10XMLFile(folderName, bc.batchNumber, m, bc, totalRecordCount);
+                                    CreateD18XMLFile(folderName, bc.batchNumber, m, bc, totalRecordCount);
                                     totalRecordCount++;
                                     // The batch total is the sum of the per-request totals. For
                                     // example, requests of 30 and 45.5 give 75.5.
@@ -851,7 +855,7 @@ namespace TorteVik.Classes
                 // count passed is the one declared in the header, not the number of files written.
                 if (bc != null && m != null)
                 { 
-                    UpdateXMLBatchCostCount(Path.GetFileName(infile), bc.batchNumber, totalBatchCosts.ToString(), bc.recordCount);
+                    UpdateXMLBatchCostCount(Path.GetFileName(infile), bc.batchNumber, totalBatchCosts.ToString(CultureInfo.InvariantCulture), bc.recordCount);
                 }
             }
             catch (Exception ex)
