@@ -27,12 +27,12 @@ namespace TorteVik.Classes
                 //Create file 
                 string fileSaveLocation = System.Configuration.ConfigurationManager.AppSettings["PTDocuments"];
 
-                string lPDFFileNmae = pdfFileName;
+                string lPDFFileName = pdfFileName;
                 // The generator first writes a temporary file with a "T" suffix. At the end that
                 // file is stamped with the watermark into pdfFileName + ".pdf". The configured
                 // folder is joined to the name as-is, so the "PTDocuments" setting must end with a
                 // path separator.
-                iTextSharp.text.pdf.PdfWriter.GetInstance(pdfDoc, new FileStream(fileSaveLocation + lPDFFileNmae + "T.pdf", FileMode.Create));
+                iTextSharp.text.pdf.PdfWriter.GetInstance(pdfDoc, new FileStream(fileSaveLocation + lPDFFileName + "T.pdf", FileMode.Create));
                 iTextSharp.text.Font font8Bold = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 8.0f, iTextSharp.text.Font.BOLD);
                 iTextSharp.text.Font font7Normal = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 7.0f, iTextSharp.text.Font.NORMAL);
                 iTextSharp.text.Font fontSpace = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 3.0f, iTextSharp.text.Font.NORMAL);
@@ -3488,9 +3488,9 @@ namespace TorteVik.Classes
                 pdfDoc.Close();
 
                 // Create a reader for the input document
-                PdfReader reader = new PdfReader(fileSaveLocation + lPDFFileNmae + "T.pdf");
+                PdfReader reader = new PdfReader(fileSaveLocation + lPDFFileName + "T.pdf");
                 // Create a stream for the output document  
-                FileStream os = new FileStream(fileSaveLocation + lPDFFileNmae + ".pdf", FileMode.Create);
+                FileStream os = new FileStream(fileSaveLocation + lPDFFileName + ".pdf", FileMode.Create);
                 // Create a stamper 
                 PdfStamper stamper = new PdfStamper(reader, os);
                 // Loop over the pages and add a watermark to each
@@ -3529,10 +3529,10 @@ namespace TorteVik.Classes
                 // The temporary file is deleted only after the stamper, output stream and reader
                 // are closed, because the reader holds it open until then. If anything throws
                 // before this point, the catch leaves the "T.pdf" file on disk.
-                File.Delete(fileSaveLocation + lPDFFileNmae + "T.pdf");
+                File.Delete(fileSaveLocation + lPDFFileName + "T.pdf");
 
                 // The path returned is the final stamped file, not the temporary one.
-                genResponse.documentURL = fileSaveLocation + lPDFFileNmae + ".pdf";
+                genResponse.documentURL = fileSaveLocation + lPDFFileName + ".pdf";
                 genResponse.noError = true;
 
             }

@@ -595,7 +595,7 @@ namespace TorteVik.Classes
             RecordAttachmentsObject _ra = new RecordAttachmentsObject();
 
             string batchFolder = Path.GetFileNameWithoutExtension(infile);
-            BatchObject _odlb = null;
+            BatchObject _batchObject = null;
             AssociationsObject[] _aoa;
             ApplicantObject[] _oa;
             PriorityObject[] _pa;
@@ -615,7 +615,7 @@ namespace TorteVik.Classes
                 xmlReader.WhitespaceHandling = WhitespaceHandling.None;
                 xmlReader.XmlResolver = null;
                 xmlDoc.Load(xmlReader);
-                _odlb = new BatchObject();
+                _batchObject = new BatchObject();
                 int _count = 0;
                 double _totalCost = 0;
                 XmlNodeList xNodeListNode1 = xmlDoc.ChildNodes;
@@ -628,36 +628,36 @@ namespace TorteVik.Classes
                         {
                             if (xNode2.Name.ToLower() == "batchdetails")
                             {
-                                _odlb = new BatchObject();
+                                _batchObject = new BatchObject();
                                 foreach (XmlNode xNode3 in xNode2)
                                 {
                                     switch (xNode3.Name.ToLower())
                                     {
                                         case "batchnumber":
-                                            _odlb.batchNumber = xNode3.InnerText;
+                                            _batchObject.batchNumber = xNode3.InnerText;
                                             break;
                                         case "uniquecode":
-                                            _odlb.uniqueCode = xNode3.InnerText;
+                                            _batchObject.uniqueCode = xNode3.InnerText;
                                             break;
                                         case "useraccount":
-                                            _odlb.userAccount = xNode3.InnerText;
+                                            _batchObject.userAccount = xNode3.InnerText;
                                             break;
                                         case "recordcount":
-                                            _odlb.recordCount = xNode3.InnerText;
+                                            _batchObject.recordCount = xNode3.InnerText;
                                             break;
                                         case "estimatedbatchcost":
-                                            _odlb.estimatedBatchCost = xNode3.InnerText;
-                                            if (xNode3.InnerText == "") { _odlb.estimatedBatchCost = "0"; }
+                                            _batchObject.estimatedBatchCost = xNode3.InnerText;
+                                            if (xNode3.InnerText == "") { _batchObject.estimatedBatchCost = "0"; }
                                             break;
                                         case "paymentmethod":
-                                            _odlb.paymentMethod = xNode3.InnerText;
+                                            _batchObject.paymentMethod = xNode3.InnerText;
                                             break;
                                         case "creationdate":
-                                            _odlb.creationDate = xNode3.InnerText;
+                                            _batchObject.creationDate = xNode3.InnerText;
                                             break;
                                     }
                                 }
-                                _newFolder = CreateNewValidationFolderEJO("P8P" + _odlb.batchNumber);
+                                _newFolder = CreateNewValidationFolderEJO("P8P" + _batchObject.batchNumber);
                             }
                             else if (xNode2.Name.ToLower() == "tmadvertisement")
                             {
@@ -852,9 +852,9 @@ namespace TorteVik.Classes
                                 _pto = wsEJO.GetJournalTrademarkObject(_po.applicationNumber, GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "SERVICE_KEY_PLACEHOLDER");
                                 if (_pto.noError == true)
                                 {
-                                    if (_odlb != null && _po != null)
+                                    if (_batchObject != null && _po != null)
                                     {
-                                        CreateP8PXMLFile(_newFolder, _odlb.batchNumber, _po, _odlb, _count);
+                                        CreateP8PXMLFile(_newFolder, _batchObject.batchNumber, _po, _batchObject, _count);
                                         _count = _count + 1;
                                         _totalCost = _totalCost + _cost;
                                     }
@@ -867,9 +867,9 @@ namespace TorteVik.Classes
                         }
                     }
                 }
-                if (_odlb != null && _po != null)
+                if (_batchObject != null && _po != null)
                 {
-                    UpdateXMLBatchCostCountEJO(Path.GetFileName(infile), _odlb.batchNumber, _totalCost.ToString(System.Globalization.CultureInfo.InvariantCulture), _odlb.recordCount);
+                    UpdateXMLBatchCostCountEJO(Path.GetFileName(infile), _batchObject.batchNumber, _totalCost.ToString(System.Globalization.CultureInfo.InvariantCulture), _batchObject.recordCount);
                 }
             }
             catch (Exception er)

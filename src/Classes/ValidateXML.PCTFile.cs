@@ -827,7 +827,7 @@ namespace TorteVik.Classes
                 // failure while reporting an error is dropped here and never reaches the caller.
                 try
                 {
-                    ApplicationServicesSoapClient s0ap = new ApplicationServicesSoapClient();
+                    ApplicationServicesSoapClient soapClient = new ApplicationServicesSoapClient();
                     // TLS 1.2 is set on the process-wide ServicePointManager before the call is
                     // made. This is needed because the setting only applies to connections opened
                     // after it. The change also remains in force for every later web request in
@@ -836,7 +836,7 @@ namespace TorteVik.Classes
                     // The remote log carries the exception type and stack trace as well as the
                     // message, while the local log above gets only the message. The first empty
                     // string is passed as is.
-                    s0ap.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + e.GetType().ToString() + " - " + e.Message + " - " + e.StackTrace, "CUBA Desktop Client - " + String.Format("Version {0}", cm.AssemblyVersion), GetCurrentMethod(), GlobalVariables.servKey);
+                    soapClient.AddErrorLog(GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "", "Error catched in the specific method." + e.GetType().ToString() + " - " + e.Message + " - " + e.StackTrace, "CUBA Desktop Client - " + String.Format("Version {0}", cm.AssemblyVersion), GetCurrentMethod(), GlobalVariables.servKey);
                 }
                 catch (Exception) { }
                 throw;
