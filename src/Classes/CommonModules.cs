@@ -3516,8 +3516,7 @@ namespace TorteVik.Classes
             ArrayList tradeMarkObjTransList = new ArrayList();
             ArrayList tradeMarkObjCorrespondenceList = new ArrayList();
 
-            TorteVik.EJournalApplicationWS.PublicTradeMarkObject trademarkSearchResults = new TorteVik.EJournalApplicationWS.PublicTradeMarkObject();
-            trademarkSearchResults = webServiceAS.GetJournalTrademarkObject(applicationNo,"","","YOUR_SERVICE_KEY");
+            TorteVik.EJournalApplicationWS.PublicTradeMarkObject trademarkSearchResults = webServiceAS.GetJournalTrademarkObject(applicationNo,"","","YOUR_SERVICE_KEY");
 
             if (trademarkSearchResults != null)
             {

@@ -313,8 +313,7 @@ namespace TorteVik.Classes
                 }
                 else
                 {
-                    PriorityObject tempPriority = new PriorityObject();
-                    tempPriority = EarliestPriority(pt1Object.p2Register.priority);
+                    PriorityObject tempPriority = EarliestPriority(pt1Object.p2Register.priority);
                     // When a restrictions value is present it is printed in the COUNTRY slot
                     // instead of the country itself.
                     if (tempPriority.restrictions != "")

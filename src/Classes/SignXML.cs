@@ -49,8 +49,7 @@ namespace TorteVik.Classes
                 if (GlobalVariables.globalCertObject.certRawData != null)
                 {
                     x509CertObject2 = new X509Certificate2(GlobalVariables.globalCertObject.certRawData, passwordHash);
-                    List<X509Certificate2> certList = new List<X509Certificate2>();
-                    certList = GetCurrentUserCertificates();
+                    List<X509Certificate2> certList = GetCurrentUserCertificates();
 
                     String sTokenSerialNo = "";
                     for (int i = 0; i < certList.Count; i++)

@@ -679,8 +679,7 @@ namespace TorteVik.Classes
                                     TorteVik.CUBAApplicationWS.ApplicationServicesSoapClient cubaWs =
                                     new TorteVik.CUBAApplicationWS.ApplicationServicesSoapClient();
                                     System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
-                                    PublicDesignsObject obj = new PublicDesignsObject();
-                                    obj = cubaWs.GetRenewalDesignObject(to.applicationNumber, GlobalVariables.userAccount,
+                                    PublicDesignsObject obj = cubaWs.GetRenewalDesignObject(to.applicationNumber, GlobalVariables.userAccount,
                                             GlobalVariables.userAccountPWD, "SERVICE_KEY_PLACEHOLDER");
                                     if (obj.noError == true)
                                     {
@@ -744,8 +743,7 @@ namespace TorteVik.Classes
                                     TorteVik.CUBAApplicationWS.ApplicationServicesSoapClient cubaWs =
                                     new TorteVik.CUBAApplicationWS.ApplicationServicesSoapClient();
                                     System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
-                                    PublicDesignsObject obj = new PublicDesignsObject();
-                                    obj = cubaWs.GetRenewalDesignObject(to.applicationNumber, GlobalVariables.userAccount,
+                                    PublicDesignsObject obj = cubaWs.GetRenewalDesignObject(to.applicationNumber, GlobalVariables.userAccount,
                                             GlobalVariables.userAccountPWD, "SERVICE_KEY_PLACEHOLDER");
                                     if (obj.noError == true)
                                     {

@@ -300,8 +300,7 @@ namespace TorteVik.Classes
                                         // place before the service call opens its connection.
                                         ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
-                                        PublicPatentObject patentObject = new PublicPatentObject();
-                                        patentObject = cubaOfficeTrans.GetRenewalPatentObject(recObject.applicationNumber, GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "YOUR_SERVICE_KEY");
+                                        PublicPatentObject patentObject = cubaOfficeTrans.GetRenewalPatentObject(recObject.applicationNumber, GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "YOUR_SERVICE_KEY");
                                         if (patentObject.noError)
                                         {
                                             recObject.title = patentObject.patentTitle;

@@ -21,8 +21,7 @@ namespace TorteVik.Classes
                 TorteVik.EJournalApplicationWS.ApplicationServicesEJOSoapClient ws = new TorteVik.EJournalApplicationWS.ApplicationServicesEJOSoapClient();
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
 
-                P8PObjectArray p8po = new P8PObjectArray();
-                p8po = GetP8PObjectArray(infile);
+                P8PObjectArray p8po = GetP8PObjectArray(infile);
 
                 if (p8po.batchObj.batchNumber == "")
                 {
@@ -848,8 +847,7 @@ namespace TorteVik.Classes
                                 TorteVik.EJournalApplicationWS.ApplicationServicesEJOSoapClient wsEJO = new TorteVik.EJournalApplicationWS.ApplicationServicesEJOSoapClient();
                                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
 
-                                TorteVik.EJournalApplicationWS.PublicTradeMarkObject _pto = new TorteVik.EJournalApplicationWS.PublicTradeMarkObject();
-                                _pto = wsEJO.GetJournalTrademarkObject(_po.applicationNumber, GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "SERVICE_KEY_PLACEHOLDER");
+                                TorteVik.EJournalApplicationWS.PublicTradeMarkObject _pto = wsEJO.GetJournalTrademarkObject(_po.applicationNumber, GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "SERVICE_KEY_PLACEHOLDER");
                                 if (_pto.noError == true)
                                 {
                                     if (_batchObject != null && _po != null)

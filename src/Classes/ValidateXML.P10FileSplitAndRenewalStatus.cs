@@ -849,8 +849,7 @@ namespace TorteVik.Classes
                                 {
                                     TorteVik.CUBAApplicationWS.ApplicationServicesSoapClient aa2 = new TorteVik.CUBAApplicationWS.ApplicationServicesSoapClient();
                                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                                    TorteVik.CUBAApplicationWS.PublicPatentObject ao = new TorteVik.CUBAApplicationWS.PublicPatentObject();
-                                    ao = aa2.GetRenewalPatentObject(to.applicationNumber, GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "YOUR_SERVICE_KEY");
+                                    TorteVik.CUBAApplicationWS.PublicPatentObject ao = aa2.GetRenewalPatentObject(to.applicationNumber, GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "YOUR_SERVICE_KEY");
 
                                     if (ao.noError)
                                     {
@@ -924,8 +923,7 @@ namespace TorteVik.Classes
                                 {
                                     TorteVik.CUBAApplicationWS.ApplicationServicesSoapClient aa = new TorteVik.CUBAApplicationWS.ApplicationServicesSoapClient();
                                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                                    TorteVik.CUBAApplicationWS.PublicPatentObject po = new TorteVik.CUBAApplicationWS.PublicPatentObject();
-                                    po = aa.GetRenewalPatentObject(to.applicationNumber, GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "YOUR_SERVICE_KEY");
+                                    TorteVik.CUBAApplicationWS.PublicPatentObject po = aa.GetRenewalPatentObject(to.applicationNumber, GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "YOUR_SERVICE_KEY");
 
                                     if (po.noError)
                                     {

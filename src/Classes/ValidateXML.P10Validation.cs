@@ -182,8 +182,7 @@ namespace TorteVik.Classes
                             {
                                 // The official fee schedule is fetched again for every record that
                                 // reaches this point.
-                                PatentRenewalFeeResponse prenewalResponse = new PatentRenewalFeeResponse();
-                                prenewalResponse = applServicesWs.GetPatentRenewalFeesList(GlobalVariables.servKey);
+                                PatentRenewalFeeResponse prenewalResponse = applServicesWs.GetPatentRenewalFeesList(GlobalVariables.servKey);
 
                                 // Each fees item is matched to the schedule by trimmed renewal
                                 // year. A year missing from the schedule is not compared at all.

@@ -351,7 +351,7 @@ namespace TorteVik.Classes
                                                 switch (xmlNode1D.Name.ToLower())
                                                 {
                                                     case "drawingfileextension":
-                                                        mdo.extenstion = xmlNode1D.InnerText.ToString();
+                                                        mdo.extenstion = xmlNode1D.InnerText;
                                                         mdo.extenstion = "." + mdo.extenstion.Replace(".", "");
                                                         break;
                                                     case "drawingfield":
@@ -526,8 +526,7 @@ namespace TorteVik.Classes
                                 //Get trademark from the journal service
                                 EJournalApplicationWS.ApplicationServicesEJOSoapClient ejoCheck = new EJournalApplicationWS.ApplicationServicesEJOSoapClient();
                                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                                EJournalApplicationWS.PublicTradeMarkObject ptmObject = new EJournalApplicationWS.PublicTradeMarkObject();
-                                ptmObject = ejoCheck.GetJournalTrademarkObject(mto.applicationNumber, GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "YOUR_SERVICE_KEY");
+                                EJournalApplicationWS.PublicTradeMarkObject ptmObject = ejoCheck.GetJournalTrademarkObject(mto.applicationNumber, GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "YOUR_SERVICE_KEY");
                                 if (ptmObject.noError)
                                 {
                                     if (mbo != null && mto != null)

@@ -480,8 +480,7 @@ namespace TorteVik.Classes
                 }
 
 
-                TM1NewMarksObjectArray tmObj = new TM1NewMarksObjectArray();
-                tmObj = GetTM1ObjectArray(infile);
+                TM1NewMarksObjectArray tmObj = GetTM1ObjectArray(infile);
                 if (tmObj != null)
                 {
                     #region batchObject checks

@@ -886,8 +886,7 @@ namespace TorteVik.Classes
                 TorteVik.EJournalApplicationWS.ApplicationServicesEJOSoapClient objBatch = new TorteVik.EJournalApplicationWS.ApplicationServicesEJOSoapClient();
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
 
-                TMAObjectArray uploadArrays = new TMAObjectArray();
-                uploadArrays = GetTMAObjectArray(infile);
+                TMAObjectArray uploadArrays = GetTMAObjectArray(infile);
                 // When GetTMAObjectArray returns null or has no batch details, this access throws,
                 // and only the exception message is returned.
                 if (uploadArrays.batchObj.batchNumber == "")
@@ -1031,8 +1030,7 @@ namespace TorteVik.Classes
                                     }
 
 
-                                    TorteVik.EJournalApplicationWS.PublicTradeMarkObject publicTMAObject = new TorteVik.EJournalApplicationWS.PublicTradeMarkObject();
-                                    publicTMAObject = cm.getPublicTMAtObject(tmaObject.applicationNumber);
+                                    TorteVik.EJournalApplicationWS.PublicTradeMarkObject publicTMAObject = cm.getPublicTMAtObject(tmaObject.applicationNumber);
 
                                     // When the lookup returns null, the record keeps only its
                                     // application number.

@@ -758,8 +758,7 @@ namespace TorteVik.Classes
                                     // setting applies to the whole process.
                                     System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
 
-                                    EJournalApplicationWS.PublicTradeMarkObject tmObj = new EJournalApplicationWS.PublicTradeMarkObject();
-                                    tmObj = client.GetJournalTrademarkObject(tmaObject.applicationNumber, GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "API_KEY_PLACEHOLDER");
+                                    EJournalApplicationWS.PublicTradeMarkObject tmObj = client.GetJournalTrademarkObject(tmaObject.applicationNumber, GlobalVariables.userAccount, GlobalVariables.userAccountPWD, "API_KEY_PLACEHOLDER");
 
                                     if (tmObj.noError)
                                     {

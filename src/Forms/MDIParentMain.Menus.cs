@@ -84,8 +84,7 @@ namespace TorteVik.Forms
                                         // have a target.
                                         CreateNewBatchFolder(cm.GetConfig(LocalFolders.submittedDirectory.ToString()) + xmlFileType + xmlBatchNo + "/"); //create new batch folder
 
-                                        var filesList = new ArrayList();
-                                        filesList = fs.GetFiles(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "/", cm.GetConfig(FileExtensions.xmlFiles.ToString()));
+                                        var filesList = fs.GetFiles(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "/", cm.GetConfig(FileExtensions.xmlFiles.ToString()));
                                         foreach (FileObject files in filesList)
                                         {
                                             fs.MoveFile(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + "/", files.FileName, cm.GetConfig(LocalFolders.submittedDirectory.ToString()) + xmlFileType + xmlBatchNo + "/");
@@ -278,8 +277,7 @@ namespace TorteVik.Forms
                             {
                                 if (GlobalVariables.systemMode == "efiling")
                                 {
-                                    var XMLObject = new xmlValidationObject();
-                                    XMLObject = vXML.DetailedValidationPost(xmlSource, xmlFileType, GlobalVariables.userPKID);
+                                    var XMLObject = vXML.DetailedValidationPost(xmlSource, xmlFileType, GlobalVariables.userPKID);
                                     if (XMLObject.errorMessage == "")
                                     {
                                         // XMLSplitting returns an empty string on success and
@@ -342,8 +340,7 @@ namespace TorteVik.Forms
                                 }
                                 else //eJournal
                                 {
-                                    var XMLObject = new xmlValidationObject();
-                                    XMLObject = vXML.DetailedValidationEJO(xmlSource, xmlFileType, GlobalVariables.userPKID);
+                                    var XMLObject = vXML.DetailedValidationEJO(xmlSource, xmlFileType, GlobalVariables.userPKID);
                                     if (XMLObject.errorMessage == "")
                                     {
                                         var x = vXML.XMLSplitting(xmlSource, xmlFileType, xmlFileStatus);

@@ -201,8 +201,7 @@ namespace TorteVik.Forms
 
                 if (startUploadData.noError)
                 {
-                    var arrFiles = new ArrayList();
-                    arrFiles = fs.GetFiles(folderPath, cm.GetConfig(FileExtensions.xmlFiles.ToString()));
+                    var arrFiles = fs.GetFiles(folderPath, cm.GetConfig(FileExtensions.xmlFiles.ToString()));
 
                     // Every XML file in the batch folder is priced, signed and uploaded against
                     // the same BatchPKID. Once any file fails, response stays failed for the
@@ -457,8 +456,7 @@ namespace TorteVik.Forms
 
                 if (startUploadData.noError)
                 {
-                    var arrFiles = new ArrayList();
-                    arrFiles = fs.GetFiles(folderPath, cm.GetConfig(FileExtensions.xmlFiles.ToString()));
+                    var arrFiles = fs.GetFiles(folderPath, cm.GetConfig(FileExtensions.xmlFiles.ToString()));
 
                     var fileFailed = false;
                     foreach (FileObject xmlFile in arrFiles)
@@ -684,8 +682,7 @@ namespace TorteVik.Forms
                                          "/");
 
                     //Upon successful submission of XM, the physical XML file will be moved into its corresponding folder in the XML Submitted folder
-                    var arrFiles = new ArrayList();
-                    arrFiles = fs.GetFiles(
+                    var arrFiles = fs.GetFiles(
                         cm.GetFolderPathFromStatus(p_fileStatus) + p_fileType + p_batchNo + "/",
                         cm.GetConfig(FileExtensions.xmlFiles.ToString()));
                     // Each XML file is moved into the submitted batch folder of the same name,
@@ -785,8 +782,7 @@ namespace TorteVik.Forms
                                          "/");
 
                     //Upon successful submission of XM, the physical XML file will be moved into its corresponding folder in the XML Submitted folder
-                    var arrFiles = new ArrayList();
-                    arrFiles = fs.GetFiles(
+                    var arrFiles = fs.GetFiles(
                         cm.GetFolderPathFromStatus(p_fileStatus) + p_fileType + p_batchNo + "/",
                         cm.GetConfig(FileExtensions.xmlFiles.ToString()));
                     foreach (FileObject xmlFile in arrFiles)

@@ -215,8 +215,7 @@ namespace TorteVik.Forms
                 }
                 else
                 {
-                    List<X509Certificate2> x509 = new List<X509Certificate2>();
-                    x509 = GetCurrentUserCertificates();
+                    List<X509Certificate2> x509 = GetCurrentUserCertificates();
 
                     String errorMessage = "";
                     for (int i = 0; i < x509.Count; i++)
@@ -292,8 +291,7 @@ namespace TorteVik.Forms
             CommonModules comModules = new CommonModules();
             try
             {
-                List<X509Certificate2> x509 = new List<X509Certificate2>();
-                x509 = GetCurrentUserCertificates();
+                List<X509Certificate2> x509 = GetCurrentUserCertificates();
 
                 String errorMessage = "Dongle is not present. ";
                 for (int i = 0; i < x509.Count; i++)
