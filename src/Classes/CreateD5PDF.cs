@@ -373,30 +373,17 @@ namespace TorteVik.Classes
                 xmarker2.VerticalAlignment = Element.ALIGN_LEFT;
                 string yearmarker2 = "";
 
-                // The tick for item 2 is added once per attachment, so this cell holds one
-                // paragraph for each entry in recAttachments. The label text is the same in every
-                // branch. With no attachments the cell is left empty, and recAttachments must not
-                // be null or this loop throws.
-                for (int i = 0; i < d5Object.recAttachments.Length; i++)
+                // The tick for item 2 is added once, whatever the number of attachments. The label
+                // text is the same in both branches.
+                if (cm.DocumentExists(d5Object.recAttachments, "D8P"))
                 {
-                    if (d5Object.recAttachments[i].fileType != "")
-                    {
-                        if (cm.DocumentExists(d5Object.recAttachments, "D8P"))
-                        {
-                            xmarker2.AddElement(new Paragraph(" X", footerHeaderFont));
-                            yearmarker2 = " Publication particulars on Form D8.";
-                        }
-                        else
-                        {
-                            xmarker2.AddElement(new Paragraph("  ", footerHeaderFont));
-                            yearmarker2 = " Publication particulars on Form D8.";
-                        }
-                    }
-                    else
-                    {
-                        xmarker2.AddElement(new Paragraph(" ", footerHeaderFont));
-                        yearmarker2 = " Publication particulars on Form D8.";
-                    }
+                    xmarker2.AddElement(new Paragraph(" X", footerHeaderFont));
+                    yearmarker2 = " Publication particulars on Form D8.";
+                }
+                else
+                {
+                    xmarker2.AddElement(new Paragraph("  ", footerHeaderFont));
+                    yearmarker2 = " Publication particulars on Form D8.";
                 }
 
                 PdfPCell regletter2 = new PdfPCell();

@@ -350,26 +350,16 @@ namespace TorteVik.Classes
                 PdfPCell formalDrawing = new PdfPCell();
                 formalDrawing.VerticalAlignment = PdfPCell.ALIGN_LEFT;
                 string tempString2 = "";
-                for (int i = 0; i < pt1Object.recAttachments.Length; i++)
+                // The tick for item 2 is added once, whatever the number of attachments.
+                if (cm.DocumentExists(pt1Object.recAttachments, "DRW"))
                 {
-                    if (pt1Object.recAttachments[i].fileType != "")
-                    {
-                        if (cm.DocumentExists(pt1Object.recAttachments, "DRW"))
-                        {
-                            formalDrawing.AddElement(new Paragraph(" X", minimalFont));
-                            tempString2 = " Formal Drawings";
-                        }
-                        else
-                        {
-                            formalDrawing.AddElement(new Paragraph("  ", minimalFont));
-                            tempString2 = " Formal Drawing.";
-                        }
-                    }
-                    else
-                    {
-                        formalDrawing.AddElement(new Paragraph(" ", minimalFont));
-                        tempString2 = " Formal Drawing";
-                    }
+                    formalDrawing.AddElement(new Paragraph(" X", minimalFont));
+                    tempString2 = " Formal Drawings";
+                }
+                else
+                {
+                    formalDrawing.AddElement(new Paragraph("  ", minimalFont));
+                    tempString2 = " Formal Drawing.";
                 }
 
                 PdfPCell DocSub2_1 = new PdfPCell();

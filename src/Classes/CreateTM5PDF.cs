@@ -20,6 +20,7 @@ namespace TorteVik.Classes
         {
             PDFGenerationResponse pdfResponse = new PDFGenerationResponse();
             Document doc = new Document(PageSize.A4);
+            FileStream tempFile = null;
 
             try
             {
@@ -30,7 +31,8 @@ namespace TorteVik.Classes
                 var pdfName = pdfFileName;
                 // The suffix "T" marks the intermediate, un-watermarked file. The final file has
                 // the same name without it.
-                PdfWriter.GetInstance(doc, new FileStream(path + pdfName + "T.pdf", FileMode.Create));
+                tempFile = new FileStream(path + pdfName + "T.pdf", FileMode.Create);
+                PdfWriter.GetInstance(doc, tempFile);
 
 
                 Font overlyHeaderSmall = new Font(Font.FontFamily.HELVETICA, 6, Font.NORMAL, BaseColor.WHITE);
@@ -1692,14 +1694,21 @@ namespace TorteVik.Classes
                 pdfStamper.Close();
                 fo.Close();
                 pdfReader.Close();
-                // The temporary file is only deleted on success. If anything above throws, the
-                // "T.pdf" file stays in the folder.
+                // If the stamping above throws, the "T.pdf" file stays in the folder; a failure
+                // before doc.Close() removes it in the catch.
                 File.Delete(path + pdfName + "T.pdf");
                 pdfResponse.documentURL = path + pdfName + ".pdf";
                 pdfResponse.noError = true;
             }
             catch (Exception ex)
             {
+                // A failure while the document is open, such as an unreadable drawing, releases
+                // and removes the temporary file, so the same application can be printed again.
+                if (doc.IsOpen())
+                {
+                    tempFile.Close();
+                    File.Delete(tempFile.Name);
+                }
                 pdfResponse.noError = false;
                 pdfResponse.errorMessage = ex.Message;
                 pdfResponse.documentURL = "";

@@ -4,6 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using TorteVik.Classes;
 using TorteVik.Forms.TrademarkForms;
@@ -23,7 +24,7 @@ namespace TorteVik.Tests
         public TrademarkTests()
         {
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
-            foreach (string folder in new[] { "TMImages", "PTDocuments", "DSDocuments", "errorLogPath" })
+            foreach (string folder in new[] { "TMImages", "TMDocuments", "PTDocuments", "DSDocuments", "errorLogPath" })
             {
                 Directory.CreateDirectory(ConfigurationManager.AppSettings[folder]);
             }
@@ -99,6 +100,14 @@ namespace TorteVik.Tests
             Assert.Equal(("1999/01234", "9999"), (tm5Cost.uniqueReference, tm5Cost.fileCost));
             // The device mark prints its drawing in the mark's box.
             Assert.Contains("/Subtype/Image", File.ReadAllText(new CreateTM5PDF().GenerateTM5PDF(tm5, "7002_0").documentURL));
+            // A drawing that can't be read fails the print and leaves no temporary file open, so
+            // the print can be made again.
+            string drawingFile = tm5.drawing.imageURL;
+            tm5.drawing.imageURL = drawingFile + ".missing";
+            Assert.False(new CreateTM5PDF().GenerateTM5PDF(tm5, "7002_0").noError);
+            Assert.False(File.Exists(ConfigurationManager.AppSettings["TMDocuments"] + "7002_0T.pdf"));
+            tm5.drawing.imageURL = drawingFile;
+            Assert.True(new CreateTM5PDF().GenerateTM5PDF(tm5, "7002_0").noError);
         }
 
         [Fact]
@@ -159,18 +168,24 @@ namespace TorteVik.Tests
         [Fact]
         public void RenewalOfADesignKeepsItsYearAndTypeAndItAndLateLodgementsPrintWithTheirReferencesToTheirKindsFolders()
         {
-            const string Attachment = "<RECORDATTACHEMENTS><RECORDATTACHMENT><FileDescription>Power of attorney</FileDescription><FileType>POA</FileType><FileExtension>pdf</FileExtension></RECORDATTACHMENT></RECORDATTACHEMENTS>";
+            Func<string, string> attachments = second => "<RECORDATTACHEMENTS><RECORDATTACHMENT><FileDescription>Power of attorney</FileDescription><FileType>POA</FileType><FileExtension>pdf</FileExtension></RECORDATTACHMENT>" +
+                "<RECORDATTACHMENT><FileDescription>Second</FileDescription><FileType>" + second + "</FileType><FileExtension>pdf</FileExtension></RECORDATTACHMENT></RECORDATTACHEMENTS>";
             string p05File = Split("P05", "7008", 0, "P5LATELODGEMENT_BATCH", "",
-                "<P5LateLodgement><ApplicationNumber>2010/00077</ApplicationNumber><UniqueReference>LL-P05</UniqueReference>" + Applicant + Attachment + "</P5LateLodgement>");
+                "<P5LateLodgement><ApplicationNumber>2010/00077</ApplicationNumber><UniqueReference>LL-P05</UniqueReference>" + Applicant + attachments("DRW") + "</P5LateLodgement>");
             // An older, longer PDF of the same name is replaced whole, not overwritten from the start.
             File.WriteAllBytes(ConfigurationManager.AppSettings["PTDocuments"] + "7008_0.pdf", new byte[4000000]);
             PDFGenerationResponse p05 = new CreateP5PDF().GenerateP5PDF(new Patents().P5ReadObject(p05File, "7008_0"), "7008_0");
             Assert.Contains("(LL-P05)", FirstPage(p05));
+            // Two attachments, one a drawing, tick the formal drawings once.
+            Assert.Equal(1, Regex.Matches(FirstPage(p05), @"\( X\)").Count);
             Assert.EndsWith("%%EOF\n", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(p05.documentURL)));
             Assert.StartsWith(ConfigurationManager.AppSettings["PTDocuments"], p05.documentURL);
             string d05File = Split("D05", "7009", 0, "D5LATELODGEMENT_BATCH", "",
-                "<D5LateLodgement><ApplicationNumber>A2015/00088</ApplicationNumber><UniqueReference>LL-D05</UniqueReference>" + Applicant + Attachment + "</D5LateLodgement>");
-            Assert.Contains("(LL-D05)", FirstPage(new CreateD5PDF().GenerateD5PDF(new Designs().D5ReadObject(d05File, "7009_0"), "7009_0")));
+                "<D5LateLodgement><ApplicationNumber>A2015/00088</ApplicationNumber><UniqueReference>LL-D05</UniqueReference>" + Applicant + attachments("D8P") + "</D5LateLodgement>");
+            string d05Page = FirstPage(new CreateD5PDF().GenerateD5PDF(new Designs().D5ReadObject(d05File, "7009_0"), "7009_0"));
+            Assert.Contains("(LL-D05)", d05Page);
+            // The publication particulars (items 2 and 3) are ticked once each.
+            Assert.Equal(2, Regex.Matches(d05Page, @"\( X\)").Count);
 
             string d10File = Split("D10", "7007", 0, "D10RENEW_RESTORE_BATCH", "",
                 "<D10RenewRestore><ApplicationNumber>A2015/00088</ApplicationNumber><UniqueReference>RN-D10</UniqueReference><DesignType>F</DesignType>" +
