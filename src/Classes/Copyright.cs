@@ -2599,13 +2599,13 @@ namespace TorteVik.Classes
                             copyrightList.Add(copyright);
                             copyright = new RF1NewCopyrightObject();
                         }
+                        // The array is built once for the RF1APPLICATIONS_BATCH root, so it holds
+                        // every record in file order, whatever follows the root.
+                        copyrights = new RF1NewCopyrightObject[copyrightList.Count];
+                        copyrightList.CopyTo(copyrights);
+                        // Cleared so a second matching root would not repeat the first root's records.
+                        copyrightList.Clear();
                     }
-                    // The array is built once per root element. With one RF1APPLICATIONS_BATCH
-                    // root, it holds every record in file order.
-                    copyrights = new RF1NewCopyrightObject[copyrightList.Count];
-                    copyrightList.CopyTo(copyrights);
-                    // Cleared so a second matching root would not repeat the first root's records.
-                    copyrightList.Clear();
                 }
             }
             catch (Exception exception)

@@ -18,7 +18,7 @@ namespace TorteVik.Classes
         /// P1NewProvisional entry. If the file has no entries, the empty object created below is
         /// returned. Along the way it fills a batch record and a summary table with one row per
         /// entry. Any exception is caught here: it is logged locally and reported to the web
-        /// service, and never reaches the caller.
+        /// service, and the caller gets null.
         /// </summary>
         public P1ProvisionalObject P1PReadObject(string xmlFile)
         {
@@ -819,8 +819,9 @@ namespace TorteVik.Classes
                 // cannot be reached.
                 cm.AddErrorLog(cm.GetConfig(LocalFolders.errorLogPath.ToString()) + cm.GetConfig(XMLFileNames.errorLogFile.ToString()),
                     cm.GetCurrentMethod(), "Internal Error", "Error catched in the specific method." + ex.Message);
-                // Any rows read before the failure are discarded.
+                // Any rows read before the failure are discarded, and so is the record.
                 tmpdsXMLData = null;
+                newRecord = null;
 
                 try
                 {
@@ -849,7 +850,7 @@ namespace TorteVik.Classes
                 reader?.Close(); // closes the input stream.
             }
 
-            // Returned even after an error, in whatever state it reached before the failure.
+            // This returns the last record built. After an error, it is null.
             return newRecord;
         }
     }

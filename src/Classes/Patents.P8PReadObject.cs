@@ -875,12 +875,12 @@ namespace TorteVik.Classes
                                 P8POObject = new P8PObject();
                             }
                         }
+                        // This runs for the batch root alone, so a comment or processing
+                        // instruction after it leaves the array as it is.
+                        P8POObjects = new P8PObject[transactionList.Count];
+                        transactionList.CopyTo(P8POObjects);
+                        transactionList.Clear();
                     }
-                    // This runs once per top-level node, so the array is rebuilt from the list and
-                    // the list cleared after each one.
-                    P8POObjects = new P8PObject[transactionList.Count];
-                    transactionList.CopyTo(P8POObjects);
-                    transactionList.Clear();
                 }
             }
             catch (Exception error)

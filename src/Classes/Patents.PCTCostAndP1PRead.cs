@@ -699,7 +699,7 @@ namespace TorteVik.Classes
                                                         // the record's running total, which is later folded
                                                         // into the batch cost.
                                                         td = new TransactionDetailsObject();
-                                                        foreach (XmlNode childNode1 in childNodes.ChildNodes)
+                                                        foreach (XmlNode childNode1 in childNode.ChildNodes)
                                                         {
                                                             switch (childNode1.Name.ToLower())
                                                             {
@@ -815,7 +815,7 @@ namespace TorteVik.Classes
                                             totalCost = double.Parse(bo.estimatedBatchCost, System.Globalization.CultureInfo.InvariantCulture) + trTotalCost;
                                             // The new total is stored back as text. The next
                                             // record parses it again as its starting value.
-                                            bo.estimatedBatchCost = totalCost.ToString();
+                                            bo.estimatedBatchCost = totalCost.ToString(System.Globalization.CultureInfo.InvariantCulture);
                                             rp.p4RequestToRegistrar = p4Request;
                                             break;
                                         // Record-level attachments use the same rule as

@@ -610,10 +610,10 @@ namespace TorteVik.Classes
                                                 {
                                                     case "requests":
                                                         // One transaction is collected for each child node
-                                                        // visited in this loop and added to the request's
+                                                        // of the requests element and added to the request's
                                                         // transaction list.
                                                         td = new TransactionDetailsObject();
-                                                        foreach (XmlNode item in childNode.ChildNodes)
+                                                        foreach (XmlNode item in child.ChildNodes)
                                                         {
                                                             switch (item.Name.ToLower())
                                                             {

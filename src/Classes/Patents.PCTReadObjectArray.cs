@@ -933,12 +933,12 @@ namespace TorteVik.Classes
                                 p25PCtObject = new P25PCTObject();
                             }
                         }
+                        // The result array is built only after every child of the root has been
+                        // read, so a failure partway through gives null, never a partial array.
+                        p25PCTObjectArray = new P25PCTObject[arrayVar.Count];
+                        arrayVar.CopyTo(p25PCTObjectArray);
+                        arrayVar.Clear();
                     }
-                    // The result array is built only after every child of the root has been read,
-                    // so a failure partway through gives null, never a partial array.
-                    p25PCTObjectArray = new P25PCTObject[arrayVar.Count];
-                    arrayVar.CopyTo(p25PCTObjectArray);
-                    arrayVar.Clear();
                 }      
             }
             catch (Exception exVar)

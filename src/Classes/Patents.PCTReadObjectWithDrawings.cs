@@ -716,7 +716,7 @@ namespace TorteVik.Classes
                             // it grows across the whole batch. For example, a batch cost of "10"
                             // plus a lookup cost of 5 and a fee of 2.5 gives 17.5.
                             estimatedCost = double.Parse(batch.estimatedBatchCost, System.Globalization.CultureInfo.InvariantCulture) + estimatedTransProcessCost;
-                            batch.estimatedBatchCost = estimatedCost.ToString();
+                            batch.estimatedBatchCost = estimatedCost.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             _PCT.p4RequestToRegistrar = p4Request;
                             break;
 

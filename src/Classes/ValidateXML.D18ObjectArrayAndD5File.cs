@@ -466,11 +466,8 @@ namespace TorteVik.Classes
                                                         {
                                                             switch (fee.Name.ToLower())
                                                             {
-                                                                // RenewalYear and EstimatedRenewalFees both write
-                                                                // estimatedRenewalFees, so whichever comes later in
-                                                                // the item wins.
                                                                 case "renewalyear":
-                                                                    d18FeesObj.estimatedRenewalFees = fee.InnerText;
+                                                                    d18FeesObj.renewalYear = fee.InnerText;
                                                                     break;
                                                                 case "renewalfees":
                                                                     // Flags are true only for "true" in any case or "1";
