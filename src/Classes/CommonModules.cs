@@ -199,14 +199,22 @@ namespace TorteVik.Classes
                                 fs.MoveFile(item.DirectoryPath, item.FileName, destFolderName);
 
                             }
+                            else
+                            {
+                                //Add Log File
+                                AddNewXMLLog(GetConfig(LocalFolders.uploadLogFolder.ToString()) + GetConfig(XMLFileNames.newEJOXMLLogFile.ToString()), sourceFolderName + @"\" + Path.GetFileName(item.FileName), xmlRootElement, submissionNumber, "XML Error");
+
+                                //move file to error directory
+                                fs.MoveFile(item.DirectoryPath, item.FileName, GetConfig(LocalFolders.errorEJODirectory.ToString()));
+                            }
                         }
                         else
                         {
                             //Add Log File
-                            AddNewXMLLog(GetConfig(LocalFolders.uploadLogFolder.ToString()) + GetConfig(XMLFileNames.newXMLLogFile.ToString()), sourceFolderName + @"\" + Path.GetFileName(item.FileName), xmlRootElement, submissionNumber, "XML Error");
+                            AddNewXMLLog(GetConfig(LocalFolders.uploadLogFolder.ToString()) + GetConfig(XMLFileNames.newEJOXMLLogFile.ToString()), sourceFolderName + @"\" + Path.GetFileName(item.FileName), xmlRootElement, submissionNumber, "XML Error");
 
                             //move file to error directory
-                            fs.MoveFile(item.DirectoryPath, item.FileName, GetConfig(LocalFolders.errorDirectory.ToString()));
+                            fs.MoveFile(item.DirectoryPath, item.FileName, GetConfig(LocalFolders.errorEJODirectory.ToString()));
                         }
                     }
                     catch (Exception ex)
@@ -383,6 +391,14 @@ namespace TorteVik.Classes
                                 //move file to unsumbitted directory
                                 fs.MoveFile(item.DirectoryPath, item.FileName, destFolderName);
 
+                            }
+                            else
+                            {
+                                //Add Log File
+                                AddNewXMLLog(GetConfig(LocalFolders.uploadLogFolder.ToString()) + GetConfig(XMLFileNames.newXMLLogFile.ToString()), sourceFolderName + @"\" + Path.GetFileName(item.FileName), xmlRootElement, submissionNumber, "XML Error");
+
+                                //move file to error directory
+                                fs.MoveFile(item.DirectoryPath, item.FileName, GetConfig(LocalFolders.errorDirectory.ToString()));
                             }
                         }
                         else
