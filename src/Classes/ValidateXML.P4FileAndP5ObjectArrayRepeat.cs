@@ -365,8 +365,8 @@ namespace TorteVik.Classes
         #region "P4 XML"
         /// <summary>
         /// Writes one P4 request as its own batch file, pairing the shared batch details with a
-        /// single P4RequestObject. Failures are logged and not rethrown, so the method returns
-        /// normally whether or not the file was written.
+        /// single P4RequestObject. Failures are logged and rethrown, so the caller knows that the
+        /// file was not written.
         /// </summary>
         private void CreateP4XMLFile(string p_batchFolderName, string p_batchNumber, P4RequestObject p_to, BatchObject p_bo, int p_listIndex)
         {
@@ -669,7 +669,7 @@ namespace TorteVik.Classes
                 catch (Exception webserviceEx)
                 {
                 }
-
+                throw;
             }
         }
         #endregion //P4 XML

@@ -950,10 +950,9 @@ namespace TorteVik.Classes
         }
 
         /// <summary>
-        /// Variant used when a delay-until date is on record. For "4", the two branches together
-        /// accept a delay date on or after lodgement plus 12 months and strictly before lodgement
-        /// plus MaxDelayMonths. For "1", they accept a date strictly before lodgement plus
-        /// MaxDelayMonths that is either on or before lodgement plus 18 months, or later than
+        /// Variant used when a delay-until date is on record. For "4" and "1" alike, the two
+        /// branches together accept a date strictly before lodgement plus MaxDelayMonths that is
+        /// either on or before lodgement plus 12 months ("4") or 18 months ("1"), or later than
         /// today. MaxDelayMonths is read from appSettings each time a comparison gets that far; a
         /// missing or non-integer value throws.
         /// </summary>
@@ -964,7 +963,7 @@ namespace TorteVik.Classes
 
             if (patentType == "4")
             {
-                if (DateTime.Parse(lodgementDate).AddMonths(12).Date <= DateTime.Parse(delayUntilDate).Date && DateTime.Parse(delayUntilDate).Date < DateTime.Parse(lodgementDate).AddMonths(int.Parse(ConfigurationManager.AppSettings["MaxDelayMonths"])).Date)
+                if (DateTime.Parse(lodgementDate).AddMonths(12).Date >= DateTime.Parse(delayUntilDate).Date && DateTime.Parse(delayUntilDate).Date < DateTime.Parse(lodgementDate).AddMonths(int.Parse(ConfigurationManager.AppSettings["MaxDelayMonths"])).Date)
                 {
                     xvobj.valStatus = true;
                     xvobj.errorMessage = "";

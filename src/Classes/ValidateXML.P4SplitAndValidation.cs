@@ -460,7 +460,7 @@ namespace TorteVik.Classes
                 // counter.
                 if (batchObj != null && p4Obj != null)
                 {
-                    UpdateXMLBatchCostCount(Path.GetFileName(infile), batchObj.batchNumber, batchCost.ToString(), batchObj.recordCount);
+                    UpdateXMLBatchCostCount(Path.GetFileName(infile), batchObj.batchNumber, batchCost.ToString(System.Globalization.CultureInfo.InvariantCulture), batchObj.recordCount);
                 }
 
             }

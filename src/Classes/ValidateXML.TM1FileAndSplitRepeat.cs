@@ -437,6 +437,7 @@ namespace TorteVik.Classes
                 {
                     //do nothing - this exception should only happen when this application's internet connection is down
                 }
+                throw;
             }
 
         }
@@ -1037,9 +1038,8 @@ namespace TorteVik.Classes
                                     {
                                         //**** generate the trademark xml file
                                         CreateTM1XMLFile(validationBatchPath, bo.batchNumber, to, bo, listIndex);
-                                        // The index and the total advance even if CreateTM1XMLFile
-                                        // failed internally, because that method does not report
-                                        // failure to its caller.
+                                        // A failed CreateTM1XMLFile rethrows, so the split stops
+                                        // in its catch before the index and the total advance.
                                         listIndex++;
                                         batchTotalCost += lineTotalCost;
                                     }
@@ -1056,7 +1056,7 @@ namespace TorteVik.Classes
                     {
                         // The recorded cost is recomputed from the applications, while the record
                         // count is the value declared in the input's BatchDetails.
-                        UpdateXMLBatchCostCount(Path.GetFileName(infile), bo.batchNumber, batchTotalCost.ToString(), bo.recordCount);
+                        UpdateXMLBatchCostCount(Path.GetFileName(infile), bo.batchNumber, batchTotalCost.ToString(System.Globalization.CultureInfo.InvariantCulture), bo.recordCount);
                     }
 
                 }

@@ -394,14 +394,14 @@ namespace TorteVik.Classes
             }
             catch (Exception ex)
             {
-                // Any exception thrown while building or saving ends here and is not rethrown, so
-                // the caller is not told that the file may be missing. The local log gets only the
-                // message; the web service report below also gets the exception type and stack
-                // trace.
+                // Any exception thrown while building or saving ends here and is rethrown after it
+                // is logged, so the caller knows that the file was not written. The local log gets
+                // only the message; the web service report below also gets the exception type and
+                // stack trace.
                 AddErrorLog(GetConfig(LocalFolders.errorLogPath.ToString()) + GetConfig(XMLFileNames.errorLogFile.ToString()),
                     GetCurrentMethod(), "Internal Error", "Error catched in the specific method. - " + ex.Message);
                 // Reporting to the web service is best effort. Its own failures are swallowed so
-                // that error handling never throws from this method.
+                // that they cannot replace the original exception.
                 try
                 {
                     CUBAApplicationWS.ApplicationServicesSoapClient appSrvClient = new CUBAApplicationWS.ApplicationServicesSoapClient();
@@ -414,6 +414,7 @@ namespace TorteVik.Classes
                         GetCurrentMethod(), GlobalVariables.servKey);
                 }
                 catch (Exception) { }
+                throw;
             }
         }
         #endregion
