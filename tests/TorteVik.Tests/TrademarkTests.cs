@@ -175,9 +175,10 @@ namespace TorteVik.Tests
             // An older, longer PDF of the same name is replaced whole, not overwritten from the start.
             File.WriteAllBytes(ConfigurationManager.AppSettings["PTDocuments"] + "7008_0.pdf", new byte[4000000]);
             PDFGenerationResponse p05 = new CreateP5PDF().GenerateP5PDF(new Patents().P5ReadObject(p05File, "7008_0"), "7008_0");
-            Assert.Contains("(LL-P05)", FirstPage(p05));
+            string p05Page = FirstPage(p05);
+            Assert.Contains("(LL-P05)", p05Page);
             // Two attachments, one a drawing, tick the formal drawings once.
-            Assert.Equal(1, Regex.Matches(FirstPage(p05), @"\( X\)").Count);
+            Assert.Equal(1, Regex.Matches(p05Page, @"\( X\)").Count);
             Assert.EndsWith("%%EOF\n", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(p05.documentURL)));
             Assert.StartsWith(ConfigurationManager.AppSettings["PTDocuments"], p05.documentURL);
             string d05File = Split("D05", "7009", 0, "D5LATELODGEMENT_BATCH", "",
