@@ -228,14 +228,12 @@ namespace TorteVik.Classes
                             // skipped.
                             if (abstractWidth > 0 && abstractHeight > 0)
                             {
-                                // In the landscape case the height is pinned to 100 and the width
-                                // grows with the aspect ratio. For example, 400 x 200 gives 100 x
-                                // 200 points, which is wider than the 34% column and the 110-point
-                                // cell.
+                                // The longer side is fitted to 100 points, keeping the aspect
+                                // ratio. For example, 400 x 200 gives 100 x 50 points.
                                 if (abstractWidth > abstractHeight)
                                 {
-                                    printHeight = 100;
-                                    printWidth = (100f / abstractHeight) * abstractWidth;
+                                    printWidth = 100;
+                                    printHeight = (100f * abstractHeight) / abstractWidth;
                                 }
                                 else if (abstractWidth < abstractHeight)
                                 {

@@ -98,8 +98,12 @@ namespace TorteVik.Tests
             Assert.Equal(Path.GetFullPath(ConfigurationManager.AppSettings["TMImages"] + "tm7001_0.png"), tm1.drawing.imageURL);
             Assert.Equal(("TM-7001-A", "590.00"), (tm1Cost.uniqueReference, tm1Cost.fileCost));
             Assert.Equal(("1999/01234", "9999"), (tm5Cost.uniqueReference, tm5Cost.fileCost));
-            // The device mark prints its drawing in the mark's box.
-            Assert.Contains("/Subtype/Image", File.ReadAllText(new CreateTM5PDF().GenerateTM5PDF(tm5, "7002_0").documentURL));
+            // The device mark prints its drawing in the mark's box, the longer side of this 6 x 4
+            // drawing fitted to 100 points.
+            string tm5Pdf = new CreateTM5PDF().GenerateTM5PDF(tm5, "7002_0").documentURL;
+            Assert.Contains("/Subtype/Image", File.ReadAllText(tm5Pdf));
+            using (var reader = new iTextSharp.text.pdf.PdfReader(tm5Pdf))
+                Assert.Matches(@"\b100 0 0 66\.6\d* [\d.]+ [\d.]+ cm\s*/\w+ Do", System.Text.Encoding.ASCII.GetString(reader.GetPageContent(1)));
             // A drawing that can't be read fails the print and leaves no temporary file open, so
             // the print can be made again.
             string drawingFile = tm5.drawing.imageURL;
