@@ -2675,7 +2675,7 @@ namespace TorteVik.Classes
                     phone = to[i].phone,
                     fax = to[i].fax,
                     email = to[i].email,
-
+                    dateRegistered = to[i].dateRegistered
                 };
 
                 string p_fullApplicantAddress = p_applicant.address;
@@ -3215,7 +3215,7 @@ namespace TorteVik.Classes
                     returnString = returnString + "; " + p_player[x].name;
                 }
             }
-            return returnString.Remove(0, 1);
+            return CleanUpValues(returnString);
         }
 
         public string DateRegAppToString(ApplicantObject p_addressForService)

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace TorteVik.Tests
 {
-    /// <summary>The class layer as the program joins it: schema validation and one PDF generator.</summary>
+    /// <summary>The class layer as the program joins it: schema validation and the design and copyright PDF generators.</summary>
     public class ClassLayerTests
     {
         const string Ns = "http://tests/batch";
@@ -65,6 +65,24 @@ namespace TorteVik.Tests
             Assert.True(pdf.noError, pdf.errorMessage);
             var reader = new iTextSharp.text.pdf.PdfReader(pdf.documentURL);
             Assert.True(reader.NumberOfPages > 1);
+        }
+
+        [Fact]
+        public void CopyrightOfATitleWithNoPlayersPrintsToAPdf()
+        {
+            string file = Write("rf1.xml",
+                "<RF1APPLICATIONS_BATCH><BatchDetails><BatchNumber>RF-7</BatchNumber><UserAccount>agent</UserAccount></BatchDetails>" +
+                "<RF1NewCopyright><UniqueReference>RF-7-1</UniqueReference><MainTitleName>Harbour</MainTitleName>" +
+                "<TITLES><TITLE><TitleName>Harbour</TitleName><AUTHORNAMES/><PRODUCERNAMES><ProducerName>Jo Producer</ProducerName></PRODUCERNAMES>" +
+                "<DIRECTORNAMES><DirectorName>Al Director</DirectorName></DIRECTORNAMES><PLAYERNAMES/><FIRSTPUBLICATION/><MAKING/></TITLE></TITLES>" +
+                "<APPLICANTS><APPLICANT><Name>Acme Ltd</Name><Address>1 Main Road</Address><CountryCode>ZA</CountryCode></APPLICANT></APPLICANTS>" +
+                "<RF3PublicationLodged>1</RF3PublicationLodged><RF3Publication/></RF1NewCopyright></RF1APPLICATIONS_BATCH>");
+            Directory.CreateDirectory(ConfigurationManager.AppSettings["CPDocuments"]);
+
+            PDFGenerationResponse pdf = new CreateRF1PDF().GenerateRF1PDF(new Copyright().RF1ReadObject(file), "RF-7-1");
+
+            Assert.True(pdf.noError, pdf.errorMessage);
+            Assert.True(File.Exists(pdf.documentURL), pdf.documentURL);
         }
     }
 }

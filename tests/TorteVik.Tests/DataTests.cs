@@ -47,7 +47,7 @@ namespace TorteVik.Tests
                 new[] { "DS1", "D1NEWDESIGN_BATCH", "D1NewDesign", "UniqueReference", "<APPLICANTS/><RepresentationPages>1</RepresentationPages><D2Register/><D6DefinitiveStatement/>" },
                 new[] { "D10", "D10RENEW_RESTORE_BATCH", "D10RenewRestore", "ApplicationNumber" },
                 new[] { "D05", "D5LATELODGEMENT_BATCH", "D5LateLodgement", "ApplicationNumber", "<APPLICANTS/><RECORDATTACHEMENTS/>" },
-                new[] { "RF1", "RF1APPLICATIONS_BATCH", "RF1NewCopyright", "UniqueReference", "<TITLES/><APPLICANTS/><RF3Publication/>" },
+                new[] { "RF1", "RF1APPLICATIONS_BATCH", "RF1NewCopyright", "UniqueReference", "<TITLES><TITLE><AUTHORNAMES/><PRODUCERNAMES/><DIRECTORNAMES/><PLAYERNAMES/><FIRSTPUBLICATION/><MAKING/></TITLE></TITLES><APPLICANTS/><RF3Publication/>" },
             };
             foreach (string[] t in types)
             {
