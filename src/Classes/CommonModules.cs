@@ -993,7 +993,7 @@ namespace TorteVik.Classes
                         //file node attributes
                         xmlLog.SetAttribute("FileName", fileNameValue);
                         xmlLog.SetAttribute("CleanFileName", Path.GetFileName(fileNameValue));
-                        xmlLog.SetAttribute("DateUploaded", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss"));
+                        xmlLog.SetAttribute("DateUploaded", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                         xmlLog.SetAttribute("Status", xmlStatus);
                         xmlLog.SetAttribute("FileType", GetXMLFileType(xmlType));
                         xmlLog.SetAttribute("Deleted", "false");

@@ -196,7 +196,7 @@ namespace TorteVik.Forms
                     GlobalVariables.userPKID,
                     GlobalVariables.userAccountPWD, transCode,
                     Assembly.GetExecutingAssembly().GetName().Version.ToString(), p_xmlBatchNo, p_xmlFileType,
-                    createDate, DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss"), recCount, "CD", 1,
+                    createDate, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), recCount, "CD", 1,
                     GlobalVariables.servKey);
 
                 if (startUploadData.noError)
@@ -359,7 +359,7 @@ namespace TorteVik.Forms
 
                                 uploadResult = sendFileWS.UploadFile(binFile, startUploadData.BatchPKID,
                                     Path.GetFileName(physicalFilePath), fileCost, p_uniqueReference,
-                                    DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss"), "1", p_xmlBatchNo, p_xmlFileType,
+                                    DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), "1", p_xmlBatchNo, p_xmlFileType,
                                     signResult.serialNumber, signResult.friendlyName,
                                     signResult.certificateMail, GlobalVariables.servKey);
 
@@ -451,7 +451,7 @@ namespace TorteVik.Forms
                     GlobalVariables.userPKID,
                     GlobalVariables.userAccountPWD, transCode,
                     Assembly.GetExecutingAssembly().GetName().Version.ToString(), p_xmlBatchNo, p_xmlFileType,
-                    createDate, DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss"), recCount, "CD", 1,
+                    createDate, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), recCount, "CD", 1,
                     GlobalVariables.servKey);
 
                 if (startUploadData.noError)
@@ -488,7 +488,7 @@ namespace TorteVik.Forms
 
                             uploadResult = applicationEJOWS.UploadFile(binFile, startUploadData.BatchPKID,
                                 Path.GetFileName(physicalFilePath), fileCost, p_uniqueReference,
-                                DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss"), "1", p_xmlBatchNo, p_xmlFileType,
+                                DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), "1", p_xmlBatchNo, p_xmlFileType,
                                 GlobalVariables.userPKID, GlobalVariables.userAccount, GlobalVariables.userOrgPKID,
                                 GlobalVariables.servKey);
 
@@ -868,7 +868,7 @@ namespace TorteVik.Forms
                     // part, e.g. "C:\in\a.xml" gives "a.xml".
                     NewTransactionElement.SetAttribute("FileName", fileNameValue);
                     NewTransactionElement.SetAttribute("CleanFileName", Path.GetFileName(fileNameValue));
-                    NewTransactionElement.SetAttribute("DateUploaded", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss"));
+                    NewTransactionElement.SetAttribute("DateUploaded", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                     // New records start as Not Submitted and not deleted.
                     NewTransactionElement.SetAttribute("Status", "Not Submitted");
                     NewTransactionElement.SetAttribute("Deleted", "false");

@@ -183,6 +183,9 @@ namespace TorteVik.Tests
 
                 XElement sent = OfficeBatch(batch);
                 Assert.Equal("2", (string)sent.Attribute("status"));
+                // The upload log and the office take the upload time on the 24-hour clock.
+                foreach (string uploaded in new[] { Log(name).GetAttribute("DateUploaded"), (string)sent.Attribute("uploadStartDate") })
+                    Assert.InRange(DateTime.ParseExact(uploaded, "yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture), DateTime.Now.AddMinutes(-10), DateTime.Now);
                 string[] received = Directory.GetFiles(Path.Combine(office.State, "batches", (string)sent.Attribute("pkid"), "files"));
                 Assert.Equal(2, received.Length);
                 foreach (string file in received)
