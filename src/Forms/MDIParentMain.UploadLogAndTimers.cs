@@ -478,10 +478,10 @@ namespace TorteVik.Forms
                     catch (Exception) { }
                 }
 
-                // Not reached when the outer try throws, so an early failure leaves m_Busy true.
                 m_Busy = false;
             }
-            catch (Exception) { }
+            // An early failure clears m_Busy too, so the next tick scans again.
+            catch (Exception) { m_Busy = false; }
         }
 
         /// <summary>
@@ -499,13 +499,18 @@ namespace TorteVik.Forms
                 if (GlobalVariables.backgroundSubmit && GlobalVariables.validCertificate){
                     if (cm.CheckFileTypes(xmlFileType))
                     {
-                        statusLabelNetwork.Text = "File upload in progress...";
+                        // The status bar belongs to the UI thread, so it is set through Invoke.
+                        Invoke((MethodInvoker)(() => statusLabelNetwork.Text = "File upload in progress..."));
                         // Int32.Parse throws on a non-numeric batch count; the outer catch then
-                        // skips the upload and the status is not changed.
+                        // shows the error, and the status is not changed.
                         StringTransactionResponse rt = UploadFile(xmlFileName, xmlBatchNo, xmlFileType, xmlBatchUploadDate, Int32.Parse(xmlBatchCount), xmlFileStatus);
 
                         if (rt.noError)
                         {
+                            // The log is set to "Submitted" as soon as the upload succeeds, as in
+                            // SubmitBulkFiles, so a failed move cannot leave it unchanged.
+                            UpdateXMLStatus(xmlFileName, xmlBatchNo, xmlFileStatus, "Submitted");
+
                             // Batch folders are named by joining type and batch number with
                             // nothing between them; type "TM1" with batch "42" gives folder
                             // "TM142\". The base folder settings must end with a separator.
@@ -522,11 +527,6 @@ namespace TorteVik.Forms
                             }
 
                             fs.RemoveFolder(cm.GetFolderPathFromStatus(xmlFileStatus) + xmlFileType + xmlBatchNo + @"\");
-
-                            // The log is set to "Submitted" only after the files have moved. A
-                            // failure partway through leaves the status unchanged, even though the
-                            // upload has already succeeded.
-                            UpdateXMLStatus(xmlFileName, xmlBatchNo, xmlFileStatus, "Submitted");
                         }
                         else
                         {
@@ -548,7 +548,7 @@ namespace TorteVik.Forms
                             catch (Exception) { }
                         }
 
-                        statusLabelNetwork.Text = "Ready";
+                        Invoke((MethodInvoker)(() => statusLabelNetwork.Text = "Ready"));
                     }
                     else
                     {
@@ -562,11 +562,11 @@ namespace TorteVik.Forms
                 #endregion
             }
             catch (InvalidOperationException) { }
-            catch (Exception) { }
+            catch (Exception ex) { MessageBox.Show(ex.Message, "Submission Error.", MessageBoxButtons.OK, MessageBoxIcon.Stop); }
 
             // Runs after every attempt, whether cancelled, failed or successful, so the terms must
             // be accepted again before the next submission.
-            statusLabelNetwork.Text = "Ready";
+            Invoke((MethodInvoker)(() => statusLabelNetwork.Text = "Ready"));
             GlobalVariables.agreeTerms = false;
         }
 
